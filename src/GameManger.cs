@@ -846,14 +846,14 @@ public class GameManger : MonoBehaviour
 			{
 				playercontrol._instance.fangchuban.SetActive(true);
 				playercontrol._instance.time = 0f;
-				StartCoroutine(playercontrol._instance.PlayerAnimation(playercontrol._instance.transform.gameObject, "die"));
+				StartCoroutine(playercontrol._instance.PlayerAnimation(playercontrol._instance.transform.gameObject, "die", true));
 				num_lifetime = 0f;
 			}
 			else if (!(BossManager._instance.bossLifeValue <= 0))
 			{
 				playercontrol._instance.fangchuban.SetActive(true);
 				playercontrol._instance.time = 0f;
-				StartCoroutine(playercontrol._instance.PlayerAnimation(playercontrol._instance.transform.gameObject, "die"));
+				StartCoroutine(playercontrol._instance.PlayerAnimation(playercontrol._instance.transform.gameObject, "die", true));
 				num_lifetime = 0f;
 			}
 		}

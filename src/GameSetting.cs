@@ -2494,8 +2494,8 @@ public class GameSetting : MonoBehaviour
         weaponCrit = (float)weapon.WeaponCrit;
         weaponCritAtk = (float)weapon.WeaponCritAtk;
         weaponComboAtk = (float)weapon.WeaponComboAtk;
-        weapon100Atk = weapon.Weapon100Atk;
-        weapon1000Atk = weapon.Weapon1000Atk;
+        weapon100Atk = (float)weapon.Weapon100Atk;
+        weapon1000Atk = (float)weapon.Weapon1000Atk;
         if (weaponAtk > 300)//武器伤害
         {
             weaponAtk = 300;

@@ -2650,9 +2650,9 @@ public class Uimanager : MonoBehaviour
         {
             // //解析
             JsonData jsonData = JsonMapper.ToObject(www.text);
-            if (!(jsonData.Contains("message")))//message 错误信息
+            if (!(jsonData.ContainsKey("message")))//message 错误信息
             {
-                if (!jsonData.Contains("result"))
+                if (!jsonData.ContainsKey("result"))
                 {
                     showTiptext.text = "出现未知错误";
                 }
@@ -2767,9 +2767,9 @@ public class Uimanager : MonoBehaviour
         {
             // //解析
             JsonData jsonData = JsonMapper.ToObject(www.text);
-            if (!(jsonData.Contains("message")))//message 错误信息
+            if (!(jsonData.ContainsKey("message")))//message 错误信息
             {
-                if (!jsonData.Contains("result"))
+                if (!jsonData.ContainsKey("result"))
                 {
                     showTiptext.text = "出现未知错误";
                 }
@@ -2876,9 +2876,9 @@ public class Uimanager : MonoBehaviour
         else
         {            // //解析
             JsonData jsonData = JsonMapper.ToObject(www.text);
-            if (!(jsonData.Contains("message")))//message 错误信息
+            if (!(jsonData.ContainsKey("message")))//message 错误信息
             {
-                if (!jsonData.Contains("result"))
+                if (!jsonData.ContainsKey("result"))
                 {
                     showTiptext.text = "出现未知错误";
                 }

@@ -1,0 +1,8 @@
+/// <summary>
+/// The leaderboards; the names are the platform board ids.
+/// </summary>
+public enum LeaderBoardType
+{
+    Score,
+    Honor
+}

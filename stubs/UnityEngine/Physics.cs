@@ -1,0 +1,20 @@
+// Stands in for Unity's physics components: a trigger Collider and the Rigidbody that marks the player (see Engine.CheckTriggers).
+namespace UnityEngine
+{
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+    }
+    public class BoxCollider : Collider { }
+    public class SphereCollider : Collider { }
+    public class CapsuleCollider : Collider { }
+    public class MeshCollider : Collider { }
+
+    public class Rigidbody : Component
+    {
+        public bool isKinematic { get; set; }
+        public bool useGravity { get; set; } = true;
+        public Vector3 velocity { get; set; }
+    }
+}
