@@ -349,7 +349,11 @@ namespace UnityEngine
 
         static void DoLoad(int index)
         {
-            if (!scenes.TryGetValue(index, out var scene)) throw new ArgumentException("scene " + index + " is not registered");
+            if (!scenes.TryGetValue(index, out var scene))
+            {
+                Debug.LogError("Scene with build index " + index + " couldn't be loaded: it is not in the build");
+                return;
+            }
             foreach (GameObject g in objects.Where(o => o.transform.parent == null && !o.keepOnLoad).ToArray()) Kill(g);
             touching.Clear();
             ActiveSceneIndex = index;
@@ -384,19 +388,23 @@ namespace UnityEngine
 
         internal static void Materialize(Behaviour owner)
         {
-            if (!IsGameScript(owner.GetType())) return;
-            foreach (FieldInfo f in Fields(owner.GetType()).Where(Serialized))
+            if (IsGameScript(owner.GetType())) Fill(owner, owner.GetType(), owner, "");
+        }
+        static void Fill(object target, Type type, Behaviour owner, string prefix)
+        {
+            foreach (FieldInfo f in Fields(type).Where(Serialized))
             {
-                object value = f.GetValue(owner);
+                object value = f.GetValue(target);
                 Type t = f.FieldType;
-                if (t == typeof(string)) { if (value == null) f.SetValue(owner, ""); continue; }
+                string name = prefix + f.Name;
+                if (t == typeof(string)) { if (value == null) f.SetValue(target, ""); continue; }
                 if (t.IsArray && t.GetArrayRank() == 1)
                 {
                     if (value != null && ((Array)value).Length > 0) continue;
                     Type e = t.GetElementType();
                     Array arr = Array.CreateInstance(e, DefaultArrayLength);
-                    for (int i = 0; i < arr.Length; i++) arr.SetValue(Blank(e, owner, f.Name + "[" + i + "]"), i);
-                    f.SetValue(owner, arr);
+                    for (int i = 0; i < arr.Length; i++) arr.SetValue(Blank(e, owner, name + "[" + i + "]"), i);
+                    f.SetValue(target, arr);
                     continue;
                 }
                 if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
@@ -404,12 +412,17 @@ namespace UnityEngine
                     if (value != null) continue;
                     Type e = t.GetGenericArguments()[0];
                     var list = (IList)Activator.CreateInstance(t);
-                    for (int i = 0; i < DefaultArrayLength; i++) list.Add(Blank(e, owner, f.Name + "[" + i + "]"));
-                    f.SetValue(owner, list);
+                    for (int i = 0; i < DefaultArrayLength; i++) list.Add(Blank(e, owner, name + "[" + i + "]"));
+                    f.SetValue(target, list);
                     continue;
                 }
-                if (value == null || value is Object o && o.destroyed) f.SetValue(owner, Blank(t, owner, f.Name));
+                if (value == null || value is Object o && o.destroyed) f.SetValue(target, Blank(t, owner, name));
+                else if (IsSerializableClass(t)) Fill(value, t, owner, name + ".");
             }
+        }
+        static bool IsSerializableClass(Type t)
+        {
+            return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null;
         }
 
         // A blank of a serialized field's type, as the scene would have held it.
@@ -427,8 +440,10 @@ namespace UnityEngine
                 return g.GetComponent(t);
             }
             if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract) return Placeholder(t, name);
-            if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(t);
-            return null;
+            if (!IsSerializableClass(t)) return null;
+            object made = Activator.CreateInstance(t);
+            Fill(made, t, owner, name + ".");
+            return made;
         }
 
         /// <summary>Blank art: an object of the asked type (Sprite, Material, AudioClip, Texture2D...) named after the asset.</summary>
