@@ -21,7 +21,7 @@ namespace SuperScrollView
         }
 
         /// <summary>
-        /// Shows the current role (MyWeaponGM.roleNum).
+        /// Shows the current role (MyWeaponGM.roleNum); OnChangeRole(int) switches to that role.
         /// </summary>
         public void OnChangeRole()
         {
@@ -30,6 +30,7 @@ namespace SuperScrollView
 
         public void OnChangeRole(int roleNum)
         {
+            MyWeaponGM._instance.roleNum = roleNum;
             if (isInit)
             {
                 mLoopListView.MovePanelToItemIndex(roleNum, 0f);

@@ -88,7 +88,7 @@ public class MyWeaponGM : MonoBehaviour
         OnTest1(59000, 1000);
         OnTest1(100000, 1000);
 
-        lastReduceHunHuo = PlayerPrefs.GetInt("reduceHunHuoNum");
+        lastReduceHunHuo = PlayerPrefs.GetInt("lastReduceHunHuo");
     }
 
     private void Update()
@@ -1150,7 +1150,7 @@ public class MyWeaponGM : MonoBehaviour
     /// </summary>
     public void ClearWeapons()
     {
-        ObscuredPrefs.SetString("myWeapos1", "");
+        ObscuredPrefs.SetString("myWeapos6", "");
 
     }
 
@@ -1248,8 +1248,7 @@ public class MyWeaponGM : MonoBehaviour
                    0f,
                    1f);
         }
-        // The spend of this hold is saved. Start reads it back from this key into
-        // lastReduceHunHuo.
+        // The spend of this hold is saved.
         PlayerPrefs.SetInt("reduceHunHuoNum", reduceHunHuoNum);
     }
 

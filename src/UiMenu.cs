@@ -1,16 +1,11 @@
-using UnityEngine;
+﻿using UnityEngine;
 
 /// <summary>
-/// A panel's open and close: enabling the component opens the panel (its GameObject shown),
-/// disabling it or ClosedMenu closes it (hidden).
+/// A panel's open and close. The callers open a panel by showing it and enabling this component;
+/// disabling the component, or ClosedMenu, closes the panel (hides its GameObject).
 /// </summary>
 public class UiMenu : MonoBehaviour
 {
-    void OnEnable()
-    {
-        gameObject.SetActive(true);
-    }
-
     void OnDisable()
     {
         // Only a close of the menu itself hides the panel; a panel hidden from outside or

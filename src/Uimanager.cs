@@ -2667,8 +2667,7 @@ public class Uimanager : MonoBehaviour
                     int num = users.Count;
                     int num2 = paihangmemuXueLian.transform.childCount;
                     // Rows are only ever added, up to the number of returned entries. Existing
-                    // rows are reused, so a shorter list than the row count leaves the fill loop
-                    // reading past the list.
+                    // rows are reused; the fill loop stops at the end of the list.
                     if (users.Count > paihangmemuXueLian.transform.childCount)
                     {
                         for (int i = 0; i < num - num2; i++)
@@ -2703,7 +2702,7 @@ public class Uimanager : MonoBehaviour
                     }
 
                     //给这些对象赋值
-                    for (int i = 0; i < paihangmemuXueLian.transform.childCount; i++)
+                    for (int i = 0; i < paihangmemuXueLian.transform.childCount && i < users.Count; i++)
                     {
                         // The rank shown is the row position plus 1, so the order depends on the
                         // list order that the server returns.
@@ -2816,7 +2815,7 @@ public class Uimanager : MonoBehaviour
                     }
 
                     //给这些对象赋值
-                    for (int i = 0; i < paihangmemu.transform.childCount; i++)
+                    for (int i = 0; i < paihangmemu.transform.childCount && i < users.Count; i++)
                     {
                         paihangmemu.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = string.Concat(i + 1);
                         paihangmemu.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = users[i].userName;
@@ -2925,7 +2924,7 @@ public class Uimanager : MonoBehaviour
                     }
 
                     //给这些对象赋值
-                    for (int i = 0; i < paihangmemu.transform.childCount; i++)
+                    for (int i = 0; i < paihangmemu.transform.childCount && i < users.Count; i++)
                     {
                         paihangmemu.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = string.Concat(i + 1);
                         paihangmemu.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = users[i].userName;

@@ -1109,6 +1109,7 @@ public class myfuwen : MonoBehaviour
     /// </summary>
     public void TriggerFuWenBili()
     {
+        triggerTimerbili.Clear();
         // Zero timers are skipped so they never enter a ratio. That means a division by a zero
         // timer cannot happen here.
         foreach (var li in MyPaint._instance.timers)
@@ -1186,8 +1187,8 @@ public class myfuwen : MonoBehaviour
             if (isfuwenlevel1 == true && isfuwenlevel2 == false && isfuwenlevel3 == false && isfuwenlevel4 == false &&
                 isfuwenlevel5 == false)
             {
-                // A two-step bonus clears all bonus state and returns early. This skips the shared
-                // reset at the end, including the triggerTimerbili.Clear().
+                // A two-step bonus clears all bonus state and returns early, skipping the shared
+                // reset at the end.
                 if (baolv2)
                 {
                     isfuwenlevel5 = false;

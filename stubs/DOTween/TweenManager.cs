@@ -12,6 +12,7 @@ namespace DG.Tweening
         static TweenManager()
         {
             Engine.FrameUpdate += Update;
+            Engine.Resetting += tweens.Clear;
         }
 
         public static void Add(Tween t)

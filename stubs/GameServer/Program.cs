@@ -117,7 +117,8 @@ public static class Program
         ["user_c/updateADInfo"] = (new[] { "simDeviceKey", "channelId", "adName" }, AdInfo),
         ["user_c/getActiveTableId"] = (new[] { "simDeviceKey" }, ActiveId),
         ["test/code"] = (new[] { "code", "money", "fragment" }, TestCode),
-        ["test/paid"] = (new[] { "order", "productId" }, TestPaid)
+        ["test/paid"] = (new[] { "order", "productId" }, TestPaid),
+        ["test/reports"] = (new[] { "device" }, TestReports)
     };
 
     static JsonObject Answer(string route, NameValueCollection f)
@@ -281,5 +282,16 @@ public static class Program
     {
         paidOrders[f["order"]] = f["productId"];
         return Result(new JsonObject());
+    }
+
+    // Test only: POST /test/reports?device=X answers the seconds of play and the ads watched that X reported.
+    static JsonObject TestReports(NameValueCollection f)
+    {
+        JsonObject ads = new JsonObject();
+        foreach (KeyValuePair<string, int> view in adViews.Where(v => v.Key.StartsWith(f["device"] + "\n")))
+        {
+            ads[view.Key.Substring(f["device"].Length + 1)] = view.Value;
+        }
+        return Result(new JsonObject { ["gameTime"] = gameTimes.GetValueOrDefault(f["device"]), ["ads"] = ads });
     }
 }

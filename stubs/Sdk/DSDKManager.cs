@@ -46,7 +46,8 @@ public class DSDKManager : MonoSingleton<DSDKManager>
 
     public void ShareImg(string fileName)
     {
-        Debug.Log("DSDKManager.ShareImg " + fileName);
+        // Written past Debug.Log, which the menu turns off (Uimanager.Awake), as the plug-in's own log.
+        Console.Out.WriteLine("[DSDK] ShareImg " + fileName);
     }
 
     public void Exit()

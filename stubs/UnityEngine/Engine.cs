@@ -97,6 +97,8 @@ namespace UnityEngine
 
         /// <summary>Raised once a frame after every Update (tweens and timers advance here).</summary>
         public static event Action FrameUpdate;
+        /// <summary>Raised when the player starts afresh (Reset): what lives outside the scene ends too.</summary>
+        public static event Action Resetting;
         /// <summary>Raised after a scene is built and awake.</summary>
         public static event Action<int> SceneLoaded;
 
@@ -137,6 +139,7 @@ namespace UnityEngine
             Time.timeScale = 1; Time.time = 0; Time.unscaledTime = 0; Time.frameCount = 0;
             ActiveSceneIndex = -1; ActiveSceneName = "";
             Input.Clear();
+            Resetting?.Invoke();
         }
 
         /// <summary>Loads a scene at once (the start's first scene).</summary>
@@ -150,6 +153,8 @@ namespace UnityEngine
 
         public static void Step()
         {
+            // What a command between frames destroyed goes at the end of that command's frame, before this one runs.
+            foreach (var d in destroyQueue.Where(d => d.at <= Time.time).ToArray()) { destroyQueue.Remove(d); Kill(d.obj); }
             Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -245,6 +250,9 @@ namespace UnityEngine
                     if (type == typeof(bool)) { result = bool.Parse(s); return true; }
                     if (type.IsEnum) { result = Enum.Parse(type, s); return true; }
                     if (type.IsPrimitive) { result = Convert.ChangeType(s, type, System.Globalization.CultureInfo.InvariantCulture); return true; }
+                    // A button's object argument: the scene object of that name or path (as `show` prints it), or its component.
+                    GameObject g = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) ? objects.FirstOrDefault(o => !o.destroyed && (o.name == s || o.transform.Path == s)) : null;
+                    if (g != null) { result = type == typeof(GameObject) ? g : g.GetComponent(type); return true; }
                 }
                 catch (FormatException) { return false; }
             }
@@ -434,8 +442,11 @@ namespace UnityEngine
             if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
             {
                 if (t.IsAbstract) return null;
+                // Each blank stands in its own small hierarchy, so code that climbs to a parent reaches only its own.
+                var panel = new GameObject("panel");
+                panel.transform.SetParent(new GameObject(owner.GetType().Name).transform, false);
                 var g = new GameObject(name);
-                g.transform.SetParent(owner.transform, false);
+                g.transform.SetParent(panel.transform, false);
                 if (t == typeof(GameObject)) return g;
                 return g.GetComponent(t);
             }

@@ -1,0 +1,101 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class MenuTests
+{
+    [Fact]
+    public void StartGoesThroughLoadingToTheMenuAndMarksTheFirstLaunch()
+    {
+        Play.Fresh();
+        Play.Do("wait 4");
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Play.Do("wait 2.7");
+        Assert.Equal("memu 2", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, PlayerPrefs.GetInt("fristGame"));
+        Assert.True(GameSetting.isJiaoCheng);
+    }
+
+    [Fact]
+    public void TvAdGivesHunhuoOnceAPer15SecondsAndTheUserKeepsIt()
+    {
+        Play.Menu();
+        Play.Do("send Uimanager OnWatchAdButtonDown", "wait 0.1", "send Uimanager OnWatchAdButtonDown", "wait 0.1");
+        Assert.Equal(300, (int)GameSetting.hunhuonum);
+        Play.Do("wait 15", "send Uimanager OnWatchAdButtonDown", "wait 0.1");
+        Assert.Equal(600, (int)GameSetting.hunhuonum);
+        Assert.Contains("\"userhunhuonum\":600", ObscuredPrefs.GetString("myuser"));
+        Play.Restart();
+        Play.Do("wait 7");
+        Assert.Equal(600, (int)GameSetting.hunhuonum);
+    }
+
+    [Fact]
+    public void ALockedHeroShowsItsLockAndAnUnlockedChoiceIsSaved()
+    {
+        Play.Menu();
+        Play.Do("send Uimanager OnDaoKuangButtonDown");
+        Assert.True(Uimanager._instance.daokuangjiesuo.activeSelf);
+        Assert.False(GameSetting.daokuangistrue);
+        GameSetting.jiesuo_num = 1;
+        Play.Do("send Uimanager OnDaoKuangButtonDown", "wait 0.5");
+        Assert.True(GameSetting.daokuangistrue);
+        Play.Restart();
+        Play.Do("wait 7");
+        Assert.True(GameSetting.daokuangistrue);
+        Assert.False(GameSetting.bairenistrue);
+    }
+
+    [Fact]
+    public void SkinsBrowseAndUnlockWithFragmentsOrTellThereAreTooFew()
+    {
+        Play.Menu();
+        Play.Do("send Uimanager OnBaiRenButtonDown");
+        Uimanager._instance.button_nextSkin.onClick.Invoke();
+        Assert.Equal(1, GameSetting.jiesuoSkinNum);
+        Play.Do("send Uimanager OnHuanHuaButtonDown");
+        Assert.Contains("皮肤碎片不足", Play.Do("show"));
+        Assert.False(GameSetting.jiesuoSkin[1]);
+        GameSetting.suiPianNum = 30;
+        Play.Do("send Uimanager OnHuanHuaButtonDown");
+        Assert.True(GameSetting.jiesuoSkin[1]);
+        Assert.Equal(0, (int)GameSetting.suiPianNum);
+        Play.Restart();
+        Play.Do("wait 7");
+        Assert.True(GameSetting.jiesuoSkin[1]);
+    }
+
+    [Fact]
+    public void SettingsAreAppliedAndRestored()
+    {
+        Play.Menu();
+        Play.Do("send BgmmusicT set_isOn true", "send soundeffectT set_isOn true", "send fanzhuanT set_isOn true");
+        Assert.False(Uimanager.musicistrue);
+        Assert.False(Uimanager.soundeffect);
+        Play.Restart();
+        Play.Do("wait 7");
+        Assert.False(Uimanager.musicistrue);
+        Assert.False(Uimanager.soundeffect);
+        Assert.Equal(1, PlayerPrefs.GetInt("handness"));
+    }
+
+    [Fact]
+    public void AdsUnlockTrainingAndBossModes()
+    {
+        Play.Menu();
+        Play.Do("send Uimanager _WatchAdForLiLian", "wait 0.1", "send Uimanager _WacthAdForBoss", "wait 0.1");
+        Assert.Equal(1, PlayerPrefs.GetInt("lilianUnLock"));
+        Assert.Equal(1, PlayerPrefs.GetInt("bossUnLock"));
+        Assert.False(Uimanager._instance.liLianDangban.activeSelf);
+    }
+
+    [Fact]
+    public void AchievementPageShowsThePlayTime()
+    {
+        Play.Menu();
+        Play.Do("send Uimanager OpenAchievementMemu", "wait 3");
+        Assert.Equal(GameSetting.GetGameTime(), Uimanager._instance.gametimestr.text);
+        Assert.NotEqual("00d00h00m00s", Uimanager._instance.gametimestr.text);
+    }
+}
