@@ -98,4 +98,39 @@ public class MenuTests
         Assert.Equal(GameSetting.GetGameTime(), Uimanager._instance.gametimestr.text);
         Assert.NotEqual("00d00h00m00s", Uimanager._instance.gametimestr.text);
     }
+
+    [Fact]
+    public void AdsGiveAFreeSkinADailyHeroGiftAndAHunhuoTopUp()
+    {
+        Play.Menu();
+        Play.Do("send Uimanager OnBaiRenButtonDown");
+        Uimanager._instance.button_nextSkin.onClick.Invoke();
+        Play.Do("send Uimanager _WacthAdForSkin", "wait 0.1");
+        Assert.True(GameSetting.jiesuoSkin[1]);
+        Assert.True(Uimanager._instance.mDayAwardBtn.activeSelf);
+        int unlocked = System.Array.FindAll(GameSetting.jiesuoSkin, b => b).Length;
+        Play.Do("send Uimanager _WatchForHeroGift", "wait 0.1");
+        Assert.Equal(unlocked + 1, System.Array.FindAll(GameSetting.jiesuoSkin, b => b).Length);
+        Assert.False(Uimanager._instance.mDayAwardBtn.activeSelf);
+        Play.Do("send Uimanager _WacthAdForHunHuoBuZu", "wait 0.1");
+        Assert.Equal(300, (int)GameSetting.hunhuonum);
+        Play.Restart();
+        Play.Do("wait 7");
+        Assert.False(Uimanager._instance.mDayAwardBtn.activeSelf);
+        Assert.Equal(300, (int)GameSetting.hunhuonum);
+    }
+
+    [Fact]
+    public void HelpAboutAndRatingAnswerTheirButtons()
+    {
+        Play.Menu();
+        Play.Do("send Uimanager HelpZhuangBeiFuWen", "wait 0.5");
+        Assert.True(Uimanager._instance.helpMenu.activeSelf);
+        Play.Do("send Uimanager ClosedHelpMenu", "wait 0.5", "send Uimanager OpenAboutMemu");
+        Assert.False(Uimanager._instance.helpMenu.activeSelf);
+        Assert.True(Uimanager._instance.AboutMemu.activeSelf);
+        Play.Do("send Uimanager _On5xinGood");
+        Assert.Equal(1, PlayerPrefs.GetInt("pingjia"));
+        Assert.False(Uimanager._instance.pingjiamemu.activeSelf);
+    }
 }

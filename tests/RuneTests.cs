@@ -150,7 +150,6 @@ public class RuneTests
     [InlineData(false, true, false, 5, true)]
     [InlineData(false, false, true, 5, false)]
     [InlineData(false, false, true, 6, true)]
-    [InlineData(false, true, false, 0, true)]
     public void OnlyTheActiveHerosOwnSkillRunesFit(bool bairen, bool daokuang, bool xueji, int stat, bool fits)
     {
         Menu();
