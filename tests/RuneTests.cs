@@ -6,26 +6,11 @@ using Xunit;
 
 public class RuneTests
 {
-    /// <summary>A second start, in the menu, with hunhuo to draw with; the rune statics as a new process has them.</summary>
-    static void Menu(int hunhuo = 1000)
+    /// <summary>A start in the menu with hunhuo to draw with.</summary>
+    static void Menu()
     {
-        NewProcess();
-        Play.Fresh();
-        Play.Do("wait 7");
-        Play.Restart();
-        Play.Do("wait 7");
-        GameSetting.hunhuonum = hunhuo;
-    }
-
-    /// <summary>Statics live on in the test process; a start of the game would begin without them.</summary>
-    static void NewProcess()
-    {
-        myfuwen._instance?.InitDate();
-        myfuwen.isload = false;
-        myfuwen.num = 0;
-        loadscence.loadMyFuWenList = new List<testfuwen>();
-        loadscence.loadMyFuWenNumberList = new List<string>();
-        MyPaint.subhunhuonum = 0;
+        Play.Menu();
+        GameSetting.hunhuonum = 1000;
     }
 
     /// <summary>Opens the forge, draws one stroke a duration across the canvas and presses "make rune".</summary>
@@ -117,7 +102,6 @@ public class RuneTests
         Forge(1.5f, 1, 1, 1);
         Forge(1, 1, 1, 1);
         Play.Do("send myfuwen PutOnFuWen fuwen01put");
-        NewProcess();
         Play.Restart();
         Play.Do("wait 7");
         Assert.Equal(2, myfuwen._instance.showfuwen.Count);
