@@ -1,4 +1,4 @@
-﻿/// <summary>
+/// <summary>
 /// The platform achievements; the names are the platform achievement ids.
 /// </summary>
 public enum AchievementType

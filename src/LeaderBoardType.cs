@@ -1,4 +1,4 @@
-﻿/// <summary>
+/// <summary>
 /// The leaderboards; the names are the platform board ids.
 /// </summary>
 public enum LeaderBoardType

@@ -1,4 +1,4 @@
-﻿using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// A MonoBehaviour with one instance for the whole game. Instance is the one the scene carries, or

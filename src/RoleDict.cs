@@ -1,4 +1,4 @@
-﻿using System.Collections.Generic;
+using System.Collections.Generic;
 
 /// <summary>
 /// The skin indexes of each hero. GameSetting.InitRoles adds the new-year skins 15, 16 and 17.

@@ -1,4 +1,4 @@
-﻿using System;
+using System;
 
 /// <summary>
 /// A countdown in game time, run by TimerManager: OnUpdate is called every frame with leftTime

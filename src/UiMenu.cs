@@ -1,4 +1,4 @@
-﻿using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// A panel's open and close. The callers open a panel by showing it and enabling this component;

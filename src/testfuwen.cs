@@ -1,4 +1,4 @@
-﻿/// <summary>
+/// <summary>
 /// A rune record (a LitJson element of myUser.userFuWenList). sprite holds the PNG bytes of
 /// older records; myfuwen.LoadFuWen moves them to PlayerPrefs and clears it.
 /// </summary>

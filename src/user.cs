@@ -1,4 +1,4 @@
-﻿/// <summary>
+/// <summary>
 /// One row of the server's rank list.
 /// </summary>
 public class user

@@ -1,4 +1,4 @@
-﻿using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// 召唤武器模型: a weapon model on the summon page. When it is caught (ishand) it flies into the

@@ -1,4 +1,4 @@
-﻿using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// 武器卡片: a weapon card showing one weapon model. As a summon choice (InitModel(.., true)) it

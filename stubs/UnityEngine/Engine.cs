@@ -154,7 +154,7 @@ namespace UnityEngine
         public static void Step()
         {
             // What a command between frames destroyed goes at the end of that command's frame, before this one runs.
-            foreach (var d in destroyQueue.Where(d => d.at <= Time.time).ToArray()) { destroyQueue.Remove(d); Kill(d.obj); }
+            DestroyDue();
             Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -180,17 +180,22 @@ namespace UnityEngine
             foreach (Behaviour b in behaviours.ToArray()) if (b.started && b.isActiveAndEnabled && !b.destroyed) Message(b, "LateUpdate");
             TickCoroutines(typeof(WaitForEndOfFrame));
 
-            foreach (var d in destroyQueue.Where(d => d.at <= Time.time).ToArray())
-            {
-                destroyQueue.Remove(d);
-                Kill(d.obj);
-            }
+            DestroyDue();
             foreach (SceneLoad op in loads.ToArray())
             {
                 if (!op.allowSceneActivation) break;
                 loads.Remove(op);
                 DoLoad(op.index);
                 op.done = true;
+            }
+        }
+
+        static void DestroyDue()
+        {
+            foreach (var d in destroyQueue.Where(d => d.at <= Time.time).ToArray())
+            {
+                destroyQueue.Remove(d);
+                Kill(d.obj);
             }
         }
 
