@@ -147,6 +147,11 @@ public static partial class Scenes
         // The tip's text when fragments are short (GameSetting.cs:1099).
         ui.meiYouZuGouPiFuSuiPian_text = Closed("meiYouZuGouPiFuSuiPian_text", cam.transform).AddComponent<UnityEngine.UI.Text>();
         ui.meiYouZuGouPiFuSuiPian_text.text = "皮肤碎片不足";
+        // The boss tip's texts: a hunted boss offers the fast refresh, which says when hunhuo is short (Uimanager.cs:3088, 3131).
+        ui.mKuaiSUShuaBoss = Closed("mKuaiSUShuaBoss", cam.transform).AddComponent<UnityEngine.UI.Text>();
+        ui.mKuaiSUShuaBoss.text = "快速刷新BOSS";
+        ui.mFyHunHuoBuZu = Closed("mFyHunHuoBuZu", cam.transform).AddComponent<UnityEngine.UI.Text>();
+        ui.mFyHunHuoBuZu.text = "魂火不足";
     }
 
     /// <summary>A skin stat Text: its Localize names the term, which the language source holds; it shows the first language.</summary>

@@ -2427,6 +2427,8 @@ public class GameManger : MonoBehaviour
 
 	public void showComplettask()
 	{
+		// The countdown and settlement wait for the pop-ups: showcompletetask sets this again.
+		tongjifenshu = false;
 		if (!GameSetting.isXueLianMode && !isBossScence && !GameSetting.isTimeMode)
 		{
 			if (!isSuccess)
@@ -2948,6 +2950,24 @@ public class GameManger : MonoBehaviour
 	{
 		PauseText.SetActive(true);
 		playButton.SetActive(false);
+		StartCoroutine(PauseDaoJiShi());
+	}
+
+	/// <summary>
+	/// The countdown runs in real time, as the game is still stopped. At its end the time scale
+	/// saved by the pause, the paused cross tween and the input come back.
+	/// </summary>
+	private IEnumerator PauseDaoJiShi()
+	{
+		for (int i = 3; i > 0; i--)
+		{
+			pauseDaoJiShi.text = i.ToString();
+			yield return new WaitForSecondsRealtime(1f);
+		}
+		PauseText.SetActive(false);
+		Time.timeScale = gmeTimeScale;
+		playercontrol._instance.crosstweener.Play();
+		playercontrol._instance.fangchuban.SetActive(false);
 	}
 
 	/// <summary>

@@ -6,15 +6,17 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void StartGoesThroughLoadingToTheMenuAndMarksTheFirstLaunch()
+    public void StartGoesThroughLoadingToTheMenuAndTheFirstLaunchToTheTutorialRun()
     {
         Play.Fresh();
         Play.Do("wait 4");
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-        Play.Do("wait 2.7");
+        Play.Do("wait 2");
         Assert.Equal("memu 2", SceneManager.GetActiveScene().name);
         Assert.Equal(1, PlayerPrefs.GetInt("fristGame"));
         Assert.True(GameSetting.isJiaoCheng);
+        Play.Do("wait 1.5");
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]

@@ -199,10 +199,7 @@ public class OnlineTests
     /// <summary>A new player's second start, in the menu.</summary>
     static Uimanager Menu()
     {
-        Play.Fresh();
-        Play.Do("wait 6");
-        Play.Restart();
-        Play.Do("wait 6");
+        Play.Menu();
         return Uimanager._instance;
     }
 

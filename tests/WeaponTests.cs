@@ -11,11 +11,10 @@ public class WeaponTests
     /// <summary>A second start, which stays in the menu, with the weapon page open; carried = a summon counter left by earlier holds.</summary>
     static void WeaponPage(int carried = 0)
     {
-        Play.Fresh();
-        Play.Do("wait 6");
+        Play.Menu();
         if (carried > 0) PlayerPrefs.SetInt("lastReduceHunHuo", carried);
         Play.Restart();
-        Play.Do("wait 6", "send Uimanager OnWeaponButtondown", "wait 1");
+        Play.Do("wait 7", "send Uimanager OnWeaponButtondown", "wait 1");
     }
 
     /// <summary>The menu's MyWeaponGM, starting the menu if it is not up.</summary>
@@ -122,7 +121,7 @@ public class WeaponTests
         Assert.Equal(won.WeaponAtk, (int)GameSetting.weaponAtk);
         Assert.Equal((float)won.WeaponCrit, (float)GameSetting.weaponCrit);
         Play.Restart();
-        Play.Do("wait 6");
+        Play.Do("wait 7");
         MyWeapon equipped = Gm.roleWeapon[won.WeaponType * 4];
         Assert.Equal(won.WeaponAtk, equipped.WeaponAtk);
         Assert.Equal(won.WeaponScore, equipped.WeaponScore);
@@ -169,7 +168,7 @@ public class WeaponTests
         Summon();
         Play.Do("send MyWeaponGM ClearWeapons");
         Play.Restart();
-        Play.Do("wait 6");
+        Play.Do("wait 7");
         Assert.Equal(18, Gm.myWeapons.Count);
         Assert.All(Gm.myWeapons, w => Assert.Equal(5, w.WeaponScore));
     }

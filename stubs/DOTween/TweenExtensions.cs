@@ -1,4 +1,4 @@
-// Stands in for DOTween's TweenExtensions: control of a running tween (Kill, IsPlaying, Pause).
+// Stands in for DOTween's TweenExtensions: control of a running tween (Kill, IsPlaying, Pause, Play).
 namespace DG.Tweening
 {
     public static class TweenExtensions
@@ -27,6 +27,16 @@ namespace DG.Tweening
             if (t != null && t.isActive)
             {
                 t.isPlaying = false;
+            }
+            return t;
+        }
+
+        // A paused tween goes on from where it stopped.
+        public static T Play<T>(this T t) where T : Tween
+        {
+            if (t != null && t.isActive)
+            {
+                t.isPlaying = true;
             }
             return t;
         }

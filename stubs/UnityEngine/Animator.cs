@@ -51,7 +51,14 @@ namespace UnityEngine
             int serial = ++playSerial;
             Fire(stateName, () => serial == playSerial);
         }
-        public void SetTrigger(string name) { Fire(name, () => true); }
+        // A trigger enters its state afresh, as Play does: the events of the state it leaves are dropped. A trigger with no
+        // events of its own leaves them (the enemy's "judao" is set every frame in boss scenes, playercontrol.cs:384).
+        public void SetTrigger(string name)
+        {
+            if (!events.ContainsKey(name)) return;
+            int serial = ++playSerial;
+            Fire(name, () => serial == playSerial);
+        }
         public void ResetTrigger(string name) { }
         public void SetBool(string name, bool value)
         {

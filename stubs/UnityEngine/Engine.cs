@@ -165,6 +165,9 @@ namespace UnityEngine
             foreach (Behaviour b in behaviours.ToArray()) StartIfDue(b);
 
             fixedAccumulator += Time.deltaTime;
+            // As in Unity, Time.deltaTime inside FixedUpdate is the fixed step (bosscontrol.cs:21).
+            float frameDelta = Time.deltaTime;
+            Time.deltaTime = Time.fixedDeltaTime;
             while (Time.fixedDeltaTime > 0 && fixedAccumulator >= Time.fixedDeltaTime)
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
@@ -172,6 +175,7 @@ namespace UnityEngine
                 CheckTriggers();
                 TickCoroutines(typeof(WaitForFixedUpdate));
             }
+            Time.deltaTime = frameDelta;
 
             foreach (Behaviour b in behaviours.ToArray()) if (b.started && b.isActiveAndEnabled && !b.destroyed) Message(b, "Update");
             TickInvokes();
@@ -632,7 +636,7 @@ namespace UnityEngine
                 foreach (Collider trigger in cols.Where(c => c.isTrigger && c.go != body.go))
                 {
                     var pair = (body, trigger);
-                    bool near = (trigger.transform.position - body.transform.position).sqrMagnitude <= 1f;
+                    bool near = (trigger.transform.TransformPoint(trigger.center) - body.transform.TransformPoint(body.center)).sqrMagnitude <= 1f;
                     if (near && touching.Add(pair))
                     {
                         body.go.SendMessage("OnTriggerEnter", trigger);

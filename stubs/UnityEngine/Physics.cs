@@ -5,6 +5,8 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
+        // Where the collider sits on its object (the center of Unity's Box, Sphere and Capsule colliders).
+        public Vector3 center { get; set; }
     }
     public class BoxCollider : Collider { }
     public class SphereCollider : Collider { }

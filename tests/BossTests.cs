@@ -1,0 +1,166 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class BossTests
+{
+    static string BossTip() { return Uimanager._instance.bossTip.transform.GetChild(1).GetChild(2).GetComponent<Text>().text; }
+    static string CardTip() { return GameManger._instance.tipPanel.GetComponent<TipPanel>().tipText.text; }
+
+    /// <summary>From the menu into the fight with the current boss (a seed that puts an enemy next, which carries the boss's attacks).</summary>
+    static void Fight(int boss = 0)
+    {
+        Play.Menu();
+        GameSetting.bossModeIndex = boss;
+        Random.InitState(2);
+        Play.Do("send Uimanager OnBossModeButtonDown", "wait 1.2");
+    }
+
+    static void TapUntilTheBossDies()
+    {
+        for (int i = 0; i < 100 && BossManager._instance.bossLifeValue > 0; i++) Play.Do("send playercontrol OnAttackButtonDown");
+        Play.Do("wait 4");
+    }
+
+    [Fact]
+    public void BossModeOpensTheCurrentBossAndAWonHuntShowsTheRefreshTipInstead()
+    {
+        Fight();
+        Assert.Equal("ZhiNian", SceneManager.GetActiveScene().name);
+        Assert.True(BossManager._instance.isZhiNianBoss);
+        TapUntilTheBossDies();
+        Assert.True(GameManger.GameOver);
+        Assert.True(GameManger._instance.isSuccess);
+        Assert.Equal(1, PlayerPrefs.GetInt("isBossShoulie"));
+        Play.Restart();
+        Play.Do("wait 7", "send Uimanager OnBossModeButtonDown", "wait 1.2");
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.True(Uimanager._instance.bossTip.activeSelf);
+        Assert.Equal("快速刷新BOSS", BossTip());
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    public void EachTapTakesTheHerosAttackFromTheBossAndItsBars(int boss)
+    {
+        Fight(boss);
+        Assert.Equal(4 + boss, SceneManager.GetActiveScene().buildIndex);
+        BossManager bm = BossManager._instance;
+        Play.Do("send playercontrol OnAttackButtonDown");
+        float hit = playercontrol._instance.playerDamage;
+        Assert.InRange(hit, 50, 80);
+        Assert.Equal(3000 - hit, bm.bossLifeValue);
+        Assert.Equal(1000 - hit, bm.bossLifeSliderYellow.value);
+        while (bm.bossLifeValue >= 1000) Play.Do("send playercontrol OnAttackButtonDown");
+        Assert.Equal(0, bm.bossLifeSliderYellow.value);
+        Assert.Equal(0, bm.bossLifeSliderViolet.value);
+        Assert.InRange(bm.bossLifeSliderRed.value, 1, bm.bossLifeValue);
+        Assert.False(GameSetting.isBossShoulie);
+        TapUntilTheBossDies();
+        Assert.True(GameSetting.isBossShoulie);
+        Assert.True(GameManger._instance.isSuccess);
+    }
+
+    [Fact]
+    public void ChenNiansLifeIsTakenByHittingTheFloorsThatComeAtTheHero()
+    {
+        Fight(4);
+        Play.Do("wait 2");
+        Assert.True(floorcreat.floorlist.Count > 0);
+        string action = floorcreat.enmylist[0].CompareTag("enmy") ? "OnAttackButtonDown" : "OnJumpButtonDown";
+        Play.Do("send playercontrol " + action, "wait 0.1");
+        Assert.Equal(3000 - playercontrol._instance.playerDamage, BossManager._instance.bossLifeValue);
+    }
+
+    [Fact]
+    public void TheBossHitsBackAfter3Point5SecondsOfContactAndLosingEndsTheRun()
+    {
+        Fight();
+        Assert.True(floorcreat.enmylist[0].CompareTag("enmy"));
+        GameManger.num_lifetime = 1;
+        Play.Do("wait 3.5");
+        Assert.Equal(1, GameManger.num_lifetime);
+        Play.Do("wait 1");
+        Assert.Equal(0, GameManger.num_lifetime);
+        Play.Do("wait 8");
+        Assert.True(GameManger.GameOver);
+        Assert.False(GameManger._instance.isSuccess);
+        Assert.False(GameSetting.isBossShoulie);
+    }
+
+    [Fact]
+    public void AfterAWonFightAFlippedCardPaysItsRewardAndItIsSaved()
+    {
+        Fight();
+        TapUntilTheBossDies();
+        int hunhuo = GameSetting.hunhuonum, pieces = GameSetting.suiPianNum;
+        Play.Do("send jiuzi0 OnButtonDown");
+        Assert.True(GameSetting.hunhuonum > hunhuo ^ GameSetting.suiPianNum > pieces);
+        Assert.Equal((int)GameSetting.suiPianNum, PlayerPrefs.GetInt("suipiannum"));
+        Assert.Contains("\"userhunhuonum\":" + GameSetting.hunhuonum, CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("myuser"));
+    }
+
+    /// <summary>Flips a card; returns what it cost, given the reward it shows and where that went.</summary>
+    static int Flip(string card, params string[] sends)
+    {
+        int hunhuo = GameSetting.hunhuonum, pieces = GameSetting.suiPianNum;
+        foreach (string s in sends) Play.Do("send " + card + " " + s);
+        int reward = int.Parse(GameManger._instance.MemuGameover.transform.Find(card).GetChild(1).GetComponent<Text>().text);
+        return hunhuo - GameSetting.hunhuonum + (GameSetting.suiPianNum > pieces ? 0 : reward);
+    }
+
+    [Fact]
+    public void TwoCardsFlipFreeThenEachAsksItsPriceOfFlipsTimes250OrSaysThereIsTooLittleHunhuo()
+    {
+        Fight();
+        GameSetting.hunhuonum = 1000;
+        Assert.Equal(0, Flip("jiuzi0", "OnButtonDown"));
+        Assert.Equal(0, Flip("jiuzi1", "OnButtonDown"));
+        GameSetting.hunhuonum = 600;
+        Play.Do("send jiuzi2 OnButtonDown");
+        Assert.Equal("需要消耗500魂火", CardTip());
+        Assert.Equal(600, (int)GameSetting.hunhuonum);
+        Assert.Equal(500, Flip("jiuzi2", "OnOK"));
+        GameSetting.hunhuonum = 700;
+        Play.Do("send jiuzi0 OnButtonDown");
+        Assert.Equal("需要消耗750魂火", CardTip());
+        Play.Do("send jiuzi0 OnOK");
+        Assert.Equal("魂火不足", CardTip());
+        Assert.Equal(700, (int)GameSetting.hunhuonum);
+        Play.Do("send jiuzi0 OnOK", "wait 0.3");
+        Assert.False(GameManger._instance.tipPanel.activeSelf);
+    }
+
+    [Fact]
+    public void RefreshWith3000HunhuoSavesTheNextBossOrSaysThereIsTooLittle()
+    {
+        Play.Menu();
+        GameSetting.hunhuonum = 2999;
+        Play.Do("send Uimanager OnBossHunHuoButtonDown");
+        Assert.Equal("魂火不足", BossTip());
+        Assert.Equal(0, GameSetting.bossModeIndex);
+        GameSetting.hunhuonum = 3500;
+        Play.Do("send Uimanager OnBossHunHuoButtonDown", "send Uimanager OnBossHunHuoButtonDown");
+        Assert.Equal(1, GameSetting.bossModeIndex);
+        Assert.Equal(500, (int)GameSetting.hunhuonum);
+        Play.Restart();
+        Play.Do("wait 7");
+        Assert.Equal(1, GameSetting.bossModeIndex);
+        Assert.Equal(500, (int)GameSetting.hunhuonum);
+    }
+
+    [Fact]
+    public void RefreshByAdSavesTheNextBossAndWrapsAfterTheFifth()
+    {
+        Play.Menu();
+        PlayerPrefs.SetInt("bossModeIndex", 4);
+        Play.Restart();
+        Play.Do("wait 7", "send Uimanager _WatchForBossUpdate", "wait 0.1");
+        Assert.Equal(0, GameSetting.bossModeIndex);
+        Assert.Equal(0, PlayerPrefs.GetInt("bossModeIndex", -1));
+    }
+}
