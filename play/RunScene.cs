@@ -27,6 +27,8 @@ public static partial class Scenes
         var cam = Obj("Main Camera", null, typeof(Camera), typeof(AudioSource), typeof(cameracontrol), typeof(GameManger));
         cam.tag = "MainCamera";
         GameManger gm = cam.GetComponent<GameManger>();
+        // The run counts the tasks and the settlement shows the achievements reached (GameManger.cs:1081, 2473).
+        Obj("taskManager", null, typeof(taskManager));
         var root = Obj("player", null, typeof(AudioSource), typeof(Rigidbody), typeof(playercontrol));
         player = root.GetComponent<playercontrol>();
         // The player's body is centred 1.4 above its feet, where its flight passes the hunhuo arc (playercontrol.cs:1914, floorcreat.cs:1176).
@@ -80,6 +82,8 @@ public static partial class Scenes
         gm.rewardCoin = coin;
         gm.cloud = new[] { Prefab(prefabs, "cloud", "Untagged", 0) };
         gm.achievements = Prefab(prefabs, "achievement", "Untagged", 0, typeof(showachievement));
+        // Each achievement pop-up shows its own text (GameManger.cs:2478).
+        gm.achievements.GetComponent<showachievement>().des = Obj("des", gm.achievements.transform).AddComponent<Text>();
 
         // Floor tiles: a block, a two-block tile, a small block that forces a jump next (floorcreat.cs:628), the guzhen tile of the side-view levels (floorcreat.cs:652).
         GameObject tile = Tile(prefabs, "floor", "Untagged", "Untagged", 1);

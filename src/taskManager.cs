@@ -25,7 +25,7 @@ public class taskManager : MonoBehaviour
     };
     private static readonly float[][] taskTiers =
     {
-        new float[] { 1000, 5000, 20000 },
+        new float[] { 100, 1000, 10000 },
         new float[] { 20, 50, 100 },
         new float[] { 1, 10, 50 },
         new float[] { 10, 100, 1000 },

@@ -6,7 +6,7 @@ using Xunit;
 public class RunTests
 {
     /// <summary>A second start, in the menu, then a difficulty picked: the run.</summary>
-    static void Run(int nanDu)
+    internal static void Run(int nanDu)
     {
         Play.Menu();
         // The floors and their items are drawn at random: the same draws each time.
@@ -22,7 +22,7 @@ public class RunTests
     static string Wrong() { return floorcreat.enmylist[0].CompareTag("kongdi") ? "key Z" : "key X"; }
 
     /// <summary>Death: the first move starts the drain, then the player stands still.</summary>
-    static void Die()
+    internal static void Die()
     {
         Play.Do(Right(), "wait 0.2");
         NoShield();
@@ -31,7 +31,7 @@ public class RunTests
     }
 
     /// <summary>The right move; a first item's help panel, which stops the game, is closed.</summary>
-    static void Move()
+    internal static void Move()
     {
         Play.Do(Right(), "wait 0.2");
         if (Time.timeScale == 0) Play.Do("send GameManger CloseFrist_juanzhouMemu", "send GameManger CloseFrist_wudiMemu", "send GameManger CloseFrist_xuepingMemu");
