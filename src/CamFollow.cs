@@ -1,4 +1,4 @@
-﻿using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// 摄像机跟随 (boss scenes): keeps the camera at distance from the player, along the direction
