@@ -1,5 +1,6 @@
 // The scenes of the build, as the start registers them: build index, name, and the scripts each carries, with what
 // the scene or a prefab held that the code relies on (tags, inspector values, animation events), one line each.
+using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Scenes
@@ -97,9 +98,17 @@ public static partial class Scenes
         Obj("myscreenphoto", null, typeof(myscreenphoto));
         MyWeaponGM weaponGM = Obj("MyWeaponGM", null, typeof(MyWeaponGM)).GetComponent<MyWeaponGM>();
         // The summon models: weaponId = index, 0 never drawn (MyWeaponGM.cs:155); weaponType = icon 0-8 (MyWeaponGM.cs:510); the name ends in the look + 1 (MyWeaponGM.cs:592).
-        weaponGM.weaponsModel = new System.Collections.Generic.List<GameObject>(); for (int i = 0; i < 10; i++) { var m = Obj("weapon" + (i + 8) % 9 + "_" + (1 + i % 3), weaponGM.transform, typeof(weaponMove)).GetComponent<weaponMove>(); m.weaponId = i; m.weaponType = (i + 8) % 9; weaponGM.weaponsModel.Add(m.gameObject); }
+        weaponGM.weaponsModel = new List<GameObject>();
+        for (int i = 0; i < 10; i++)
+        {
+            var m = Obj("weapon" + (i + 8) % 9 + "_" + (1 + i % 3), weaponGM.transform, typeof(weaponMove)).GetComponent<weaponMove>();
+            m.weaponId = i;
+            m.weaponType = (i + 8) % 9;
+            weaponGM.weaponsModel.Add(m.gameObject);
+        }
         // No summon card and no list row exists before the code adds them (MyWeaponGM.cs:586, 797).
-        weaponGM.selectWeapons = new System.Collections.Generic.List<GameObject>(); weaponGM.weaponItems = new System.Collections.Generic.List<SuperScrollView.weaponItem>();
+        weaponGM.selectWeapons = new List<GameObject>();
+        weaponGM.weaponItems = new List<SuperScrollView.weaponItem>();
         Obj("weaponUiManager", null, typeof(weaponUiManager));
         Obj("levelButton", null, typeof(levelButton));
         Obj("rankscroll", null, typeof(rankscroll));

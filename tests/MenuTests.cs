@@ -123,7 +123,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void HelpAboutAndRatingAnswerTheirButtons()
+    public void HelpAboutNoticeAndRatingAnswerTheirButtons()
     {
         Play.Menu();
         Play.Do("send Uimanager HelpZhuangBeiFuWen", "wait 0.5");
@@ -131,6 +131,8 @@ public class MenuTests
         Play.Do("send Uimanager ClosedHelpMenu", "wait 0.5", "send Uimanager OpenAboutMemu");
         Assert.False(Uimanager._instance.helpMenu.activeSelf);
         Assert.True(Uimanager._instance.AboutMemu.activeSelf);
+        Play.Do("send Uimanager ClosedGongGaoMenu", "wait 0.5");
+        Assert.False(Uimanager._instance.GongGao.activeSelf);
         Play.Do("send Uimanager _On5xinGood");
         Assert.Equal(1, PlayerPrefs.GetInt("pingjia"));
         Assert.False(Uimanager._instance.pingjiamemu.activeSelf);
