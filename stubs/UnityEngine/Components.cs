@@ -66,7 +66,7 @@ namespace UnityEngine
         public float volume
         {
             get { return mVolume; }
-            set { mVolume = value < 0f ? 0f : (value > 1f ? 1f : value); }
+            set { mVolume = Mathf.Clamp01(value); }
         }
 
         // No sound is made: a source plays from Play until Stop.

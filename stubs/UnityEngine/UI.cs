@@ -62,7 +62,7 @@ namespace UnityEngine.UI
         public float fillAmount
         {
             get { return mFillAmount; }
-            set { mFillAmount = value < 0f ? 0f : (value > 1f ? 1f : value); }
+            set { mFillAmount = Mathf.Clamp01(value); }
         }
     }
 
