@@ -2696,7 +2696,7 @@ public class GameSetting : MonoBehaviour
         yield return www;
         if (www.error != null)
         {
-            yield return null;
+            yield break;
         }
         JsonData data1 = JsonMapper.ToObject(www.text);
         mActiveId = data1["result"]["activetableIdChange"]["id"].ToString();
@@ -2771,7 +2771,7 @@ public class GameSetting : MonoBehaviour
         yield return www;
         if (www.error != null)
         {
-            yield return null;
+            yield break;
         }
         yield return null;
         JsonData bindUserAccountResult = JsonMapper.ToObject(www.text);
@@ -2807,7 +2807,7 @@ public class GameSetting : MonoBehaviour
         yield return www;
         if (www.error != null)
         {
-            yield return null;
+            yield break;
         }
         yield return null;
         JsonData userInfoResult = JsonMapper.ToObject(www.text);

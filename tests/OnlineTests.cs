@@ -172,12 +172,18 @@ public class OnlineTests
     }
 
     [Fact]
-    public void WithTheServerDownTheErrorShowsAndNoOrderIsLost()
+    public void WithTheServerDownTheErrorShowsNoBindingAndNoOrderIsLost()
     {
         Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + ServerStandIn.FreePort());
+        TextWriter stderr = Console.Error, errors = new StringWriter();
+        Console.SetError(errors);
         try
         {
             Uimanager ui = Menu();
+            Bind(ui, "hero", "pw1");
+            Assert.Equal("", ui.mBindTip.text);
+            Settle("send Uimanager OnGetUserInfo");
+            Assert.Equal("", errors.ToString());
             EnterName(ui, "甲", 0);
             Assert.NotEqual("", ui.showTiptext.text);
             Assert.Equal("", PlayerPrefs.GetString("username"));
@@ -191,6 +197,7 @@ public class OnlineTests
         }
         finally
         {
+            Console.SetError(stderr);
             loadscence.usermydingdan.Clear();
             Environment.SetEnvironmentVariable("GAME_SERVER", null);
         }
