@@ -43,6 +43,8 @@ public static partial class Scenes
         player.currenttuowei = Enumerable.Range(0, 4).Select(i => (Material)Engine.Placeholder(typeof(Material), "tuowei" + i)).ToArray();
         // Keys and buttons work while the blocking panel is off (playercontrol.cs:1582).
         player.fangchuban = Closed("fangchuban", cam.transform);
+        // The miss label shows when a tap misses (playercontrol.cs:2453).
+        player.miss = Closed("miss", cam.transform);
         // The combo label's animation event resets an unrenewed combo (lianjiUI.cs:10).
         player.gb_lianji = Obj("gb_lianji", cam.transform, typeof(Animator), typeof(lianjiUI));
         // The invincibility icon's animation event ends the invincibility (wuditushanshuo.cs:5).

@@ -94,14 +94,20 @@ public static partial class Scenes
         mf.player0fuwenMemu = RuneSlots(mf, 0, out mf.playerfuwenNum);
         mf.player1fuwenMemu = RuneSlots(mf, 1, out mf.player1fuwenNum);
         mf.player2fuwenMemu = RuneSlots(mf, 2, out mf.player2fuwenNum);
+        // The rune panels open when the code opens them: the forge's result, the failed drawing, dismantling, the full bag, hunhuo short (myfuwen.cs:221, 688; MyPaint.cs:104, 111; Uimanager.cs:1506).
+        mf.fuwenshowmemu = Closed("fuwenshowmemu", mf.transform);
+        mf.destoryFuWenMemu = Closed("destoryFuWenMemu", mf.transform);
+        mf.manfuwenMemu = Closed("manfuwenMemu", mf.transform);
+        mf.hunhuobuzuMemu = Closed("hunhuobuzuMemu", mf.transform);
+        ui.fuwenDefeatMemu = Closed("fuwenDefeatMemu", cam.transform);
         Obj("MyPaint", null, typeof(MyPaint));
         Obj("myscreenphoto", null, typeof(myscreenphoto));
         MyWeaponGM weaponGM = Obj("MyWeaponGM", null, typeof(MyWeaponGM)).GetComponent<MyWeaponGM>();
-        // The summon models: weaponId = index, 0 never drawn (MyWeaponGM.cs:155); weaponType = icon 0-8 (MyWeaponGM.cs:510); the name ends in the look + 1 (MyWeaponGM.cs:592).
+        // The summon models, off until the summon page turns them on (weaponUiManager.cs:441): weaponId = index, 0 never drawn (MyWeaponGM.cs:155); weaponType = icon 0-8 (MyWeaponGM.cs:510); the name ends in the look + 1 (MyWeaponGM.cs:592).
         weaponGM.weaponsModel = new List<GameObject>();
         for (int i = 0; i < 10; i++)
         {
-            var m = Obj("weapon" + (i + 8) % 9 + "_" + (1 + i % 3), weaponGM.transform, typeof(weaponMove)).GetComponent<weaponMove>();
+            var m = Closed("weapon" + (i + 8) % 9 + "_" + (1 + i % 3), weaponGM.transform, typeof(weaponMove)).GetComponent<weaponMove>();
             m.weaponId = i;
             m.weaponType = (i + 8) % 9;
             weaponGM.weaponsModel.Add(m.gameObject);
@@ -109,7 +115,10 @@ public static partial class Scenes
         // No summon card and no list row exists before the code adds them (MyWeaponGM.cs:586, 797).
         weaponGM.selectWeapons = new List<GameObject>();
         weaponGM.weaponItems = new List<SuperScrollView.weaponItem>();
-        Obj("weaponUiManager", null, typeof(weaponUiManager));
+        weaponUiManager weaponUi = Obj("weaponUiManager", null, typeof(weaponUiManager)).GetComponent<weaponUiManager>();
+        // The summon page and the summoned cards' page open when the code opens them (weaponUiManager.cs:309, 455).
+        weaponUi.ZhaoYuPage = Closed("ZhaoYuPage", weaponUi.transform);
+        weaponUi.SelectWeaponPage = Closed("SelectWeaponPage", weaponUi.transform);
         Obj("levelButton", null, typeof(levelButton));
         Obj("rankscroll", null, typeof(rankscroll));
         // The menu's screenshot share button carries ShareDemo (Uimanager.cs:516, ShareDemo.cs:9).
@@ -133,6 +142,12 @@ public static partial class Scenes
             SkinStat(ui, stats, "Skin/DaoKuangSkill", "刀狂技能", "Daokuang Skill", "刀狂スキル", "도광 스킬", "Daokuang-Fertigkeit", "Compétence Daokuang", "刀狂技能"), // taskManager.cs:23
             SkinStat(ui, stats, "Skin/XueJiSkill", "雪姬技能", "Xueji Skill", "雪姫スキル", "설희 스킬", "Xueji-Fertigkeit", "Compétence Xueji", "雪姬技能"), // taskManager.cs:23
         };
+        // The boss tip, help, about, name entry and bind pages open when the code opens them (Uimanager.cs:3089, 3205, 1484, 2497, 3943).
+        ui.bossTip = Closed("bossTip", cam.transform);
+        ui.helpMenu = Closed("helpMenu", cam.transform);
+        ui.AboutMemu = Closed("AboutMemu", cam.transform);
+        ui.CreatUserMenu = Closed("CreatUserMenu", cam.transform);
+        ui.mBindPage = Closed("mBindPage", cam.transform);
         ui.RedeemCodePanel = Closed("RedeemCodePanel", cam.transform, typeof(RedeemCode), typeof(Animator));
         ui.WeaponMenu = Closed("WeaponMenu", cam.transform, typeof(UiRoleMove));
         // The weapon page's weapon list and role gallery (weaponUiManager.cs:37, 55, 362; UiRoleMove.cs:11).

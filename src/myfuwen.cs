@@ -1110,6 +1110,7 @@ public class myfuwen : MonoBehaviour
     public void TriggerFuWenBili()
     {
         triggerTimerbili.Clear();
+        isfuwendefeat = false;
         // Zero timers are skipped so they never enter a ratio. That means a division by a zero
         // timer cannot happen here.
         foreach (var li in MyPaint._instance.timers)
@@ -1283,8 +1284,8 @@ public class myfuwen : MonoBehaviour
         }
         else
         {
-            // When this flag is set, the next AddFuWen step takes the failure path and charges
-            // part of the currency spent.
+            // When this flag is set, AddFuWen goes on to the failure path and charges part of the
+            // currency spent.
             isfuwendefeat = true;
             isFuWenLevelInit();
         }

@@ -35,9 +35,10 @@ public class RuneTests
     }
 
     [Fact]
-    public void DrawingFourStrokesForgesARuneWhoseTierAndStatFollowTheStrokes()
+    public void DrawingFourStrokesForgesARuneWhoseTierAndStatFollowTheStrokesEvenAfterAnEmptyMake()
     {
         Menu();
+        Play.Do("send Uimanager OnMakefuwenButtondown", "send myfuwen addFuwen", "wait 0.5");
         Forge(1, 1, 1, 1.5f);
         // Ratios 1, 1, 0.66 keep only the magenta band; the longest (fourth) stroke picks the invincibility stat.
         testfuwen rune = Saved().Single();
@@ -55,11 +56,13 @@ public class RuneTests
         Menu();
         Play.Do("send Uimanager OnMakefuwenButtondown", "drag 200 220 700 220 0.3", "drag 200 260 700 260 0.3", "drag 200 300 700 300 0.3");
         int spent = (int)-MyPaint.subhunhuonum;
+        Assert.False(Uimanager._instance.fuwenDefeatMemu.activeSelf);
         Play.Do("send myfuwen addFuwen", "wait 0.5");
         Assert.True(Uimanager._instance.fuwenDefeatMemu.activeSelf);
         Assert.Equal(1000 - spent + (int)(spent * 0.8), (int)GameSetting.hunhuonum);
         Assert.Empty(Saved());
         Play.Do("send Uimanager CloseFuWenDefeatMemu");
+        Assert.False(Uimanager._instance.fuwenDefeatMemu.activeSelf);
         Forge(1, 1, 1, 1);
         Assert.Equal("red", Saved().Single().color);
     }
@@ -118,9 +121,11 @@ public class RuneTests
         Menu();
         Forge(1, 1, 1, 1);
         int before = GameSetting.hunhuonum;
+        Assert.False(myfuwen._instance.destoryFuWenMemu.activeSelf);
         Play.Do("send myfuwen OnDestoryFuWenMemuOpen");
         Assert.True(myfuwen._instance.destoryFuWenMemu.activeSelf);
         Play.Do("send myfuwen destory", "wait 0.1");
+        Assert.False(myfuwen._instance.destoryFuWenMemu.activeSelf);
         Assert.Equal(before + 100, (int)GameSetting.hunhuonum);
         Assert.Empty(Saved());
         Assert.False(PlayerPrefs.HasKey("0fw"));
