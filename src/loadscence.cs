@@ -117,7 +117,7 @@ public class loadscence : MonoBehaviour
         Debug.Log("已保存游戏数据");
         if (isLogin)
         {
-            SDKManager.SaveGameData(JsonMapper.ToJson(myuser));
+            SDKManager.SaveGameData(newString);
         }
 
     }

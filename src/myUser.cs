@@ -1,21 +1,15 @@
 using CodeStage.AntiCheat.ObscuredTypes;
-using LitJson;
 
 /// <summary>
 /// The saved user, serialised whole by LitJson (ObscuredPrefs "myuser" and the cloud save).
 /// The string fields hold JSON of their own: userFuWenList a List&lt;testfuwen&gt;,
 /// userFuWenNumberList and usermydingdan a List&lt;string&gt;, userTaskList a List&lt;task&gt;,
 /// and the three *fw_num fields an int[] of the runes fitted to each hero ("nullfw": none yet).
-/// The two ObscuredInt fields are written as plain ints (as loadscence.SaveGame also does), so the
-/// cloud copy reads back too; LitJson reads them through ObscuredInt's implicit conversion from int.
+/// loadscence.SaveGame writes the two ObscuredInt fields as plain ints, locally and to the cloud;
+/// LitJson reads them back through ObscuredInt's implicit conversion from int.
 /// </summary>
 public class myUser
 {
-    static myUser()
-    {
-        JsonMapper.RegisterExporter<ObscuredInt>((value, writer) => writer.Write((int)value));
-    }
-
     public ObscuredInt userleijiScore;
     public ObscuredInt userhunhuonum;
     public string userFuWenList;

@@ -82,17 +82,36 @@ public class ShareTests
     {
         Play.Menu();
         loadscence.myuser.userhunhuonum = hunhuo;
-        return JsonMapper.ToJson(loadscence.myuser);
+        loadscence.mSaveUser(true);
+        return CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("myuser");
     }
 
+    /// <summary>The cloud-save stand-in's file in the current save folder.</summary>
+    static string CloudFile() { return Path.Combine(Application.persistentDataPath, "cloud_" + SDKManager.dataName); }
+
     [Fact]
-    public void FirstStartWithNoLocalSaveRestoresTheUserFromTheCloud()
+    public void EachSaveWritesTheCloudCopyWhichRestoresTheUserOnAFreshFolder()
     {
-        string cloud = SavedUser(4321);
+        Play.Menu();
+        Play.Do("send Uimanager _WatchAdForFuWenGift", "wait 0.5");
+        Assert.Contains("\"userhunhuonum\":" + GameSetting.hunhuonum, File.ReadAllText(CloudFile()));
+        int before = GameSetting.hunhuonum;
+        Play.Do("send nanDuTogoole[1] set_isOn true", "send Uimanager OnSelectTogole", "wait 2");
+        for (int i = 0; i < 80 && playercontrol.score <= 30; i++) RunTests.Move();
+        RunTests.Die();
+        Play.Do("send GameManger OnJumpFuHuo", "wait 2");
+        int hunhuo = GameSetting.hunhuonum;
+        string combo = taskManager.mytaskList[1].currentvalue;
+        Assert.True(hunhuo > before);
+        string saved = File.ReadAllText(CloudFile());
+        Assert.Contains("\"userhunhuonum\":" + hunhuo, saved);
         Play.Fresh();
-        SDKManager.SaveGameData(cloud);
+        File.WriteAllText(CloudFile(), saved);
         Play.Do("wait 6");
-        Assert.Equal(4321, (int)GameSetting.hunhuonum);
+        Assert.Equal(hunhuo, (int)GameSetting.hunhuonum);
+        Assert.Single(loadscence.loadMyFuWenList);
+        Assert.Equal(combo, taskManager.mytaskList[1].currentvalue);
+        Assert.NotEqual("0", combo);
     }
 
     [Fact]

@@ -1,4 +1,5 @@
-// Stands in for part of the Unity engine: the Social API, with a platform that answers "not signed in" and empty lists.
+// Stands in for part of the Unity engine: the Social API, with a platform that signs in a local player (named after the
+// device id) and answers empty lists.
 using System;
 using UnityEngine.SocialPlatforms;
 
@@ -30,18 +31,19 @@ namespace UnityEngine
 {
     public static class Social
     {
-        // No platform account exists here: sign-in always fails.
+        // No platform account exists here: sign-in answers signed in, as a local player of this device.
         private class LocalUser : ILocalUser
         {
-            public string userName { get { return ""; } }
-            public string id { get { return ""; } }
-            public bool authenticated { get { return false; } }
+            public string userName { get { return "player-" + id; } }
+            public string id { get { return SystemInfo.deviceUniqueIdentifier; } }
+            public bool authenticated { get; private set; }
             public bool underage { get { return false; } }
 
             public void Authenticate(Action<bool> callback)
             {
-                Console.Out.WriteLine("[Social] Authenticate: not signed in");
-                callback?.Invoke(false);
+                authenticated = true;
+                Console.Out.WriteLine("[Social] Authenticate: signed in as " + userName);
+                callback?.Invoke(true);
             }
         }
 
