@@ -2,16 +2,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Runs the Timers from the engine's frame loop, in scaled game time.
+/// Runs the Timers from its Update, in scaled game time; the one instance is kept across scene loads.
 /// </summary>
-public static class TimerManager
+public class TimerManager : MonoSingleton<TimerManager>
 {
-    private static readonly List<Timer> timers = new List<Timer>();
-
-    static TimerManager()
-    {
-        Engine.FrameUpdate += Update;
-    }
+    private readonly List<Timer> timers = new List<Timer>();
 
     /// <summary>
     /// A running countdown of the given seconds.
@@ -19,11 +14,11 @@ public static class TimerManager
     public static Timer Get(float seconds)
     {
         Timer timer = new Timer(seconds);
-        timers.Add(timer);
+        Instance.timers.Add(timer);
         return timer;
     }
 
-    private static void Update()
+    private void Update()
     {
         foreach (Timer timer in timers.ToArray())
         {

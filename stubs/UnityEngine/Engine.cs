@@ -95,7 +95,7 @@ namespace UnityEngine
         // How long a materialised serialized array or list is: enough for the indexes the scripts read.
         public const int DefaultArrayLength = 30;
 
-        /// <summary>Raised once a frame after every Update (tweens and timers advance here).</summary>
+        /// <summary>Raised once a frame after every Update (tweens advance here).</summary>
         public static event Action FrameUpdate;
         /// <summary>Raised when the player starts afresh (Reset): what lives outside the scene ends too.</summary>
         public static event Action Resetting;
