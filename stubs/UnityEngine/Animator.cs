@@ -20,7 +20,6 @@ namespace UnityEngine
 
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly Dictionary<string, int> ints = new Dictionary<string, int>();
         string state = "";
         float stateStart;
         int playSerial;
@@ -59,7 +58,6 @@ namespace UnityEngine
             int serial = ++playSerial;
             Fire(name, () => serial == playSerial);
         }
-        public void ResetTrigger(string name) { }
         public void SetBool(string name, bool value)
         {
             bools.TryGetValue(name, out bool was);
@@ -69,8 +67,6 @@ namespace UnityEngine
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0; }
-        public void SetInteger(string name, int value) { ints[name] = value; }
-        public int GetInteger(string name) { return ints.TryGetValue(name, out int v) ? v : 0; }
         public void SetLayerWeight(int layerIndex, float weight) { }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

@@ -320,12 +320,10 @@ namespace UnityEngine
         }
     }
 
-    // Keeps the properties it is given by name; "_Color" is the main colour.
+    // Keeps the colours it is given by name ("_Color" is the main colour); textures and their offsets are not drawn or read here.
     public class Material : Object
     {
         private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-        private readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
         public Color color
         {
@@ -345,22 +343,10 @@ namespace UnityEngine
 
         public void SetTexture(string name, Texture value)
         {
-            textures[name] = value;
-        }
-
-        public Texture GetTexture(string name)
-        {
-            return textures.TryGetValue(name, out Texture value) ? value : null;
         }
 
         public void SetTextureOffset(string name, Vector2 value)
         {
-            offsets[name] = value;
-        }
-
-        public Vector2 GetTextureOffset(string name)
-        {
-            return offsets.TryGetValue(name, out Vector2 value) ? value : Vector2.zero;
         }
     }
 

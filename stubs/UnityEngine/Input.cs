@@ -25,8 +25,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
-        public static bool anyKey { get { return held.Count > 0; } }
-        public static bool anyKeyDown { get { return down.Count > 0; } }
 
         /// <summary>The start presses or releases a key (mouse buttons are KeyCode.Mouse0..2); it counts from the next frame.</summary>
         public static void SetKey(KeyCode key, bool pressed)

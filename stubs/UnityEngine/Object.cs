@@ -37,7 +37,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, null, position, rotation); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, position, rotation); }
 
-        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
@@ -140,11 +139,6 @@ namespace UnityEngine
             GameObject made = new GameObject(parts[0]);
             return parts.Length == 1 ? made : made.tf.Find(string.Join("/", parts.Skip(1))).gameObject;
         }
-        public static GameObject FindWithTag(string tag)
-        {
-            return Engine.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
-        }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
     }
 
     public class Component : Object
@@ -196,13 +190,9 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(c => c == routine); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(c => c.owner == this && c.root == routine); }
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(c => c.owner == this && c.method == methodName); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(c => c.owner == this); }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && i.method == methodName); }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -272,8 +262,6 @@ namespace UnityEngine
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
         public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.Self ? rotation * translation : translation; }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 eulers) { localRot = localRot * Quaternion.Euler(eulers); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition)
         {
@@ -289,15 +277,12 @@ namespace UnityEngine
             while (children.Count <= index) new GameObject("GameObject (" + children.Count + ")").transform.SetParent(this, false);
             return children[index];
         }
-        public int GetSiblingIndex() { return parentTf == null ? 0 : parentTf.children.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {
             if (parentTf == null) return;
             parentTf.children.Remove(this);
             parentTf.children.Insert(Math.Max(0, Math.Min(index, parentTf.children.Count)), this);
         }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         internal Transform FindExisting(string path)
         {
@@ -321,15 +306,12 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string n) { return Find(n); }
-        public bool IsChildOf(Transform p) { return this == p || parentTf != null && parentTf.IsChildOf(p); }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         internal string Path { get { return parentTf == null ? name : parentTf.Path + "/" + name; } }
     }
 
     public class RectTransform : Transform
     {
-        public Vector2 sizeDelta { get; set; }
         public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
         public Vector2 anchoredPosition
         {

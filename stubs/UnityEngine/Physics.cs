@@ -13,10 +13,5 @@ namespace UnityEngine
     public class CapsuleCollider : Collider { }
     public class MeshCollider : Collider { }
 
-    public class Rigidbody : Component
-    {
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-        public Vector3 velocity { get; set; }
-    }
+    public class Rigidbody : Component { }
 }
