@@ -99,29 +99,6 @@ namespace SuperScrollView
             ShowAllItems();
         }
 
-        // The shown item at position index of the shown list, or null.
-        public LoopListViewItem2 GetShownItemByIndex(int index)
-        {
-            if (index < 0 || index >= mItemList.Count)
-            {
-                return null;
-            }
-            return mItemList[index];
-        }
-
-        // The shown item whose ItemIndex is itemIndex, or null.
-        public LoopListViewItem2 GetShownItemByItemIndex(int itemIndex)
-        {
-            foreach (LoopListViewItem2 item in mItemList)
-            {
-                if (item != null && item.ItemIndex == itemIndex)
-                {
-                    return item;
-                }
-            }
-            return null;
-        }
-
         // Every index is shown (no viewport here): the old items go back to their pools and the
         // callback gives the item of each index, until it returns null.
         private void ShowAllItems()
