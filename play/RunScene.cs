@@ -54,6 +54,8 @@ public static partial class Scenes
         // The settlement, the pause countdown, its play button and the first-time help panels open when the code opens them (GameManger.cs:951, 2943, 2949; playercontrol.cs:484, 523, 536, 1664).
         gm.MemuGameover = Closed("MemuGameover", cam.transform, typeof(Animator));
         gm.PauseText = Closed("PauseText", cam.transform);
+        // The countdown label sits in the pause countdown and closes with it (GameManger.cs:2964, 2967).
+        gm.pauseDaoJiShi = Obj("pauseDaoJiShi", gm.PauseText.transform, typeof(Text)).GetComponent<Text>();
         gm.playButton = Closed("playButton", cam.transform);
         gm.frist_juanzhouMemu = Closed("frist_juanzhouMemu", cam.transform);
         gm.frist_wudiMemu = Closed("frist_wudiMemu", cam.transform);

@@ -162,6 +162,7 @@ public class RunTests
         Assert.Equal(1f, Time.timeScale);
         Assert.False(P.fangchuban.activeSelf);
         Assert.False(Gm.PauseText.activeSelf);
+        Assert.False(Gm.pauseDaoJiShi.gameObject.activeInHierarchy);
     }
 
     [Fact]
