@@ -105,7 +105,7 @@ public class taskManager : MonoBehaviour
     /// <summary>
     /// Whether a task value has reached a tier: "-1" reaches every tier, and only it reaches -1.
     /// </summary>
-    public static bool IsTierReached(string currentvalue, float tier)
+    private static bool IsTierReached(string currentvalue, float tier)
     {
         float value;
         if (currentvalue == null || !float.TryParse(currentvalue, out value))
