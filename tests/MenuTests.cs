@@ -9,7 +9,9 @@ public class MenuTests
     public void StartGoesThroughLoadingToTheMenuAndTheFirstLaunchToTheTutorialRun()
     {
         Play.Fresh();
-        Play.Do("wait 4");
+        Play.Do("wait 2");
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Play.Do("wait 2");
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Play.Do("wait 2");
         Assert.Equal("memu 2", SceneManager.GetActiveScene().name);

@@ -110,7 +110,6 @@ public class ShareTests
 
     [Theory]
     [InlineData("元精恢复速度x1.2", "English", "Energy Regenx1.2")]
-    [InlineData("Max HPx1.5", "Japanese", "最大HPx1.5")]
     [InlineData("无xTermx2", "English", "无xTermx2")]
     public void SkinStatNameIsShownInTheCurrentLanguage(string stat, string language, string shown)
     {

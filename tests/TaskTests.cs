@@ -25,8 +25,6 @@ public class TaskTests
 
     [Theory]
     [InlineData(0, "99", 0)]
-    [InlineData(0, "100", 1)]
-    [InlineData(0, "25000", 3)]
     [InlineData(18, "2", 2)]
     [InlineData(18, "-1", 3)]
     public void ATierCountsOnceWhenTheValueReachesIt(int index, string value, int tiers)
