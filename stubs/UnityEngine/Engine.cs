@@ -21,7 +21,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float unscaledTime { get; internal set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; internal set; }
     }
@@ -95,7 +94,7 @@ namespace UnityEngine
         // How long a materialised serialized array or list is: enough for the indexes the scripts read.
         public const int DefaultArrayLength = 30;
 
-        /// <summary>Raised once a frame after every Update (tweens and timers advance here).</summary>
+        /// <summary>Raised once a frame after every Update (tweens advance here).</summary>
         public static event Action FrameUpdate;
         /// <summary>Raised when the player starts afresh (Reset): what lives outside the scene ends too.</summary>
         public static event Action Resetting;
