@@ -159,7 +159,19 @@ public static partial class Scenes
         // The quality names fill the dropdown's three options (Uimanager.cs:594).
         ui.qualityDrop = Obj("qualityDrop", cam.transform).AddComponent<UnityEngine.UI.Dropdown>();
         for (int i = 0; i < 3; i++) ui.qualityDrop.options.Add(new UnityEngine.UI.Dropdown.OptionData());
-        // The settings' toggles and dropdown call their switches when changed (Uimanager.cs:1787-1896).
+        // The settings' toggles and dropdowns call their switches when changed (Uimanager.cs:1787-1896).
+        ui.qualityDrop.onValueChanged.AddListener(i => ui.ChangeQuality());
+        // The language dropdown, as I2 Localization's sits in the settings: one option a language of the source, showing the
+        // saved one; a choice sets the current language and its saved index (GameManger.cs:569, Uimanager.cs:4238), then the skin stats follow (Uimanager.cs:4130).
+        var languageDrop = Obj("languageDrop", cam.transform).AddComponent<UnityEngine.UI.Dropdown>();
+        foreach (string language in ui.mLanguageSource.mLanguages) languageDrop.options.Add(new UnityEngine.UI.Dropdown.OptionData(language));
+        languageDrop.value = PlayerPrefs.GetInt("language");
+        languageDrop.onValueChanged.AddListener(i =>
+        {
+            I2.Loc.LocalizationManager.CurrentLanguage = languageDrop.options[i].text;
+            PlayerPrefs.SetInt("language", i);
+            ui.OnSkinPropertyLanguageChange();
+        });
         ui.BgmmusicT = Obj("BgmmusicT", cam.transform).AddComponent<UnityEngine.UI.Toggle>();
         ui.BgmmusicT.onValueChanged.AddListener(on => ui.BGMMusicSwitch());
         ui.soundeffectT = Obj("soundeffectT", cam.transform).AddComponent<UnityEngine.UI.Toggle>();

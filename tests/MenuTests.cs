@@ -74,14 +74,26 @@ public class MenuTests
     public void SettingsAreAppliedAndRestored()
     {
         Play.Menu();
-        Play.Do("send BgmmusicT set_isOn true", "send soundeffectT set_isOn true", "send fanzhuanT set_isOn true");
+        Play.Do("send BgmmusicT set_isOn true", "send soundeffectT set_isOn true", "send fanzhuanT set_isOn true", "send qualityDrop set_value 2");
         Assert.False(Uimanager.musicistrue);
         Assert.False(Uimanager.soundeffect);
+        Assert.Equal(3, QualitySettings.GetQualityLevel());
         Play.Restart();
         Play.Do("wait 7");
         Assert.False(Uimanager.musicistrue);
         Assert.False(Uimanager.soundeffect);
         Assert.Equal(1, PlayerPrefs.GetInt("handness"));
+        Assert.Equal(2, Uimanager._instance.qualityDrop.value);
+    }
+
+    [Fact]
+    public void TheSecondBackKeyPressEndsTheGame()
+    {
+        Play.Menu();
+        Play.Do("key Escape", "wait 0.1");
+        Assert.False(Engine.QuitRequested);
+        Play.Do("key Escape", "wait 0.1");
+        Assert.True(Engine.QuitRequested);
     }
 
     [Fact]

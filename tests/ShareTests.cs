@@ -127,17 +127,21 @@ public class ShareTests
         Assert.Equal(local, (int)GameSetting.hunhuonum);
     }
 
-    [Theory]
-    [InlineData("元精恢复速度x1.2", "English", "Energy Regenx1.2")]
-    [InlineData("无xTermx2", "English", "无xTermx2")]
-    public void SkinStatNameIsShownInTheCurrentLanguage(string stat, string language, string shown)
+    [Fact]
+    public void ChoosingALanguageRenamesTheSavedSkinStatsShownAtTheNextStartAndKeepsANameWithNoTerm()
     {
         Play.Menu();
-        GameSetting.list_baiRen_WuMian1[2] = stat;
-        LocalizationManager.CurrentLanguage = language;
-        try { Play.Do("send Uimanager OnSkinPropertyLanguageChange"); }
+        GameSetting.list_baiRen_WuMian1[3] = "无xTermx2";
+        try
+        {
+            Play.Do("send languageDrop set_value 1");
+            Assert.Equal("Energy Regenx1.2", GameSetting.list_baiRen_WuMian1[2]);
+            Play.Do("send languageDrop set_value 2");
+            Play.Restart();
+            Assert.Contains("skinZhuShuXing01: 元精回復速度x1.2", Play.Do("wait 7", "show"));
+        }
         finally { LocalizationManager.CurrentLanguage = null; }
-        Assert.Equal(shown, GameSetting.list_baiRen_WuMian1[2]);
-        Assert.Equal(shown, JsonMapper.ToObject<string[]>(PlayerPrefs.GetString("list_baiRen_WuMian1"))[2]);
+        Assert.Equal(2, PlayerPrefs.GetInt("language"));
+        Assert.Equal("无xTermx2", GameSetting.list_baiRen_WuMian1[3]);
     }
 }

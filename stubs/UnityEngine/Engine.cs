@@ -73,7 +73,8 @@ namespace UnityEngine
     public static class Application
     {
         public static int targetFrameRate { get; set; } = 60;
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        // The game is built for Android.
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isPlaying { get { return true; } }
         public static string persistentDataPath
         {

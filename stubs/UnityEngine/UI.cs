@@ -181,8 +181,14 @@ namespace UnityEngine.UI
             }
         }
 
+        public class DropdownEvent : UnityEvent<int>
+        {
+        }
+
         private List<OptionData> mOptions = new List<OptionData>();
         private int mValue;
+
+        public DropdownEvent onValueChanged = new DropdownEvent();
 
         public List<OptionData> options
         {
@@ -190,7 +196,8 @@ namespace UnityEngine.UI
             set { mOptions = value ?? new List<OptionData>(); }
         }
 
-        // The index of the chosen option: kept within the options; unchanged while there are none.
+        // The index of the chosen option: kept within the options; unchanged while there are none. A different
+        // value raises onValueChanged with it, as in Unity.
         public int value
         {
             get { return mValue; }
@@ -200,7 +207,13 @@ namespace UnityEngine.UI
                 {
                     return;
                 }
-                mValue = value < 0 ? 0 : (value > mOptions.Count - 1 ? mOptions.Count - 1 : value);
+                int chosen = value < 0 ? 0 : (value > mOptions.Count - 1 ? mOptions.Count - 1 : value);
+                if (chosen == mValue)
+                {
+                    return;
+                }
+                mValue = chosen;
+                onValueChanged.Invoke(mValue);
             }
         }
     }
