@@ -35,6 +35,12 @@ public static partial class Scenes
         Obj("model", boss.transform, typeof(Animator));
         Obj("model2", boss.transform, typeof(Animator));
         BossManager bm = boss.GetComponent<BossManager>();
+        // Which boss this scene holds: inspector values, as the floors' flags below (BossManager.cs:163, 149; playercontrol.cs:321, 3349, 3529-3558; GameManger.cs:720, 790).
+        bm.isZhiNianBoss = index == 4;
+        bm.isWangNianBoss = index == 5;
+        bm.isTanNianBoss = index == 6;
+        bm.isHenNianBoss = index == 7;
+        bm.isChenNianBoss = index == 8;
         // Its hit point moves with it (playercontrol.cs:3502, floorcreat.cs:208); ChenNian stays where its floors come from (floorcreat.cs:145).
         bm.targetPos = Obj("targetPos", boss.transform);
         if (index == 8) boss.transform.position = new Vector3(0f, 3f, -95f);

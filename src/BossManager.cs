@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -11,13 +10,6 @@ using UnityEngine.UI;
 public class BossManager : MonoBehaviour
 {
     public static BossManager _instance;
-
-    // The boss scenes by build index (Uimanager.OnZhiNianBossButtonDown and the others load them).
-    private const int ZhiNianScene = 4;
-    private const int WangNianScene = 5;
-    private const int TanNianScene = 6;
-    private const int HenNianScene = 7;
-    private const int ChenNianScene = 8;
 
     // ZhiNian climbs: after a contact it rises until it is this far above the player (two tower
     // floors of 13.74, floorcreat.cs:186).
@@ -32,6 +24,7 @@ public class BossManager : MonoBehaviour
     // The death animation plays this long before the win is shown.
     private const float BossDieTime = 3f;
 
+    // Which boss the scene holds (inspector values of each boss scene; none in the run scene).
     public bool isZhiNianBoss;
     public bool isWangNianBoss;
     public bool isTanNianBoss;
@@ -83,12 +76,6 @@ public class BossManager : MonoBehaviour
     void Awake()
     {
         _instance = this;
-        int scene = SceneManager.GetActiveScene().buildIndex;
-        isZhiNianBoss = scene == ZhiNianScene;
-        isWangNianBoss = scene == WangNianScene;
-        isTanNianBoss = scene == TanNianScene;
-        isHenNianBoss = scene == HenNianScene;
-        isChenNianBoss = scene == ChenNianScene;
     }
 
     void Start()
