@@ -35,7 +35,7 @@ public static partial class Scenes
         Obj("model", boss.transform, typeof(Animator));
         Obj("model2", boss.transform, typeof(Animator));
         BossManager bm = boss.GetComponent<BossManager>();
-        // Which boss this scene holds: inspector values, as the floors' flags below (BossManager.cs:163, 149; playercontrol.cs:321, 3349, 3529-3558; GameManger.cs:720, 790).
+        // Which boss this scene holds: inspector values, as the floors' flags below (BossManager.cs:167, 153; playercontrol.cs:321, 3349, 3529-3558; GameManger.cs:720, 790).
         bm.isZhiNianBoss = index == 4;
         bm.isWangNianBoss = index == 5;
         bm.isTanNianBoss = index == 6;

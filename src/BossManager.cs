@@ -128,12 +128,16 @@ public class BossManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A contact begins: the boss stops and the contact timer starts again from full.
+    /// A contact begins: the boss stops and the contact timer starts again from full. A boss on
+    /// its run is not stopped: its first steps are still within contact reach (playercontrol.cs:3502).
     /// </summary>
     public void BossMovePause()
     {
+        if (mIsRunning)
+        {
+            return;
+        }
         isBossMove = false;
-        mIsRunning = false;
         bossTime = mContactTime;
     }
 
@@ -186,8 +190,10 @@ public class BossManager : MonoBehaviour
         int laid = isTanNianBoss ? TanNianCreatNum : WangNianCreatNum;
         if (laid >= RunFloorNum)
         {
-            // The run ends standing over the newest floor, where the player catches up.
+            // The run ends standing over the newest floor, where the player catches up. TanNian's
+            // contact left isboss set (playercontrol.cs:3550): cleared here, the next contact can begin.
             mIsRunning = false;
+            playercontrol._instance.isboss = false;
             transform.position = new Vector3(TanNianLastPos.x, transform.position.y, TanNianLastPos.z);
         }
     }

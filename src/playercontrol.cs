@@ -3524,8 +3524,8 @@ public class playercontrol : MonoBehaviour
                     BossManager._instance.bossTimeSliderTu.SetActive(false);
                 }
                 // When the timer runs out, each boss type resumes in its own way. In every case, a
-                // 1 s invincibility window stops the player from colliding again immediately. The
-                // isTanNianBoss branch does not clear isboss.
+                // 1 s invincibility window follows; a running boss is not stopped by a new contact.
+                // The isTanNianBoss branch leaves isboss to BossManager, when the run ends.
                 if (BossManager._instance.isZhiNianBoss && BossManager._instance.bossTime < 0)
                 {
                     BossManager._instance.BossMovePlay();
