@@ -35,7 +35,7 @@ public static partial class Scenes
         Obj("model", boss.transform, typeof(Animator));
         Obj("model2", boss.transform, typeof(Animator));
         BossManager bm = boss.GetComponent<BossManager>();
-        // Which boss this scene holds: inspector values, as the floors' flags below (BossManager.cs:167, 153; playercontrol.cs:321, 3349, 3529-3558; GameManger.cs:720, 790).
+        // Which boss this scene holds: inspector values, as the floors' flags below (BossManager.cs:173, 159; playercontrol.cs:321, 3349, 3529-3558; GameManger.cs:720, 790).
         bm.isZhiNianBoss = index == 4;
         bm.isWangNianBoss = index == 5;
         bm.isTanNianBoss = index == 6;
@@ -44,6 +44,8 @@ public static partial class Scenes
         // Its hit point moves with it (playercontrol.cs:3502, floorcreat.cs:208); ChenNian stays where its floors come from (floorcreat.cs:145).
         bm.targetPos = Obj("targetPos", boss.transform);
         if (index == 8) boss.transform.position = new Vector3(0f, 3f, -95f);
+        // TanNian and WangNian stand ahead of the player, out of contact reach, and open the fight on a run (playercontrol.cs:3502, BossManager.cs:97).
+        if (index == 5 || index == 6) boss.transform.position = new Vector3(0f, 0f, -8f);
         // The boss scenes' enemy receives the "bossattack" event; the boss's own timer counts (bosscontrol.cs:24, 37).
         gm.enemy.AddComponent<bosscontrol>().enabled = false;
 

@@ -92,6 +92,12 @@ public class BossManager : MonoBehaviour
         // The timer bar shows only during a contact (playercontrol.cs:3516).
         bossTimeSlider.SetActive(false);
         bossTimeSliderTu.SetActive(false);
+        // TanNian and WangNian open the fight on a run: the floors it lays are the way to it, and
+        // the enemy on the floor ahead carries its attacks (floorcreat.cs:208, 308; bosscontrol.cs:24).
+        if (isTanNianBoss || isWangNianBoss)
+        {
+            BossMovePlay();
+        }
     }
 
     void Update()
@@ -142,8 +148,8 @@ public class BossManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The contact is over: ZhiNian, TanNian and WangNian run off at speed. HenNian and ChenNian
-    /// do not run (HenNian's ride is started by HenNianBossStartBool).
+    /// The contact is over, or a TanNian or WangNian fight opens: ZhiNian, TanNian and WangNian run
+    /// off at speed. HenNian and ChenNian do not run (HenNian's ride is started by HenNianBossStartBool).
     /// </summary>
     public void BossMovePlay()
     {
@@ -190,11 +196,14 @@ public class BossManager : MonoBehaviour
         int laid = isTanNianBoss ? TanNianCreatNum : WangNianCreatNum;
         if (laid >= RunFloorNum)
         {
-            // The run ends standing over the newest floor, where the player catches up. TanNian's
-            // contact left isboss set (playercontrol.cs:3550): cleared here, the next contact can begin.
+            // The run ends standing over the floor before the newest, where the player catches up
+            // with the newest floor's enemy or gap still listed: the boss's attacks go through the
+            // first one listed (bosscontrol.cs:24). TanNian's contact left isboss set
+            // (playercontrol.cs:3550): cleared here, the next contact can begin.
             mIsRunning = false;
             playercontrol._instance.isboss = false;
-            transform.position = new Vector3(TanNianLastPos.x, transform.position.y, TanNianLastPos.z);
+            Vector3 stand = floorcreat.floorlist[floorcreat.floorlist.Count - 2].transform.position;
+            transform.position = new Vector3(stand.x, transform.position.y, stand.z);
         }
     }
 

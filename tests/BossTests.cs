@@ -8,13 +8,16 @@ public class BossTests
     static string BossTip() { return Uimanager._instance.bossTip.transform.GetChild(1).GetChild(2).GetComponent<Text>().text; }
     static string CardTip() { return GameManger._instance.tipPanel.GetComponent<TipPanel>().tipText.text; }
 
-    /// <summary>From the menu into the fight with the current boss (a seed that puts an enemy next, which carries the boss's attacks).</summary>
+    /// <summary>From the menu into the fight with the current boss (a seed that puts an enemy next, which carries the boss's attacks);
+    /// WangNian and TanNian open on a run: the hero taps along its floors, jumping the gaps, until the contact.</summary>
     static void Fight(int boss = 0)
     {
         Play.Menu();
         GameSetting.bossModeIndex = boss;
         Random.InitState(2);
         Play.Do("send Uimanager OnBossModeButtonDown", "wait 1.2");
+        for (int i = 0; i < 50 && (boss == 1 || boss == 2) && BossManager._instance.isBossMove; i++)
+            Play.Do("send playercontrol " + (floorcreat.enmylist[0].CompareTag("kongdi") ? "OnJumpButtonDown" : "OnAttackButtonDown"), "wait 0.3");
     }
 
     static void TapUntilTheBossDies()
@@ -63,6 +66,26 @@ public class BossTests
         TapUntilTheBossDies();
         Assert.True(GameSetting.isBossShoulie);
         Assert.True(GameManger._instance.isSuccess);
+    }
+
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void WangNianAndTanNianHitBackThroughTheEnemyAheadInTheirFirstContactAndCanBeBeaten(int boss)
+    {
+        Fight(boss);
+        Assert.False(BossManager._instance.isBossMove);
+        bool hit = false; // the first attack comes 3.5 s into the contact and lands 0.5 s later
+        for (int i = 0; i < 252; i++)
+        {
+            float life = GameManger.num_lifetime;
+            Play.Do("wait 0.0166667");
+            hit |= life - GameManger.num_lifetime >= 2;
+        }
+        Assert.True(hit);
+        TapUntilTheBossDies();
+        Assert.True(GameManger._instance.isSuccess);
+        Assert.True(GameSetting.isBossShoulie);
     }
 
     [Fact]
