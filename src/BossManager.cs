@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -11,13 +10,6 @@ using UnityEngine.UI;
 public class BossManager : MonoBehaviour
 {
     public static BossManager _instance;
-
-    // The boss scenes by build index (Uimanager.OnZhiNianBossButtonDown and the others load them).
-    private const int ZhiNianScene = 4;
-    private const int WangNianScene = 5;
-    private const int TanNianScene = 6;
-    private const int HenNianScene = 7;
-    private const int ChenNianScene = 8;
 
     // ZhiNian climbs: after a contact it rises until it is this far above the player (two tower
     // floors of 13.74, floorcreat.cs:186).
@@ -32,6 +24,7 @@ public class BossManager : MonoBehaviour
     // The death animation plays this long before the win is shown.
     private const float BossDieTime = 3f;
 
+    // Which boss the scene holds (inspector values of each boss scene; none in the run scene).
     public bool isZhiNianBoss;
     public bool isWangNianBoss;
     public bool isTanNianBoss;
@@ -83,12 +76,6 @@ public class BossManager : MonoBehaviour
     void Awake()
     {
         _instance = this;
-        int scene = SceneManager.GetActiveScene().buildIndex;
-        isZhiNianBoss = scene == ZhiNianScene;
-        isWangNianBoss = scene == WangNianScene;
-        isTanNianBoss = scene == TanNianScene;
-        isHenNianBoss = scene == HenNianScene;
-        isChenNianBoss = scene == ChenNianScene;
     }
 
     void Start()
@@ -105,6 +92,12 @@ public class BossManager : MonoBehaviour
         // The timer bar shows only during a contact (playercontrol.cs:3516).
         bossTimeSlider.SetActive(false);
         bossTimeSliderTu.SetActive(false);
+        // TanNian and WangNian open the fight on a run: the floors it lays are the way to it, and
+        // the enemy on the floor ahead carries its attacks (floorcreat.cs:208, 308; bosscontrol.cs:24).
+        if (isTanNianBoss || isWangNianBoss)
+        {
+            BossMovePlay();
+        }
     }
 
     void Update()
@@ -141,18 +134,22 @@ public class BossManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A contact begins: the boss stops and the contact timer starts again from full.
+    /// A contact begins: the boss stops and the contact timer starts again from full. A boss on
+    /// its run is not stopped: its first steps are still within contact reach (playercontrol.cs:3502).
     /// </summary>
     public void BossMovePause()
     {
+        if (mIsRunning)
+        {
+            return;
+        }
         isBossMove = false;
-        mIsRunning = false;
         bossTime = mContactTime;
     }
 
     /// <summary>
-    /// The contact is over: ZhiNian, TanNian and WangNian run off at speed. HenNian and ChenNian
-    /// do not run (HenNian's ride is started by HenNianBossStartBool).
+    /// The contact is over, or a TanNian or WangNian fight opens: ZhiNian, TanNian and WangNian run
+    /// off at speed. HenNian and ChenNian do not run (HenNian's ride is started by HenNianBossStartBool).
     /// </summary>
     public void BossMovePlay()
     {
@@ -199,9 +196,14 @@ public class BossManager : MonoBehaviour
         int laid = isTanNianBoss ? TanNianCreatNum : WangNianCreatNum;
         if (laid >= RunFloorNum)
         {
-            // The run ends standing over the newest floor, where the player catches up.
+            // The run ends standing over the floor before the newest, where the player catches up
+            // with the newest floor's enemy or gap still listed: the boss's attacks go through the
+            // first one listed (bosscontrol.cs:24). TanNian's contact left isboss set
+            // (playercontrol.cs:3550): cleared here, the next contact can begin.
             mIsRunning = false;
-            transform.position = new Vector3(TanNianLastPos.x, transform.position.y, TanNianLastPos.z);
+            playercontrol._instance.isboss = false;
+            Vector3 stand = floorcreat.floorlist[floorcreat.floorlist.Count - 2].transform.position;
+            transform.position = new Vector3(stand.x, transform.position.y, stand.z);
         }
     }
 
