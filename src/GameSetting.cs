@@ -2767,7 +2767,7 @@ public class GameSetting : MonoBehaviour
             form.AddField(post_arg.Key, post_arg.Value);
         }
 
-        WWW www = new WWW("http://game-server.example:82/renxin/index.php/ajaxgateway/index/user_c/bindUserAccount", form);
+        WWW www = new WWW("https://game-server.example:82/renxin/index.php/ajaxgateway/index/user_c/bindUserAccount", form);
         yield return www;
         if (www.error != null)
         {
