@@ -2619,7 +2619,7 @@ public class GameSetting : MonoBehaviour
         Debug.Log(numPlayer3_lifeRecoverSpeed + "liferecoverspeed");
         Debug.Log(numPlayer3_wuditime + "wuditime");
         Debug.Log(numPlayer3_crossnumber + "crossnumber");
-        Debug.Log(numPlayer1_skillRecoverSpeed + "skillRecoverSpeed");
+        Debug.Log(numPlayer3_skillRecoverSpeed + "skillRecoverSpeed");
         Debug.Log(numPlayer3_xuejiskill + "xuejiskill");
         Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~");
     }
