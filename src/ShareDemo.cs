@@ -109,9 +109,9 @@ public class ShareDemo : MonoBehaviour
     {
         // Delay gives CaptureScreenshot time to finish writing before sharing.
         yield return new WaitForSeconds(0.2f);
-        // getScreenTexture waits for end of frame, so the share call below runs before this
-        // rewrite of the file completes.
-        StartCoroutine("getScreenTexture");
+        // getScreenTexture waits for end of frame; the share call below waits for its rewrite of
+        // the file to complete, so the scaled image is shared.
+        yield return StartCoroutine("getScreenTexture");
         MonoSingleton<DSDKManager>.Instance.ShareImg("Shot4Share");
     }
     /// <summary>
