@@ -93,7 +93,7 @@ public class MyNetWork<T>
                         cb(false, repClass.result);
                     }
                 }
-                catch (Exception e)
+                catch (Exception e) when (repClass == null)
                 {
                     Console.Write(e.ToString());
                     Debug.Log(e.ToString());
