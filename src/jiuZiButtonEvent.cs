@@ -4,8 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// One reward card. Each card pays out at most once, since isClick blocks later taps on the
-/// first-flip path.
+/// One reward card. Each card pays out at most once, since isClick blocks later taps.
 /// </summary>
 public class jiuZiButtonEvent : MonoBehaviour
 {
@@ -16,9 +15,10 @@ public class jiuZiButtonEvent : MonoBehaviour
 	public void OnButtonDown()
 	{
 		Debug.Log(string.Concat(GameManger._instance.jiuZiFlopNum, "  GameManger._instance.jiuZiFlopNum"));
-		// After two flips, a tap only opens the confirmation prompt, and the paid flip happens in
-		// OnOK. The flip block below needs jiuZiFlopNum < 2, so one tap never does both.
-		if (GameManger._instance.jiuZiFlopNum >= 2)
+		// After two flips, a tap on an unflipped card only opens the confirmation prompt, and the
+		// paid flip happens in OnOK. The flip block below needs jiuZiFlopNum < 2, so one tap never
+		// does both.
+		if (GameManger._instance.jiuZiFlopNum >= 2 && !isClick)
 		{
 			GameManger._instance.tipPanel.GetComponent<TipPanel>().tipText.text = string.Concat(new string[]
 			{

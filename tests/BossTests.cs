@@ -143,18 +143,19 @@ public class BossTests
         GameSetting.hunhuonum = 1000;
         Assert.Equal(0, Flip("jiuzi0", "OnButtonDown"));
         Assert.Equal(0, Flip("jiuzi1", "OnButtonDown"));
-        GameSetting.hunhuonum = 600;
+        GameSetting.hunhuonum = 400;
         Play.Do("send jiuzi2 OnButtonDown");
         Assert.Equal("需要消耗500魂火", CardTip());
-        Assert.Equal(600, (int)GameSetting.hunhuonum);
-        Assert.Equal(500, Flip("jiuzi2", "OnOK"));
-        GameSetting.hunhuonum = 700;
-        Play.Do("send jiuzi0 OnButtonDown");
-        Assert.Equal("需要消耗750魂火", CardTip());
-        Play.Do("send jiuzi0 OnOK");
+        Play.Do("send jiuzi2 OnOK");
         Assert.Equal("魂火不足", CardTip());
-        Assert.Equal(700, (int)GameSetting.hunhuonum);
-        Play.Do("send jiuzi0 OnOK", "wait 0.3");
+        Assert.Equal(400, (int)GameSetting.hunhuonum);
+        Play.Do("send jiuzi2 OnOK", "wait 0.3");
+        Assert.False(GameManger._instance.tipPanel.activeSelf);
+        GameSetting.hunhuonum = 600;
+        Assert.Equal(500, Flip("jiuzi2", "OnButtonDown", "OnOK"));
+        Assert.Equal(750, (int)GameManger._instance.jiuZiCost);
+        // A card already flipped does not offer a paid flip again.
+        Play.Do("wait 0.3", "send jiuzi0 OnButtonDown", "wait 0.3");
         Assert.False(GameManger._instance.tipPanel.activeSelf);
     }
 
