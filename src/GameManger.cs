@@ -1996,13 +1996,16 @@ public class GameManger : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Waits 1 s, then loads scene 2 and resets the static state for the next run.
+	/// Loads scene 2 in the background, held until isqiehuanchangjin lets it in past 80 % of the
+	/// transition or 1 s has passed, then resets the static state for the next run.
 	/// </summary>
 	private IEnumerator loadSceneMenu()
 	{
+		asyncMenu = SceneManager.LoadSceneAsync(2);
+		asyncMenu.allowSceneActivation = false;
 		yield return new WaitForSeconds(1f);
     		
-		SceneManager.LoadScene(2);
+		asyncMenu.allowSceneActivation = true;
 		playercontrol._instance.move_num = 0;
 		floorcreat.num_creat = 0;
 		floorcreat.current_num_creat = 0;

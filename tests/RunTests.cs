@@ -187,7 +187,13 @@ public class RunTests
         Assert.Equal((int)playercontrol.score, ObscuredPrefs.GetInt("nowscore"));
         Play.Do("send GameManger OnHunHuoDoubleButtonDown", "wait 0.1");
         Assert.Equal(before + 2 * earned, (int)GameSetting.hunhuonum);
-        string menu = Play.Do("send GameManger _OnmemuButtonDown", "wait 3", "show");
+        System.IO.TextWriter stderr = System.Console.Error, errors = new System.IO.StringWriter();
+        System.Console.SetError(errors);
+        Play.Do("send GameManger _OnmemuButtonDown", "wait 0.9");
+        System.Console.SetError(stderr);
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex); // let in past 80 % of the 1 s transition
+        Assert.Equal("", errors.ToString());
+        string menu = Play.Do("wait 2.1", "show");
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
         Assert.Contains("mMainHunHuoText: " + GameSetting.hunhuonum, menu);
     }
