@@ -745,6 +745,9 @@ public class playercontrol : MonoBehaviour
                 // outlasts its step count.
                 crossnumber--;
             }
+            // A run that stops early, at the boss or the end of the floors, drops its remaining
+            // steps, so the next scroll starts a new run.
+            crossnumber = 0;
         }
 
     }

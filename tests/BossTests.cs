@@ -89,6 +89,27 @@ public class BossTests
     }
 
     [Fact]
+    public void AScrollRunThatEndsEarlyAtTheBossLetsTheNextScrollStartAnother()
+    {
+        Play.Menu();
+        GameSetting.bossModeIndex = 1;
+        Random.InitState(2);
+        Play.Do("send Uimanager OnBossModeButtonDown", "wait 1.2");
+        playercontrol p = playercontrol._instance;
+        ParticleSystem effect = p.texiao_juanzhou.GetComponent<ParticleSystem>();
+        floorcreat.enmylist[0] = Object.Instantiate(p.daoju[0]);
+        Play.Do("send playercontrol OnAttackButtonDown", "send GameManger CloseFrist_juanzhouMemu", "wait 2");
+        Assert.False(BossManager._instance.isBossMove); // the run of 10 steps ended at the boss after 3
+        for (int i = 0; i < 150 && !BossManager._instance.isBossMove; i++) Play.Do("wait 0.1");
+        floorcreat.enmylist[0] = Object.Instantiate(p.daoju[0]);
+        Play.Do("send playercontrol OnAttackButtonDown", "wait 0.1");
+        Assert.False(effect.isStopped);
+        float z = p.transform.position.z;
+        Play.Do("wait 1");
+        Assert.True(p.transform.position.z < z - 10); // the new run carries the hero along the floors
+    }
+
+    [Fact]
     public void ChenNiansLifeIsTakenByHittingTheFloorsThatComeAtTheHero()
     {
         Fight(4);
