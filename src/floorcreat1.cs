@@ -703,9 +703,9 @@ public class floorcreat1 : MonoBehaviour {
                 // Pieces from a theme switch always sit at x = -1.5, whichever lane the current
                 // piece is in.
                 _destroyObj = GameObjectPoolMgr.GetObject(floor.name, new Vector3(-1.5f, higth, transform.parent.position.z + transform.localPosition.z + length), Quaternion.Euler(new Vector3(0, roation_y, num_test)));
-                // The threshold that is advanced here is the one stored on floorcreat, by
-                // floorcreat.num_creatfloor2add.
-                floorcreat.num_creatfloor2chushi = floorcreat.num_creatfloor2chushi + floorcreat.num_creatfloor2add;
+                // The threshold moves forward by num_creatfloor2add, so theme switches repeat every
+                // num_creatfloor2add counted children.
+                num_creatfloor2chushi = num_creatfloor2chushi + num_creatfloor2add;
             }
             else
             {
@@ -716,7 +716,7 @@ public class floorcreat1 : MonoBehaviour {
             if (num_floor >= num_creatfloor2chushi)
             {
                 _destroyObj = GameObjectPoolMgr.GetObject(floor.name, new Vector3(-1.5f, higth, transform.parent.position.z + transform.localPosition.z + length), Quaternion.Euler(new Vector3(0, roation_y, num_test)));
-                floorcreat.num_creatfloor2chushi = floorcreat.num_creatfloor2chushi + floorcreat.num_creatfloor2add;
+                num_creatfloor2chushi = num_creatfloor2chushi + num_creatfloor2add;
             }
             else
             {
@@ -825,12 +825,12 @@ public class floorcreat1 : MonoBehaviour {
         }
         int num_type = Random.Range(0, 100);
         // After the first run, every third object (num_floor % 3 == 2) may be swapped for a
-        // playercontrol daoju pickup. num_type > 10 gives daoju[0], about 89 of 100 draws.
+        // playercontrol daoju pickup, each with a 1 in 100 chance.
         if (PlayerPrefs.GetInt("fristopengame", 0) == 1)
         {
             if (num_floor % 3 == 2)
             {
-                if (num_type > 10)
+                if (num_type == 10)
                 {
                     enmy = playercontrol._instance.daoju[0];
                 }
