@@ -221,7 +221,7 @@ public class floorcreat: MonoBehaviour {
                             }else
                             {
                                 creatfloor = Instantiate(afloor,new Vector3(transform.parent.transform.position.x,transform.parent.transform.position.y,
-                                    transform.parent.transform.position.z - TanLanBossLenh ),Quaternion.identity);
+                                    transform.parent.transform.position.z - 2*TanLanBossLenh ),Quaternion.identity);
                                 BossModeWangNianCreatFloor(true,creatfloor);
                             }
                         }
