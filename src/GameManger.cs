@@ -2323,6 +2323,11 @@ public class GameManger : MonoBehaviour
 			ObscuredPrefs.SetInt("timeModMaxScore", GetTimeModeScore());
 			xinjilu.SetActive(true);
 		}
+		else
+		{
+			// The skin name below belongs to the record, so a run that sets none keeps it.
+			return;
+		}
 		if (myplayer[0].activeSelf)
 		{
 			if (GameSetting.CurrentSkin[0])
