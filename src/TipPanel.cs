@@ -11,6 +11,7 @@ public class TipPanel : MonoBehaviour
 
     //点击事件
     System.Action<int> cb;
+    Tweener hideTw;
 
     // Start is called before the first frame update
     void Start()
@@ -46,6 +47,8 @@ public class TipPanel : MonoBehaviour
 			return;
 
         isShow = true;
+        // A scale-out still running ends here: its caller gets its choice and the panel stays shown.
+        hideTw.Kill(true);
         this.transform.localScale = Vector3.zero;
         this.transform.DOScale(1f, 0.2f);
         Debug.Log(SceneManager.GetActiveScene().buildIndex + "SceneManager.sceneCountInBuildSettings");
@@ -62,11 +65,14 @@ public class TipPanel : MonoBehaviour
     /// </summary>
     public void HidePanel(int type)
     {
-        // The callback gets the choice only after the 0.2s scale-out ends and the panel is
-        // deactivated.
-        this.transform.DOScale(0f, 0.2f).OnComplete(() =>
+        // The callback gets the choice after the 0.2s scale-out ends, and the panel is deactivated
+        // unless it was shown again.
+        hideTw = this.transform.DOScale(0f, 0.2f).OnComplete(() =>
         {
-            gameObject.SetActive(false);
+            if (!isShow)
+            {
+                gameObject.SetActive(false);
+            }
             if (cb != null)
             {
                 cb(type);

@@ -142,6 +142,9 @@ public class MenuTests
         Play.Menu();
         Play.Do("send Uimanager HelpZhuangBeiFuWen", "wait 0.5");
         Assert.True(Uimanager._instance.helpMenu.activeSelf);
+        // Another help page opened while the last one still scales out stays open (TipPanel.cs:67).
+        Play.Do("send Uimanager ClosedHelpMenu", "wait 0.1", "send Uimanager HelpHuiZhiFuWen", "wait 0.5");
+        Assert.True(Uimanager._instance.helpMenu.activeSelf);
         Play.Do("send Uimanager ClosedHelpMenu", "wait 0.5", "send Uimanager OpenAboutMemu");
         Assert.False(Uimanager._instance.helpMenu.activeSelf);
         Assert.True(Uimanager._instance.AboutMemu.activeSelf);
