@@ -2390,6 +2390,8 @@ public class Uimanager : MonoBehaviour
     public void JudgeUserAndOpenRank()
     {
 
+        // Rows left from an earlier board would keep its entries past the end of a shorter list.
+        ClearRank();
         // An empty saved name means no account for the leaderboard, so name entry opens before any
         // request.
         if (userName == "")
@@ -2405,6 +2407,7 @@ public class Uimanager : MonoBehaviour
     public void JudgeUserAndOpenRankXueLian(string type)
     {
         xueLianType = type;
+        ClearRank();
         if (userName == "")
         {
             OpenCreatUserMenuXueLian();

@@ -32,6 +32,10 @@ public class OnlineTests
             Settle("send Uimanager On100sButtonDown");
             Assert.Equal("1", ui.mypaihangnum.text);
             Assert.Equal("乙 0", Row(ui.paihangmemu, 0));
+            // Reopened over the shorter board, the second place keeps its own colour.
+            Settle("send Uimanager OpenRank");
+            Assert.Equal("乙 20", Row(ui.paihangmemu, 1));
+            Assert.Equal(Color.yellow, ui.paihangmemu.transform.GetChild(1).GetChild(1).GetComponent<Text>().color);
             Settle("send Uimanager OnTianTiRankButtonDown");
             Assert.Equal("2", ui.mypaihangnum.text);
             Settle("send Uimanager JudgeUserAndOpenRankXueLian 雨夜");
@@ -41,6 +45,7 @@ public class OnlineTests
             Assert.Equal("雪峰排行", ui.rankTitleXueLian_Text.text);
             Assert.Equal("1", ui.mypaihangnumXueLian.text);
             Assert.Equal("乙 0", Row(ui.paihangmemuXueLian, 0));
+            Assert.Equal(1, ui.paihangmemuXueLian.transform.childCount);
         }
     }
 
