@@ -33,6 +33,7 @@ public class rankscroll : MonoBehaviour
 
         //当前滑动的可见范围上界
         scroRect_MaxHight = scroRect.transform.position.y +4.5f;
+        scroRect_MinHight = scroRect.transform.position.y -4.5f;
         Debug.Log(scroRect_MaxHight + " scroRect.transform.position.y");
         StartCoroutine(IEShowInit()); 
     }
@@ -50,7 +51,7 @@ public class rankscroll : MonoBehaviour
         Vector3 tempPos = obj.position;
         GameObject tempGO = obj.gameObject;
 
-        if (tempPos.y >= -scroRect_MaxHight && tempPos.y <= scroRect_MaxHight)
+        if (tempPos.y >= scroRect_MinHight && tempPos.y <= scroRect_MaxHight)
         {
             ShowItem(tempGO);
         }

@@ -46,6 +46,11 @@ public class OnlineTests
             Assert.Equal("1", ui.mypaihangnumXueLian.text);
             Assert.Equal("乙 0", Row(ui.paihangmemuXueLian, 0));
             Assert.Equal(1, ui.paihangmemuXueLian.transform.childCount);
+            // Rows at the height of a scroll view placed below zero are shown (rankscroll.cs:53).
+            rankscroll._instance.scroRect.transform.position = new Vector3(0, -10, 0);
+            ui.paihangmemuXueLian.transform.position = new Vector3(0, -10, 0);
+            Play.Do("send rankscroll Start", "wait 0.5");
+            Assert.True(ui.paihangmemuXueLian.transform.GetChild(0).GetComponent<Image>().enabled);
         }
     }
 
