@@ -747,14 +747,14 @@ public class Uimanager : MonoBehaviour
     {
 
         // i selects the deadline: 12, 13 or 14 for the one, two and three day keys. Any other i
-        // leaves tempTime at 0 and hides the hint. The key must already hold a numeric string, or
-        // long.Parse throws.
+        // leaves tempTime at 0 and hides the hint. A save from before these keys has none, which
+        // reads as a deadline long past and hides the hint too.
         long currentTime = GameSetting.getCurrentTime();
         int tempTime = 0;
         long targetTime = 0;
         if (i==12)
         {
-            targetTime = long.Parse(PlayerPrefs.GetString("GRTime"));
+            targetTime = long.Parse(PlayerPrefs.GetString("GRTime", "0"));
 
             // This is integer division, so the hours are truncated. 7199 seconds left gives 1, and
             // anything under 3600 gives 0, which hides the hint even though some time remains.
@@ -762,13 +762,13 @@ public class Uimanager : MonoBehaviour
         }
         else if (i == 13)
         {
-            targetTime = long.Parse(PlayerPrefs.GetString("GWTime"));
+            targetTime = long.Parse(PlayerPrefs.GetString("GWTime", "0"));
 
             tempTime = (int)((targetTime - currentTime) / 3600);
         }
         else if (i == 14)
         {
-            targetTime = long.Parse(PlayerPrefs.GetString("GJTime"));
+            targetTime = long.Parse(PlayerPrefs.GetString("GJTime", "0"));
 
             tempTime = (int)((targetTime - currentTime) / 3600);
         }

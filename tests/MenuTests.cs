@@ -68,6 +68,11 @@ public class MenuTests
         Play.Restart();
         Play.Do("wait 7");
         Assert.True(GameSetting.jiesuoSkin[1]);
+        // A save from before the free-unlock deadlines were kept still browses to the skin one gates (Uimanager.cs:757).
+        PlayerPrefs.DeleteKey("GRTime");
+        Play.Do("send Uimanager OnBaiRenButtonDown");
+        while (GameSetting.jiesuoSkinNum != 12) Uimanager._instance.button_nextSkin.onClick.Invoke();
+        Assert.False(Uimanager._instance.mAdUnLockTimeText.transform.parent.gameObject.activeSelf);
     }
 
     [Fact]
