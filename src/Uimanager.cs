@@ -2123,7 +2123,7 @@ public class Uimanager : MonoBehaviour
     }
     /// <summary>
     /// This converts the total score into progress inside the current bar, again with ascending
-    /// checks where the last match wins. For example, 25000 passes the 15000 check, giving 25000 -
+    /// checks where the last match wins. For example, 25000 passes the 20000 check, giving 25000 -
     /// 20000 = 5000. A score of exactly 5000 matches neither of the first two checks, so the
     /// earlier value stays.
     /// </summary>
@@ -2138,39 +2138,39 @@ public class Uimanager : MonoBehaviour
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 5000;
         }
 
-        if ((int)loadscence.myuser.userleijiScore > 15000)
+        if ((int)loadscence.myuser.userleijiScore >= 20000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 20000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 30000)
+        if ((int)loadscence.myuser.userleijiScore >= 50000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 50000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 50000)
+        if ((int)loadscence.myuser.userleijiScore >= 100000)
         {
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 100000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 100000)
+        if ((int)loadscence.myuser.userleijiScore >= 200000)
         {
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 200000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 200000)
+        if ((int)loadscence.myuser.userleijiScore >= 400000)
         {
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 400000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 400000)
+        if ((int)loadscence.myuser.userleijiScore >= 800000)
         {
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 800000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 1200000)
+        if ((int)loadscence.myuser.userleijiScore >= 2000000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 2000000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 2000000)
+        if ((int)loadscence.myuser.userleijiScore >= 4000000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 4000000;
         }
