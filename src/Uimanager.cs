@@ -2192,7 +2192,7 @@ public class Uimanager : MonoBehaviour
             hunjingSlider.value = 0;
             // The new fill target is the total score minus this level's base. For example, a total
             // of 8000 refills to 3000 of 15000.
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 5000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 5000, 2f);
            
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 5000;
             hunjinglevel = 1;
@@ -2207,7 +2207,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 30000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 20000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 20000, 2f);
             
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 20000;
             hunjingleveltext.text = string.Concat(3);
@@ -2222,7 +2222,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 50000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 50000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 50000, 2f);
            
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 50000;
             hunjingleveltext.text = string.Concat(4);
@@ -2235,7 +2235,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 100000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 100000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 100000, 2f);
             
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 100000;
             hunjingleveltext.text = string.Concat(5);
@@ -2248,7 +2248,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 200000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 200000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 200000, 2f);
             
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 200000;
             hunjingleveltext.text = string.Concat(6);
@@ -2261,7 +2261,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 400000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 400000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 400000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 400000;
             hunjingleveltext.text = string.Concat(7);
@@ -2274,7 +2274,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 1200000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 800000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 800000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 800000;
             hunjingleveltext.text = string.Concat(8);
@@ -2287,7 +2287,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 2000000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 2000000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 2000000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 2000000;
             hunjingleveltext.text = string.Concat(9);
@@ -2300,7 +2300,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 4000000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 4000000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 4000000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 4000000;
             hunjingleveltext.text = string.Concat(10);
