@@ -747,14 +747,14 @@ public class Uimanager : MonoBehaviour
     {
 
         // i selects the deadline: 12, 13 or 14 for the one, two and three day keys. Any other i
-        // leaves tempTime at 0 and hides the hint. The key must already hold a numeric string, or
-        // long.Parse throws.
+        // leaves tempTime at 0 and hides the hint. A save from before these keys has none, which
+        // reads as a deadline long past and hides the hint too.
         long currentTime = GameSetting.getCurrentTime();
         int tempTime = 0;
         long targetTime = 0;
         if (i==12)
         {
-            targetTime = long.Parse(PlayerPrefs.GetString("GRTime"));
+            targetTime = long.Parse(PlayerPrefs.GetString("GRTime", "0"));
 
             // This is integer division, so the hours are truncated. 7199 seconds left gives 1, and
             // anything under 3600 gives 0, which hides the hint even though some time remains.
@@ -762,13 +762,13 @@ public class Uimanager : MonoBehaviour
         }
         else if (i == 13)
         {
-            targetTime = long.Parse(PlayerPrefs.GetString("GWTime"));
+            targetTime = long.Parse(PlayerPrefs.GetString("GWTime", "0"));
 
             tempTime = (int)((targetTime - currentTime) / 3600);
         }
         else if (i == 14)
         {
-            targetTime = long.Parse(PlayerPrefs.GetString("GJTime"));
+            targetTime = long.Parse(PlayerPrefs.GetString("GJTime", "0"));
 
             tempTime = (int)((targetTime - currentTime) / 3600);
         }
@@ -2123,7 +2123,7 @@ public class Uimanager : MonoBehaviour
     }
     /// <summary>
     /// This converts the total score into progress inside the current bar, again with ascending
-    /// checks where the last match wins. For example, 25000 passes the 15000 check, giving 25000 -
+    /// checks where the last match wins. For example, 25000 passes the 20000 check, giving 25000 -
     /// 20000 = 5000. A score of exactly 5000 matches neither of the first two checks, so the
     /// earlier value stays.
     /// </summary>
@@ -2138,39 +2138,39 @@ public class Uimanager : MonoBehaviour
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 5000;
         }
 
-        if ((int)loadscence.myuser.userleijiScore > 15000)
+        if ((int)loadscence.myuser.userleijiScore >= 20000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 20000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 30000)
+        if ((int)loadscence.myuser.userleijiScore >= 50000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 50000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 50000)
+        if ((int)loadscence.myuser.userleijiScore >= 100000)
         {
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 100000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 100000)
+        if ((int)loadscence.myuser.userleijiScore >= 200000)
         {
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 200000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 200000)
+        if ((int)loadscence.myuser.userleijiScore >= 400000)
         {
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 400000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 400000)
+        if ((int)loadscence.myuser.userleijiScore >= 800000)
         {
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 800000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 1200000)
+        if ((int)loadscence.myuser.userleijiScore >= 2000000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 2000000;
         }
-        if ((int)loadscence.myuser.userleijiScore > 2000000)
+        if ((int)loadscence.myuser.userleijiScore >= 4000000)
         {
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 4000000;
         }
@@ -2192,7 +2192,7 @@ public class Uimanager : MonoBehaviour
             hunjingSlider.value = 0;
             // The new fill target is the total score minus this level's base. For example, a total
             // of 8000 refills to 3000 of 15000.
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 5000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 5000, 2f);
            
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 5000;
             hunjinglevel = 1;
@@ -2207,7 +2207,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 30000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 20000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 20000, 2f);
             
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 20000;
             hunjingleveltext.text = string.Concat(3);
@@ -2222,7 +2222,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 50000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 50000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 50000, 2f);
            
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 50000;
             hunjingleveltext.text = string.Concat(4);
@@ -2235,7 +2235,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 100000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 100000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 100000, 2f);
             
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 100000;
             hunjingleveltext.text = string.Concat(5);
@@ -2248,7 +2248,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 200000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 200000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 200000, 2f);
             
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 200000;
             hunjingleveltext.text = string.Concat(6);
@@ -2261,7 +2261,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 400000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 400000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 400000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 400000;
             hunjingleveltext.text = string.Concat(7);
@@ -2274,7 +2274,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 1200000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 800000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 800000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 800000;
             hunjingleveltext.text = string.Concat(8);
@@ -2287,7 +2287,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 2000000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 2000000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 2000000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 2000000;
             hunjingleveltext.text = string.Concat(9);
@@ -2300,7 +2300,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw.Kill();
             hunjingSlider.maxValue = 4000000;
             hunjingSlider.value = 0;
-            DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 4000000, 2f);
+            hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 4000000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 4000000;
             hunjingleveltext.text = string.Concat(10);
@@ -2390,6 +2390,8 @@ public class Uimanager : MonoBehaviour
     public void JudgeUserAndOpenRank()
     {
 
+        // Rows left from an earlier board would keep its entries past the end of a shorter list.
+        ClearRank();
         // An empty saved name means no account for the leaderboard, so name entry opens before any
         // request.
         if (userName == "")
@@ -2405,6 +2407,7 @@ public class Uimanager : MonoBehaviour
     public void JudgeUserAndOpenRankXueLian(string type)
     {
         xueLianType = type;
+        ClearRank();
         if (userName == "")
         {
             OpenCreatUserMenuXueLian();

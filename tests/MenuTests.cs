@@ -68,6 +68,11 @@ public class MenuTests
         Play.Restart();
         Play.Do("wait 7");
         Assert.True(GameSetting.jiesuoSkin[1]);
+        // A save from before the free-unlock deadlines were kept still browses to the skin one gates (Uimanager.cs:757).
+        PlayerPrefs.DeleteKey("GRTime");
+        Play.Do("send Uimanager OnBaiRenButtonDown");
+        while (GameSetting.jiesuoSkinNum != 12) Uimanager._instance.button_nextSkin.onClick.Invoke();
+        Assert.False(Uimanager._instance.mAdUnLockTimeText.transform.parent.gameObject.activeSelf);
     }
 
     [Fact]
@@ -141,6 +146,9 @@ public class MenuTests
     {
         Play.Menu();
         Play.Do("send Uimanager HelpZhuangBeiFuWen", "wait 0.5");
+        Assert.True(Uimanager._instance.helpMenu.activeSelf);
+        // Another help page opened while the last one still scales out stays open (TipPanel.cs:67).
+        Play.Do("send Uimanager ClosedHelpMenu", "wait 0.1", "send Uimanager HelpHuiZhiFuWen", "wait 0.5");
         Assert.True(Uimanager._instance.helpMenu.activeSelf);
         Play.Do("send Uimanager ClosedHelpMenu", "wait 0.5", "send Uimanager OpenAboutMemu");
         Assert.False(Uimanager._instance.helpMenu.activeSelf);
