@@ -1123,7 +1123,14 @@ public class MyWeaponGM : MonoBehaviour
         weaponuiManager.SetWeaponProperty(myWeapon);
 
         // The weapon goes onto the role being shown. Whatever that role held before is marked
-        // unequipped, so each role keeps one weapon marked put on.
+        // unequipped, so each role keeps one weapon marked put on. A weapon that another role wears
+        // leaves that role the one the shown role held, so no role is left empty after a reload.
+        if (myWeapon.isPutOn && myWeapon.PutOnID != _instance.roleNum && roleWeapon[_instance.roleNum] != null)
+        {
+            roleWeapon[_instance.roleNum].PutOnID = myWeapon.PutOnID;
+            roleWeapon[myWeapon.PutOnID] = roleWeapon[_instance.roleNum];
+            roleWeapon[_instance.roleNum] = null;
+        }
         myWeapon.PutOnID = _instance.roleNum;
         if (roleWeapon[myWeapon.PutOnID] != null)
         {

@@ -125,6 +125,15 @@ public class WeaponTests
         MyWeapon equipped = Gm.roleWeapon[won.WeaponType * 4];
         Assert.Equal(won.WeaponAtk, equipped.WeaponAtk);
         Assert.Equal(won.WeaponScore, equipped.WeaponScore);
+        // Role 14 takes the weapon that role 17 wears; role 17 wears role 14's instead, and a restart keeps both.
+        Play.Do("send Uimanager OnWeaponButtondown", "wait 1", "send HorizontalGalleryDemoScript OnChangeRole 14", "wait 0.1");
+        Gm.weaponItems.First(row => row.MyWeapon == Gm.roleWeapon[17]).MyOnPointerDown();
+        Play.Do("send MyWeaponGM SetEquipWeapon", "wait 0.1");
+        Play.Restart();
+        Play.Do("wait 7");
+        Assert.Equal(19, Gm.myWeapons.Count);
+        Assert.Equal(6, Gm.roleWeapon[14].icon);
+        Assert.Equal(7, Gm.roleWeapon[17].icon);
     }
 
     [Fact]
