@@ -568,11 +568,11 @@ public class MyWeaponGM : MonoBehaviour
             lastReduceHunHuo = 0;
         }
         PlayerPrefs.SetInt("lastReduceHunHuo", lastReduceHunHuo);
-        // Any score of 99 or more is re-rolled uniformly from 95 to 100, because the integer Range
-        // excludes 101. A forced 100 can therefore come out at 95, which is in the yellow band.
+        // Any score of 99 or more is re-rolled uniformly from 96 to 100, because the integer Range
+        // excludes 101, so a forced 100 stays in the red band.
         if (score >= 99)
         {
-            score = UnityEngine.Random.Range(95, 101);
+            score = UnityEngine.Random.Range(96, 101);
         }
         MyWeapon myWeapon = new MyWeapon();
         myWeapon = CreatWeapon(score);

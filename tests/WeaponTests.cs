@@ -160,14 +160,22 @@ public class WeaponTests
     }
 
     // The summon counter carried over from earlier holds survives a restart; once it reaches 100000 the weapon is
-    // top quality (95-100 after the re-roll) and the counter starts again.
+    // top quality (red, 96-100 after the re-roll) and the counter starts again. So is each weapon of a hold that
+    // reaches the 100000 cap.
     [Fact]
     public void ACarriedCounterReaching100000GivesATopWeaponAndStartsAgain()
     {
         SummonPage(carried: 99500);
         MyWeapon won = Summon();
-        Assert.InRange(won.WeaponScore, 95, 100);
+        Assert.InRange(won.WeaponScore, 96, 100);
         Assert.Equal(0, PlayerPrefs.GetInt("lastReduceHunHuo"));
+        Hold(300000, 31);
+        Assert.Equal(100000, PlayerPrefs.GetInt("reduceHunHuoNum"));
+        for (int i = 0; i < 40; i++)
+        {
+            Gm.AddWeapon(0, 0);
+            Assert.InRange(Gm.myWeapons.Last().WeaponScore, 96, 100);
+        }
     }
 
     [Fact]
