@@ -242,11 +242,13 @@ public class MyWeaponGM : MonoBehaviour
             }
             else
             {
-                // A release with no catch returns the whole amount spent in this hold and zeroes
-                // it. The refund runs once, because the count is zero on later frames.
+                // A release with no catch returns the whole amount spent in this hold, takes it off
+                // the summon counter and zeroes it. The refund runs once, because the count is zero
+                // on later frames.
                 if (!reduceHunHuoBool)
                 {
                     GameSetting.hunhuonum += reduceHunHuoNum;
+                    lastReduceHunHuo -= reduceHunHuoNum;
                     reduceHunHuoNum = 0;
                 }
             }

@@ -97,6 +97,11 @@ public class WeaponTests
         Hold(5000, 1);
         Assert.Equal(5000, (int)GameSetting.hunhuonum);
         Assert.Empty(Gm.selectWeapons);
+        // Holds past one second, refunded, leave the summon counter as it was: after a summon it holds that spend alone.
+        for (int i = 0; i < 3; i++) Play.Do("send MyWeaponGM OnMouseButonDown", "wait 1.5", "send MyWeaponGM OnMouseButonUp", "wait 0.1");
+        Assert.Equal(5000, (int)GameSetting.hunhuonum);
+        Summon();
+        Assert.Equal(PlayerPrefs.GetInt("reduceHunHuoNum"), PlayerPrefs.GetInt("lastReduceHunHuo"));
     }
 
     [Fact]
