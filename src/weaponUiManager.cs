@@ -173,14 +173,13 @@ public class weaponUiManager : MonoBehaviour
         // their last state.
         if (GameSetting.currentWeapon != null)
         {
-            // Only the Instead texts are passed in, because the arrows sit beside the compared
-            // stats, not beside the weapon's own stats.
-            JudgeProperty(myWeapon.WeaponAtk, GameSetting.currentWeapon.WeaponAtk, AtkInstead);
-            JudgeProperty(myWeapon.WeaponCrit, GameSetting.currentWeapon.WeaponCrit, CritInstead);
-            JudgeProperty(myWeapon.WeaponCritAtk, GameSetting.currentWeapon.WeaponCritAtk, CritAtkInstead);
-            JudgeProperty(myWeapon.WeaponComboAtk, GameSetting.currentWeapon.WeaponComboAtk, ComboAtkInstead);
-            JudgeProperty(myWeapon.Weapon100Atk, GameSetting.currentWeapon.Weapon100Atk, m100AtkInstead);
-            JudgeProperty(myWeapon.Weapon1000Atk, GameSetting.currentWeapon.Weapon1000Atk, m1000AtkInstead);
+            // The arrows sit beside the first column, which shows this weapon's stats.
+            JudgeProperty(myWeapon.WeaponAtk, GameSetting.currentWeapon.WeaponAtk, Atk);
+            JudgeProperty(myWeapon.WeaponCrit, GameSetting.currentWeapon.WeaponCrit, Crit);
+            JudgeProperty(myWeapon.WeaponCritAtk, GameSetting.currentWeapon.WeaponCritAtk, CritAtk);
+            JudgeProperty(myWeapon.WeaponComboAtk, GameSetting.currentWeapon.WeaponComboAtk, ComboAtk);
+            JudgeProperty(myWeapon.Weapon100Atk, GameSetting.currentWeapon.Weapon100Atk, m100Atk);
+            JudgeProperty(myWeapon.Weapon1000Atk, GameSetting.currentWeapon.Weapon1000Atk, m1000Atk);
         }
 
         selectWeaponMenu.SetActive(false);

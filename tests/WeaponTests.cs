@@ -111,6 +111,11 @@ public class WeaponTests
         MyWeapon won = Summon();
         Assert.Equal(19, Gm.myWeapons.Count);
         Assert.Equal(won.WeaponAtk, Saved()[18].WeaponAtk);
+        // Closing the cards on a role of its kind selects the new weapon: its stats fill the first column, and the
+        // arrow beside its attack points up against the worn starter's 50.
+        Play.Do("send HorizontalGalleryDemoScript OnChangeRole " + won.WeaponType * 4, "send weaponUiManager ClosedSelectWeaponPage", "wait 0.1");
+        Assert.Equal(won.WeaponAtk.ToString(), Gm.weaponuiManager.Atk.text);
+        Assert.Equal(Color.red, Gm.weaponuiManager.Atk.transform.parent.GetChild(1).GetComponent<UnityEngine.UI.Image>().color);
         SelectInList(won);
         Assert.Contains(Gm.weaponItems, row => row.MyWeapon == won);
     }
