@@ -127,6 +127,9 @@ public class MyWeaponGM : MonoBehaviour
                         lastReduceHunHuo += (int)clickTimer * 4;
                         if (GameSetting.hunhuonum <= 0)
                         {
+                            // Only what the balance held is counted as spent.
+                            reduceHunHuoNum += GameSetting.hunhuonum;
+                            lastReduceHunHuo += GameSetting.hunhuonum;
                             GameSetting.hunhuonum = 0;
                         }
                     }
