@@ -127,6 +127,9 @@ public class MyWeaponGM : MonoBehaviour
                         lastReduceHunHuo += (int)clickTimer * 4;
                         if (GameSetting.hunhuonum <= 0)
                         {
+                            // Only what the balance held is counted as spent.
+                            reduceHunHuoNum += GameSetting.hunhuonum;
+                            lastReduceHunHuo += GameSetting.hunhuonum;
                             GameSetting.hunhuonum = 0;
                         }
                     }
@@ -242,11 +245,13 @@ public class MyWeaponGM : MonoBehaviour
             }
             else
             {
-                // A release with no catch returns the whole amount spent in this hold and zeroes
-                // it. The refund runs once, because the count is zero on later frames.
+                // A release with no catch returns the whole amount spent in this hold, takes it off
+                // the summon counter and zeroes it. The refund runs once, because the count is zero
+                // on later frames.
                 if (!reduceHunHuoBool)
                 {
                     GameSetting.hunhuonum += reduceHunHuoNum;
+                    lastReduceHunHuo -= reduceHunHuoNum;
                     reduceHunHuoNum = 0;
                 }
             }
@@ -568,11 +573,11 @@ public class MyWeaponGM : MonoBehaviour
             lastReduceHunHuo = 0;
         }
         PlayerPrefs.SetInt("lastReduceHunHuo", lastReduceHunHuo);
-        // Any score of 99 or more is re-rolled uniformly from 95 to 100, because the integer Range
-        // excludes 101. A forced 100 can therefore come out at 95, which is in the yellow band.
+        // Any score of 99 or more is re-rolled uniformly from 96 to 100, because the integer Range
+        // excludes 101, so a forced 100 stays in the red band.
         if (score >= 99)
         {
-            score = UnityEngine.Random.Range(95, 101);
+            score = UnityEngine.Random.Range(96, 101);
         }
         MyWeapon myWeapon = new MyWeapon();
         myWeapon = CreatWeapon(score);
@@ -1123,7 +1128,14 @@ public class MyWeaponGM : MonoBehaviour
         weaponuiManager.SetWeaponProperty(myWeapon);
 
         // The weapon goes onto the role being shown. Whatever that role held before is marked
-        // unequipped, so each role keeps one weapon marked put on.
+        // unequipped, so each role keeps one weapon marked put on. A weapon that another role wears
+        // leaves that role the one the shown role held, so no role is left empty after a reload.
+        if (myWeapon.isPutOn && myWeapon.PutOnID != _instance.roleNum && roleWeapon[_instance.roleNum] != null)
+        {
+            roleWeapon[_instance.roleNum].PutOnID = myWeapon.PutOnID;
+            roleWeapon[myWeapon.PutOnID] = roleWeapon[_instance.roleNum];
+            roleWeapon[_instance.roleNum] = null;
+        }
         myWeapon.PutOnID = _instance.roleNum;
         if (roleWeapon[myWeapon.PutOnID] != null)
         {

@@ -97,6 +97,11 @@ public class WeaponTests
         Hold(5000, 1);
         Assert.Equal(5000, (int)GameSetting.hunhuonum);
         Assert.Empty(Gm.selectWeapons);
+        // Holds past one second, refunded, leave the summon counter as it was: after a summon it holds that spend alone.
+        for (int i = 0; i < 3; i++) Play.Do("send MyWeaponGM OnMouseButonDown", "wait 1.5", "send MyWeaponGM OnMouseButonUp", "wait 0.1");
+        Assert.Equal(5000, (int)GameSetting.hunhuonum);
+        Summon();
+        Assert.Equal(PlayerPrefs.GetInt("reduceHunHuoNum"), PlayerPrefs.GetInt("lastReduceHunHuo"));
     }
 
     [Fact]
@@ -106,6 +111,11 @@ public class WeaponTests
         MyWeapon won = Summon();
         Assert.Equal(19, Gm.myWeapons.Count);
         Assert.Equal(won.WeaponAtk, Saved()[18].WeaponAtk);
+        // Closing the cards on a role of its kind selects the new weapon: its stats fill the first column, and the
+        // arrow beside its attack points up against the worn starter's 50.
+        Play.Do("send HorizontalGalleryDemoScript OnChangeRole " + won.WeaponType * 4, "send weaponUiManager ClosedSelectWeaponPage", "wait 0.1");
+        Assert.Equal(won.WeaponAtk.ToString(), Gm.weaponuiManager.Atk.text);
+        Assert.Equal(Color.red, Gm.weaponuiManager.Atk.transform.parent.GetChild(1).GetComponent<UnityEngine.UI.Image>().color);
         SelectInList(won);
         Assert.Contains(Gm.weaponItems, row => row.MyWeapon == won);
     }
@@ -125,6 +135,15 @@ public class WeaponTests
         MyWeapon equipped = Gm.roleWeapon[won.WeaponType * 4];
         Assert.Equal(won.WeaponAtk, equipped.WeaponAtk);
         Assert.Equal(won.WeaponScore, equipped.WeaponScore);
+        // Role 14 takes the weapon that role 17 wears; role 17 wears role 14's instead, and a restart keeps both.
+        Play.Do("send Uimanager OnWeaponButtondown", "wait 1", "send HorizontalGalleryDemoScript OnChangeRole 14", "wait 0.1");
+        Gm.weaponItems.First(row => row.MyWeapon == Gm.roleWeapon[17]).MyOnPointerDown();
+        Play.Do("send MyWeaponGM SetEquipWeapon", "wait 0.1");
+        Play.Restart();
+        Play.Do("wait 7");
+        Assert.Equal(19, Gm.myWeapons.Count);
+        Assert.Equal(6, Gm.roleWeapon[14].icon);
+        Assert.Equal(7, Gm.roleWeapon[17].icon);
     }
 
     [Fact]
@@ -151,14 +170,22 @@ public class WeaponTests
     }
 
     // The summon counter carried over from earlier holds survives a restart; once it reaches 100000 the weapon is
-    // top quality (95-100 after the re-roll) and the counter starts again.
+    // top quality (red, 96-100 after the re-roll) and the counter starts again. So is each weapon of a hold that
+    // reaches the 100000 cap.
     [Fact]
     public void ACarriedCounterReaching100000GivesATopWeaponAndStartsAgain()
     {
         SummonPage(carried: 99500);
         MyWeapon won = Summon();
-        Assert.InRange(won.WeaponScore, 95, 100);
+        Assert.InRange(won.WeaponScore, 96, 100);
         Assert.Equal(0, PlayerPrefs.GetInt("lastReduceHunHuo"));
+        Hold(300000, 31);
+        Assert.Equal(100000, PlayerPrefs.GetInt("reduceHunHuoNum"));
+        for (int i = 0; i < 40; i++)
+        {
+            Gm.AddWeapon(0, 0);
+            Assert.InRange(Gm.myWeapons.Last().WeaponScore, 96, 100);
+        }
     }
 
     [Fact]
