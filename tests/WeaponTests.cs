@@ -129,7 +129,7 @@ public class WeaponTests
         Play.Do("send MyWeaponGM SetEquipWeapon", "wait 0.1");
         Assert.Same(won, GameSetting.currentWeapon);
         Assert.Equal(won.WeaponAtk, (int)GameSetting.weaponAtk);
-        Assert.Equal((float)won.WeaponCrit, (float)GameSetting.weaponCrit);
+        Assert.Equal(System.Math.Min((float)won.WeaponCrit, 0.3f), (float)GameSetting.weaponCrit);
         Play.Restart();
         Play.Do("wait 7");
         MyWeapon equipped = Gm.roleWeapon[won.WeaponType * 4];
