@@ -96,6 +96,8 @@ public class ShareTests
         Play.Do("send Uimanager _WatchAdForFuWenGift", "wait 0.5");
         Assert.Contains("\"userhunhuonum\":" + GameSetting.hunhuonum, File.ReadAllText(CloudFile()));
         int before = GameSetting.hunhuonum;
+        // The floors and their items are drawn at random: the same draws each time.
+        UnityEngine.Random.InitState(7);
         Play.Do("send nanDuTogoole[1] set_isOn true", "send Uimanager OnSelectTogole", "wait 2");
         for (int i = 0; i < 80 && playercontrol.score <= 30; i++) RunTests.Move();
         RunTests.Die();
