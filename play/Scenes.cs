@@ -1,6 +1,7 @@
 // The scenes of the build, as the start registers them: build index, name, and the scripts each carries, with what
 // the scene or a prefab held that the code relies on (tags, inspector values, animation events), one line each.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
@@ -124,6 +125,8 @@ public static partial class Scenes
         // The menu's screenshot share button carries ShareDemo (Uimanager.cs:516, ShareDemo.cs:9).
         ui.gamememu = Obj("gamememu", cam.transform, typeof(Animator)).GetComponent<Animator>();
         Obj("share (1)", ui.gamememu.transform, typeof(ShareDemo));
+        // The 18 skin models, hidden until the current skin of the hero is shown (GameSetting.cs:779, 836); the skin buttons find the shown one by activeInHierarchy (GameSetting.cs:592, 850), its stats by activeSelf (GameSetting.cs:1834-1950).
+        ui.skinRole = Enumerable.Range(0, 18).Select(i => Closed("skin" + i, cam.transform)).ToArray();
         // The language source holds the terms the skin stat Texts name, in the seven languages GetSkinLanguage reads (Uimanager.cs:4204).
         ui.mLanguageSource = Obj("I2Languages", null, typeof(I2.Loc.LanguageSource)).GetComponent<I2.Loc.LanguageSource>();
         ui.mLanguageSource.mLanguages.AddRange(new[] { "Chinese (Simplified)", "English", "Japanese", "Korean", "German", "French", "Chinese (Traditional)" });

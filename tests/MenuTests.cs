@@ -1,4 +1,5 @@
 using CodeStage.AntiCheat.ObscuredTypes;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -73,6 +74,14 @@ public class MenuTests
         Play.Do("send Uimanager OnBaiRenButtonDown");
         while (GameSetting.jiesuoSkinNum != 12) Uimanager._instance.button_nextSkin.onClick.Invoke();
         Assert.False(Uimanager._instance.mAdUnLockTimeText.transform.parent.gameObject.activeSelf);
+        // The hero gift makes the skin it unlocks current, and a restart shows it; the next skin wraps to the hero's normal
+        // one, and no skin outside the hero's list is shown or shows its stats (GameSetting.cs:592, 1834).
+        for (int i = 0; i < 15; i++) GameSetting.jiesuoSkin[i] = i != (int)GameSetting.RoleSkin.daokuang_GuiWu;
+        Play.Do("send Uimanager _WatchForHeroGift", "wait 0.1");
+        Play.Restart();
+        Assert.Contains("skinZhuShuXing01: " + GameSetting.list_daoKuang_GuiWu[2], Play.Do("wait 7", "show"));
+        Assert.DoesNotContain("skinZhuShuXing01: " + GameSetting.list_daoKuang_YuLei[2], Play.Do("send GameSetting OnDaoKuangChangeNextSkin", "show"));
+        Assert.All(Enumerable.Range(0, 18).Where(i => !RoleDict.daokuang.Contains(i)), i => Assert.False(Uimanager._instance.skinRole[i].activeSelf));
     }
 
     [Fact]

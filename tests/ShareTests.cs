@@ -140,7 +140,7 @@ public class ShareTests
             Assert.Equal("Energy Regenx1.2", GameSetting.list_baiRen_WuMian1[2]);
             Play.Do("send languageDrop set_value 2");
             Play.Restart();
-            Assert.Contains("skinZhuShuXing01: 元精回復速度x1.2", Play.Do("wait 7", "show"));
+            Assert.Contains("skinZhuShuXing01: 元精回復速度x1.2", Play.Do("wait 7", "send GameSetting OnBaiRenChangeNextSkin", "show"));
         }
         finally { LocalizationManager.CurrentLanguage = null; }
         Assert.Equal(2, PlayerPrefs.GetInt("language"));
