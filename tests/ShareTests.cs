@@ -5,7 +5,7 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 10: share, deep-link codes, cloud save and the skin stats' language.</summary>
+/// <summary>Share, deep-link codes, cloud save and the skin stats' language.</summary>
 public class ShareTests
 {
     /// <summary>What the plug-in stand-ins write to the console while the commands run.</summary>
