@@ -13,11 +13,11 @@ public class ShareDemo : MonoBehaviour
     /// <summary>
     /// 全屏截图
     /// </summary>
-    Texture2D t1;
+    Texture2D fullScreenTexture;
     /// <summary>
     /// 截图的缩小比
     /// </summary>
-    Texture2D t2;
+    Texture2D scaledTexture;
     void Start()
     {
     }
@@ -123,12 +123,12 @@ public class ShareDemo : MonoBehaviour
         // ReadPixels needs the frame fully rendered, so reading waits for end of frame.
         yield return new WaitForEndOfFrame();
         // Textures are created once and reused; a screen size change after the first capture is
-        // not reflected in t1.
-        if (t1 == null)
+        // not reflected in fullScreenTexture.
+        if (fullScreenTexture == null)
         {
-            t1 = new Texture2D(Screen.width, Screen.height, TextureFormat.RGBA32, false);
+            fullScreenTexture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGBA32, false);
         }
-        t = t1;
+        t = fullScreenTexture;
         t.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, false);
         t.Apply();
         // Output is fixed at 340 by 640 regardless of screen aspect ratio.
@@ -145,13 +145,13 @@ public class ShareDemo : MonoBehaviour
     /// <returns></returns>
     Texture2D ScaleTexture(Texture2D source, int targetWidth, int targetHeight)
     {
-        if (t2 == null)
+        if (scaledTexture == null)
         {
-            // t2 is created from the first call's size, so later calls with other sizes still get
+            // scaledTexture is created from the first call's size, so later calls with other sizes still get
             // the first size.
-            t2 = new Texture2D(targetWidth, targetHeight, source.format, false);
+            scaledTexture = new Texture2D(targetWidth, targetHeight, source.format, false);
         }
-        Texture2D result = t2;
+        Texture2D result = scaledTexture;
         for (int i = 0; i < result.height; ++i)
         {
             for (int j = 0; j < result.width; ++j)
