@@ -55,21 +55,21 @@ public class RedeemCode : MonoBehaviour
             Debug.Log("error:"+error.ToString() + "  result:" + result);
             return;
         }
-        ResultClass str = (ResultClass)System.Convert.ChangeType(result, typeof(ResultClass));
-        Debug.Log("error:" + error.ToString() + "  result:" + str.awardChange.money);
+        ResultClass award = (ResultClass)System.Convert.ChangeType(result, typeof(ResultClass));
+        Debug.Log("error:" + error.ToString() + "  result:" + award.awardChange.money);
         string tip = "兑换成功,获得";
         // Zero amounts are left out; if both are zero the message ends at "获得".
-        if (str.awardChange.money != 0)
+        if (award.awardChange.money != 0)
         {
-            tip += str.awardChange.money + "魂火 ";
+            tip += award.awardChange.money + "魂火 ";
         }
-        if (str.awardChange.fragment != 0)
+        if (award.awardChange.fragment != 0)
         {
-            tip += str.awardChange.fragment + "个皮肤碎片";
+            tip += award.awardChange.fragment + "个皮肤碎片";
         }
         tipText.text = tip;
         // Both amounts are added even when zero.
-        AddMoney(str.awardChange.money, str.awardChange.fragment);
+        AddMoney(award.awardChange.money, award.awardChange.fragment);
     }
 
     private void AddMoney(int money,int fragment)
