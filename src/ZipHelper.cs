@@ -13,7 +13,7 @@ public class ZipHelper
 		{
 			return "";
 		}
-		byte[] rawData = Encoding.UTF8.GetBytes(rawString.ToString());
+		byte[] rawData = Encoding.UTF8.GetBytes(rawString);
 		// Base64 keeps the gzip bytes in a plain string; GZipDecompressString reverses this.
 		return Convert.ToBase64String(Compress(rawData));
 	}
@@ -36,7 +36,7 @@ public class ZipHelper
 			return "";
 		}
 		// Input that is not Base64 throws FormatException.
-		byte[] zippedData = Convert.FromBase64String(zippedString.ToString());
+		byte[] zippedData = Convert.FromBase64String(zippedString);
 		return Encoding.UTF8.GetString(Decompress(zippedData));
 	}
 
