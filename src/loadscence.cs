@@ -56,9 +56,9 @@ public class loadscence : MonoBehaviour
     }
     public void loadFuWen()
     {
-        string a = myuser.userFuWenList;
+        string fuWenListJson = myuser.userFuWenList;
 
-        if (a != null&& a!= "[]")
+        if (fuWenListJson != null&& fuWenListJson!= "[]")
         {
             if (myuser.userFuWenList != "[]")
             {
