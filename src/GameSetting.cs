@@ -1181,19 +1181,19 @@ public class GameSetting : MonoBehaviour
             }
         }
         int jiesuoNum = UnityEngine.Random.Range(0, jiesuoskin.Count);
-        int num = jiesuoskin[jiesuoNum];
-        Debug.Log("jiesuoNum= " + num);
-        jiesuoSkin[num] = true;
+        int skinNum = jiesuoskin[jiesuoNum];
+        Debug.Log("jiesuoNum= " + skinNum);
+        jiesuoSkin[skinNum] = true;
         bairenistrue = false;
         daokuangistrue = false;
         xuejiistrue = false;
-        if (RoleDict.bairen.Contains(num))
+        if (RoleDict.bairen.Contains(skinNum))
         {
             for (int i = 0; i < RoleDict.bairen.Count; i++)
             {
-                if (num == RoleDict.bairen[i])
+                if (skinNum == RoleDict.bairen[i])
                 {
-                    CurrentSkin[num] = true;
+                    CurrentSkin[skinNum] = true;
                     bairenistrue = true;
                 }
                 else
@@ -1203,11 +1203,11 @@ public class GameSetting : MonoBehaviour
             }
         }
 
-        if (RoleDict.daokuang.Contains(num))
+        if (RoleDict.daokuang.Contains(skinNum))
         {
             for (int i = 0; i < RoleDict.daokuang.Count; i++)
             {
-                if (num == RoleDict.daokuang[i])
+                if (skinNum == RoleDict.daokuang[i])
                 {
                     if (jiesuo_num < 1 && jiesuo_num != -1)
                     {
@@ -1215,7 +1215,7 @@ public class GameSetting : MonoBehaviour
                         taskManager.mytaskList[18].currentvalue = jiesuo_num.ToString();
                         taskManager._instacnce.CheakTasksComplete();
                     }
-                    CurrentSkin[num] = true;
+                    CurrentSkin[skinNum] = true;
                     daokuangistrue = true;
                 }
                 else
@@ -1224,11 +1224,11 @@ public class GameSetting : MonoBehaviour
                 }
             }
         }
-        if (RoleDict.xueji.Contains(num))
+        if (RoleDict.xueji.Contains(skinNum))
         {
             for (int i = 0; i < RoleDict.xueji.Count; i++)
             {
-                if (num == RoleDict.xueji[i])
+                if (skinNum == RoleDict.xueji[i])
                 {
                     if (jiesuo_num < 2 && jiesuo_num != -1)
                     {
@@ -1236,7 +1236,7 @@ public class GameSetting : MonoBehaviour
                         taskManager.mytaskList[18].currentvalue = jiesuo_num.ToString();
                         taskManager._instacnce.CheakTasksComplete();
                     }
-                    CurrentSkin[num] = true;
+                    CurrentSkin[skinNum] = true;
                     xuejiistrue = true;
                 }
                 else
