@@ -1266,13 +1266,13 @@ public class GameSetting : MonoBehaviour
         int day = (int)gametime / 86400;
         //剩余的小时ss
         int hour = ((int)gametime - day * 24) / 3600;
-        float min = ((float)gametime - day * 24 - hour * 3600) / 60f;
-        int seconds = (int)min;
+        float min = (gametime - day * 24 - hour * 3600) / 60f;
+        int minutes = (int)min;
         if (min > 0 && min < 1)
         {
-            seconds = 1;
+            minutes = 1;
         }
-        return hour+Uimanager._instance.hour.text + seconds+Uimanager._instance.minute.text;
+        return hour+Uimanager._instance.hour.text + minutes+Uimanager._instance.minute.text;
     }
     public static long isBosstime;
     public static bool isBossShoulie;
