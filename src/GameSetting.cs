@@ -2454,7 +2454,7 @@ public class GameSetting : MonoBehaviour
     {
         string name = "";
         int randName = UnityEngine.Random.Range(0, Uimanager._instance.text_SkinNrmal.Length + 1);
-        float just = 1.2f;
+        float huanHuaPower = 1.2f;
         if (randName == Uimanager._instance.text_SkinNrmal.Length)
         {
             if (bairenistrue)
@@ -2474,7 +2474,7 @@ public class GameSetting : MonoBehaviour
         else
         { name = Uimanager._instance.text_SkinNrmal[randName].text; }
 
-        string currentStr = name + "x" + just;
+        string currentStr = name + "x" + huanHuaPower;
         return currentStr;
     }
     /// <summary>
