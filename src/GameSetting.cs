@@ -2649,20 +2649,20 @@ public class GameSetting : MonoBehaviour
     public static IEnumerator UpUserTime()
     {
 
-        string userName = "";
+        string channelId = "";
         if (DSDKManager.isUsing)
         {
-            userName = DSDKManager.Instance.ChannelId;
+            channelId = DSDKManager.Instance.ChannelId;
         }
         else
         {
-            userName = anysdk.AnySDK.getInstance().getChannelId();
+            channelId = anysdk.AnySDK.getInstance().getChannelId();
         }
         WWWForm form = new WWWForm();
         Dictionary<string, string> data = new Dictionary<string, string>
         {
         { "simDeviceKey", SystemInfo.deviceUniqueIdentifier },
-        { "channelId", userName },
+        { "channelId", channelId },
         { "gameTime", netGameTime.ToString () }
         };
         foreach (KeyValuePair<string, string> post_arg in data)
@@ -2698,8 +2698,8 @@ public class GameSetting : MonoBehaviour
         {
             yield break;
         }
-        JsonData data1 = JsonMapper.ToObject(www.text);
-        mActiveId = data1["result"]["activetableIdChange"]["id"].ToString();
+        JsonData activeIdResult = JsonMapper.ToObject(www.text);
+        mActiveId = activeIdResult["result"]["activetableIdChange"]["id"].ToString();
         yield return null;
     }
 
@@ -2709,20 +2709,20 @@ public class GameSetting : MonoBehaviour
     /// <returns>The watch ad.</returns>
     public static IEnumerator OnWatchAd(string type)
     {
-        string userName = "";
+        string channelId = "";
         if (DSDKManager.isUsing)
         {
-            userName = DSDKManager.Instance.ChannelId;
+            channelId = DSDKManager.Instance.ChannelId;
         }
         else
         {
-            userName = anysdk.AnySDK.getInstance().getChannelId();
+            channelId = anysdk.AnySDK.getInstance().getChannelId();
         }
         WWWForm form = new WWWForm();
         Dictionary<string, string> data = new Dictionary<string, string>
         {
         { "simDeviceKey", SystemInfo.deviceUniqueIdentifier },
-        { "channelId", userName },
+        { "channelId", channelId },
         { "adName", type }
         };
         foreach (KeyValuePair<string, string> post_arg in data)
@@ -2745,14 +2745,14 @@ public class GameSetting : MonoBehaviour
     /// <returns></returns>
     public static IEnumerator OnUserBind(string user_account, string user_password)
     {
-        string userName = "";
+        string channelId = "";
         if (DSDKManager.isUsing)
         {
-            userName = DSDKManager.Instance.ChannelId;
+            channelId = DSDKManager.Instance.ChannelId;
         }
         else
         {
-            userName = anysdk.AnySDK.getInstance().getChannelId();
+            channelId = anysdk.AnySDK.getInstance().getChannelId();
         }
         WWWForm form = new WWWForm();
         Dictionary<string, string> data = new Dictionary<string, string>
