@@ -1181,19 +1181,19 @@ public class GameSetting : MonoBehaviour
             }
         }
         int jiesuoNum = UnityEngine.Random.Range(0, jiesuoskin.Count);
-        int num = jiesuoskin[jiesuoNum];
-        Debug.Log("jiesuoNum= " + num);
-        jiesuoSkin[num] = true;
+        int skinNum = jiesuoskin[jiesuoNum];
+        Debug.Log("jiesuoNum= " + skinNum);
+        jiesuoSkin[skinNum] = true;
         bairenistrue = false;
         daokuangistrue = false;
         xuejiistrue = false;
-        if (RoleDict.bairen.Contains(num))
+        if (RoleDict.bairen.Contains(skinNum))
         {
             for (int i = 0; i < RoleDict.bairen.Count; i++)
             {
-                if (num == RoleDict.bairen[i])
+                if (skinNum == RoleDict.bairen[i])
                 {
-                    CurrentSkin[num] = true;
+                    CurrentSkin[skinNum] = true;
                     bairenistrue = true;
                 }
                 else
@@ -1203,11 +1203,11 @@ public class GameSetting : MonoBehaviour
             }
         }
 
-        if (RoleDict.daokuang.Contains(num))
+        if (RoleDict.daokuang.Contains(skinNum))
         {
             for (int i = 0; i < RoleDict.daokuang.Count; i++)
             {
-                if (num == RoleDict.daokuang[i])
+                if (skinNum == RoleDict.daokuang[i])
                 {
                     if (jiesuo_num < 1 && jiesuo_num != -1)
                     {
@@ -1215,7 +1215,7 @@ public class GameSetting : MonoBehaviour
                         taskManager.mytaskList[18].currentvalue = jiesuo_num.ToString();
                         taskManager._instacnce.CheakTasksComplete();
                     }
-                    CurrentSkin[num] = true;
+                    CurrentSkin[skinNum] = true;
                     daokuangistrue = true;
                 }
                 else
@@ -1224,11 +1224,11 @@ public class GameSetting : MonoBehaviour
                 }
             }
         }
-        if (RoleDict.xueji.Contains(num))
+        if (RoleDict.xueji.Contains(skinNum))
         {
             for (int i = 0; i < RoleDict.xueji.Count; i++)
             {
-                if (num == RoleDict.xueji[i])
+                if (skinNum == RoleDict.xueji[i])
                 {
                     if (jiesuo_num < 2 && jiesuo_num != -1)
                     {
@@ -1236,7 +1236,7 @@ public class GameSetting : MonoBehaviour
                         taskManager.mytaskList[18].currentvalue = jiesuo_num.ToString();
                         taskManager._instacnce.CheakTasksComplete();
                     }
-                    CurrentSkin[num] = true;
+                    CurrentSkin[skinNum] = true;
                     xuejiistrue = true;
                 }
                 else
@@ -1266,13 +1266,13 @@ public class GameSetting : MonoBehaviour
         int day = (int)gametime / 86400;
         //剩余的小时ss
         int hour = ((int)gametime - day * 24) / 3600;
-        float min = ((float)gametime - day * 24 - hour * 3600) / 60f;
-        int seconds = (int)min;
+        float min = (gametime - day * 24 - hour * 3600) / 60f;
+        int minutes = (int)min;
         if (min > 0 && min < 1)
         {
-            seconds = 1;
+            minutes = 1;
         }
-        return hour+Uimanager._instance.hour.text + seconds+Uimanager._instance.minute.text;
+        return hour+Uimanager._instance.hour.text + minutes+Uimanager._instance.minute.text;
     }
     public static long isBosstime;
     public static bool isBossShoulie;
@@ -2454,7 +2454,7 @@ public class GameSetting : MonoBehaviour
     {
         string name = "";
         int randName = UnityEngine.Random.Range(0, Uimanager._instance.text_SkinNrmal.Length + 1);
-        float just = 1.2f;
+        float huanHuaPower = 1.2f;
         if (randName == Uimanager._instance.text_SkinNrmal.Length)
         {
             if (bairenistrue)
@@ -2474,7 +2474,7 @@ public class GameSetting : MonoBehaviour
         else
         { name = Uimanager._instance.text_SkinNrmal[randName].text; }
 
-        string currentStr = name + "x" + just;
+        string currentStr = name + "x" + huanHuaPower;
         return currentStr;
     }
     /// <summary>
@@ -2649,20 +2649,20 @@ public class GameSetting : MonoBehaviour
     public static IEnumerator UpUserTime()
     {
 
-        string userName = "";
+        string channelId = "";
         if (DSDKManager.isUsing)
         {
-            userName = DSDKManager.Instance.ChannelId;
+            channelId = DSDKManager.Instance.ChannelId;
         }
         else
         {
-            userName = anysdk.AnySDK.getInstance().getChannelId();
+            channelId = anysdk.AnySDK.getInstance().getChannelId();
         }
         WWWForm form = new WWWForm();
         Dictionary<string, string> data = new Dictionary<string, string>
         {
         { "simDeviceKey", SystemInfo.deviceUniqueIdentifier },
-        { "channelId", userName },
+        { "channelId", channelId },
         { "gameTime", netGameTime.ToString () }
         };
         foreach (KeyValuePair<string, string> post_arg in data)
@@ -2698,8 +2698,8 @@ public class GameSetting : MonoBehaviour
         {
             yield break;
         }
-        JsonData data1 = JsonMapper.ToObject(www.text);
-        mActiveId = data1["result"]["activetableIdChange"]["id"].ToString();
+        JsonData activeIdResult = JsonMapper.ToObject(www.text);
+        mActiveId = activeIdResult["result"]["activetableIdChange"]["id"].ToString();
         yield return null;
     }
 
@@ -2709,20 +2709,20 @@ public class GameSetting : MonoBehaviour
     /// <returns>The watch ad.</returns>
     public static IEnumerator OnWatchAd(string type)
     {
-        string userName = "";
+        string channelId = "";
         if (DSDKManager.isUsing)
         {
-            userName = DSDKManager.Instance.ChannelId;
+            channelId = DSDKManager.Instance.ChannelId;
         }
         else
         {
-            userName = anysdk.AnySDK.getInstance().getChannelId();
+            channelId = anysdk.AnySDK.getInstance().getChannelId();
         }
         WWWForm form = new WWWForm();
         Dictionary<string, string> data = new Dictionary<string, string>
         {
         { "simDeviceKey", SystemInfo.deviceUniqueIdentifier },
-        { "channelId", userName },
+        { "channelId", channelId },
         { "adName", type }
         };
         foreach (KeyValuePair<string, string> post_arg in data)
@@ -2745,14 +2745,14 @@ public class GameSetting : MonoBehaviour
     /// <returns></returns>
     public static IEnumerator OnUserBind(string user_account, string user_password)
     {
-        string userName = "";
+        string channelId = "";
         if (DSDKManager.isUsing)
         {
-            userName = DSDKManager.Instance.ChannelId;
+            channelId = DSDKManager.Instance.ChannelId;
         }
         else
         {
-            userName = anysdk.AnySDK.getInstance().getChannelId();
+            channelId = anysdk.AnySDK.getInstance().getChannelId();
         }
         WWWForm form = new WWWForm();
         Dictionary<string, string> data = new Dictionary<string, string>
