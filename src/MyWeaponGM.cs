@@ -579,8 +579,7 @@ public class MyWeaponGM : MonoBehaviour
         {
             score = UnityEngine.Random.Range(96, 101);
         }
-        MyWeapon myWeapon = new MyWeapon();
-        myWeapon = CreatWeapon(score);
+        MyWeapon myWeapon = CreatWeapon(score);
         myWeapon.WeaponType = type;
         myWeapon.icon = weaponType;
         myWeapon.WeaponId = id;
@@ -775,20 +774,20 @@ public class MyWeaponGM : MonoBehaviour
         }
 
         // First a category 0–2 is drawn, then an icon inside that category's band of three. The
-        // icon value passed to the constructor is overwritten. AddWeapon and the starter code set
-        // their own icon afterwards.
-        int icon = Random.Range(0, 3);
-        MyWeapon myWeapon = new MyWeapon("冷月", 0, icon, (int)atk, crit, critAtk, comboAtk, hundredAtk, thousandAtk, score);
+        // category becomes the weapon type. AddWeapon and the starter code set their own type and
+        // icon afterwards.
+        int type = Random.Range(0, 3);
+        MyWeapon myWeapon = new MyWeapon("冷月", 0, type, atk, crit, critAtk, comboAtk, hundredAtk, thousandAtk, score);
 
-        if (icon == 0)
+        if (type == 0)
         {
             myWeapon.icon = Random.Range(0, 3);
         }
-        else if (icon == 1)
+        else if (type == 1)
         {
             myWeapon.icon = Random.Range(3, 6);
         }
-        else if (icon == 2)
+        else if (type == 2)
         {
             myWeapon.icon = Random.Range(6, 9);
         }
