@@ -16,7 +16,7 @@ public class weaponSelectUi : MonoBehaviour
 
     private GameObject model;
 
-    public void InitModel(int weaponId, int weaponType, bool b)
+    public void InitModel(int weaponId, int weaponType, bool asChoice)
     {
         this.weaponId = weaponId;
         weapontType = weaponType;
@@ -49,7 +49,7 @@ public class weaponSelectUi : MonoBehaviour
             model.SetActive(true);
         }
 
-        if (b && !MyWeaponGM._instance.selectWeapons.Contains(gameObject))
+        if (asChoice && !MyWeaponGM._instance.selectWeapons.Contains(gameObject))
         {
             MyWeaponGM._instance.selectWeapons.Add(gameObject);
         }

@@ -367,7 +367,7 @@ public class weaponUiManager : MonoBehaviour
     //抽卡武器
     public void OnOkButtonDown()
     {
-        var num = 0;
+        var weaponType = 0;
         var id = 0;
         GameObject weapon = null;
         // The loop hides every card that is not selected; if several are selected, the last one
@@ -381,7 +381,7 @@ public class weaponUiManager : MonoBehaviour
             else
             {
                 weapon = MyWeaponGM._instance.selectWeapons[i];
-                num = weapon.GetComponent<weaponSelectUi>().weapontType;
+                weaponType = weapon.GetComponent<weaponSelectUi>().weapontType;
                 id = weapon.GetComponent<weaponSelectUi>().weaponId;
             }
         }
@@ -392,7 +392,7 @@ public class weaponUiManager : MonoBehaviour
 
             weapon = MyWeaponGM._instance.selectWeapons[selectNum];
             weapon.GetComponent<weaponSelectUi>().isSelect = true;
-            num = weapon.GetComponent<weaponSelectUi>().weapontType;
+            weaponType = weapon.GetComponent<weaponSelectUi>().weapontType;
             id = weapon.GetComponent<weaponSelectUi>().weaponId;
             weapon.SetActive(true);
         }
@@ -406,7 +406,7 @@ public class weaponUiManager : MonoBehaviour
         StartCoroutine(InitWeaponZYModel(MyWeaponGM._instance.weaponsModel));
         // AddWeapon has to run before the next line, which reads the last entry of myWeapons as
         // the weapon just won.
-        MyWeaponGM._instance.AddWeapon(num, id);
+        MyWeaponGM._instance.AddWeapon(weaponType, id);
 
         OpenAndSetGetNewMweaponUi(MyWeaponGM._instance.myWeapons[MyWeaponGM._instance.myWeapons.Count - 1].icon,
             MyWeaponGM._instance.myWeapons[MyWeaponGM._instance.myWeapons.Count - 1].WeaponScore);
