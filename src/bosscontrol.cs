@@ -37,7 +37,7 @@ public class bosscontrol : MonoBehaviour
      public void BossAttack()
     {
         GameManger.num_lifetime -=2;
-        StartCoroutine(playercontrol._instance. PlayerAnimation(playercontrol._instance.gameObject, "playerbeaten", true));
-        StartCoroutine(playercontrol._instance. PlayerAnimation(playercontrol._instance.gameObject, "playerbeaten", false));
+        StartCoroutine(playercontrol._instance.PlayerAnimation(playercontrol._instance.gameObject, "playerbeaten", true));
+        StartCoroutine(playercontrol._instance.PlayerAnimation(playercontrol._instance.gameObject, "playerbeaten", false));
     }
 }
