@@ -48,9 +48,9 @@ public class jiuZiButtonEvent : MonoBehaviour
 				GameSetting.hunhuonum -= GameManger._instance.jiuZiCost;
 				GetComponent<Animator>().SetTrigger("Pressed");
 				// Child 1 holds the reward number; it is hidden so the word shows in its place.
-				base.transform.GetChild(1).gameObject.SetActive(false);
+				transform.GetChild(1).gameObject.SetActive(false);
 				GameObject wordFont = UnityEngine.Object.Instantiate(BossManager._instance.mNerYearFont);
-				wordFont.transform.SetParent(base.transform);
+				wordFont.transform.SetParent(transform);
 				wordFont.transform.localPosition = Vector3.zero;
 				wordFont.transform.localScale = new Vector3(-1f, 1f, 1f);
 				wordFont.transform.GetComponent<Text>().text = GameSetting.GetNewYearFont();
@@ -60,7 +60,7 @@ public class jiuZiButtonEvent : MonoBehaviour
 				isClick = true;
 				GameManger._instance.newYearWordNum++;
                 GameObject newYearEffect = UnityEngine.Object.Instantiate(GameManger._instance.JiuZiNewYearEffect);
-				newYearEffect.transform.SetParent(base.transform);
+				newYearEffect.transform.SetParent(transform);
 				newYearEffect.transform.localPosition = Vector3.zero;
 				newYearEffect.transform.eulerAngles = Vector3.zero;
 				newYearEffect.transform.localScale = Vector3.one;
@@ -76,15 +76,15 @@ public class jiuZiButtonEvent : MonoBehaviour
 				// shows child 3.
 				int rewardType = UnityEngine.Random.Range(0, 2);
 				int reward = GameManger._instance.JiuZiFlop(rewardType);
-				base.transform.GetChild(1).GetComponent<Text>().text = reward.ToString();
+				transform.GetChild(1).GetComponent<Text>().text = reward.ToString();
 				if (rewardType == 0)
 				{
-					base.transform.GetChild(2).gameObject.SetActive(true);
+					transform.GetChild(2).gameObject.SetActive(true);
 					GameSetting.hunhuonum += reward;
 				}
 				else if (rewardType == 1)
 				{
-					base.transform.GetChild(3).gameObject.SetActive(true);
+					transform.GetChild(3).gameObject.SetActive(true);
 					GameSetting.suiPianNum += reward;
 				}
 				isClick = true;
@@ -117,9 +117,9 @@ public class jiuZiButtonEvent : MonoBehaviour
 					GameManger._instance.au_jiuzimusic.Play();
 					GameSetting.hunhuonum -= GameManger._instance.jiuZiCost;
 					GetComponent<Animator>().SetTrigger("Pressed");
-					base.transform.GetChild(1).gameObject.SetActive(false);
+					transform.GetChild(1).gameObject.SetActive(false);
 					GameObject wordFont = UnityEngine.Object.Instantiate(BossManager._instance.mNerYearFont);
-					wordFont.transform.SetParent(base.transform);
+					wordFont.transform.SetParent(transform);
 					wordFont.transform.localPosition = Vector3.zero;
 					wordFont.transform.localScale = new Vector3(-1f, 1f, 1f);
 					wordFont.transform.GetComponent<Text>().text = GameSetting.GetNewYearFont();
@@ -128,7 +128,7 @@ public class jiuZiButtonEvent : MonoBehaviour
 					isClick = true;
 					GameManger._instance.newYearWordNum++;
                     GameObject newYearEffect = UnityEngine.Object.Instantiate(GameManger._instance.JiuZiNewYearEffect);
-					newYearEffect.transform.SetParent(base.transform);
+					newYearEffect.transform.SetParent(transform);
 					newYearEffect.transform.localPosition = Vector3.zero;
 					newYearEffect.transform.eulerAngles = Vector3.zero;
 					newYearEffect.transform.localScale = Vector3.one;
@@ -141,15 +141,15 @@ public class jiuZiButtonEvent : MonoBehaviour
 					GetComponent<Animator>().SetTrigger("Pressed");
 					int rewardType = UnityEngine.Random.Range(0, 2);
 					int reward = GameManger._instance.JiuZiFlop(rewardType);
-					base.transform.GetChild(1).GetComponent<Text>().text = reward.ToString();
+					transform.GetChild(1).GetComponent<Text>().text = reward.ToString();
 					if (rewardType == 0)
 					{
-						base.transform.GetChild(2).gameObject.SetActive(true);
+						transform.GetChild(2).gameObject.SetActive(true);
 						GameSetting.hunhuonum += reward;
 					}
 					else if (rewardType == 1)
 					{
-						base.transform.GetChild(3).gameObject.SetActive(true);
+						transform.GetChild(3).gameObject.SetActive(true);
 						GameSetting.suiPianNum += reward;
 					}
 					isClick = true;
@@ -176,8 +176,8 @@ public class jiuZiButtonEvent : MonoBehaviour
 	/// </summary>
 	public void OnFrontEffectPlay()
 	{
-		base.transform.GetChild(5).GetComponent<ParticleSystem>().Play();
-		base.transform.GetChild(6).GetComponent<ParticleSystem>().Play();
+		transform.GetChild(5).GetComponent<ParticleSystem>().Play();
+		transform.GetChild(6).GetComponent<ParticleSystem>().Play();
 	}
 
 	/// <summary>
