@@ -12,7 +12,7 @@ public static partial class Scenes
     {
         // The boss's timer sets "bossattack" on the next enemy, whose attack hits the hero (bosscontrol.cs:24, 37).
         Animator.RegisterEvent("bossattack", 0.5f, "BossAttack");
-        // A flipped card plays its front effect (jiuZiButtonEvent.cs:49, 177).
+        // A flipped card plays its front effect (jiuZiButtonEvent.cs:44, 172).
         Animator.RegisterEvent("Pressed", 0.3f, "OnFrontEffectPlay");
         // Uimanager loads the boss of bossModeIndex 0-4 by build index 4-8 (Uimanager.cs:3148-3172).
         for (int i = 0; i < BossNames.Length; i++)
@@ -79,9 +79,9 @@ public static partial class Scenes
             chen.bfloor = Prefab(prefabs, "chenNianFloorB", "Untagged", 0, typeof(BossChenNianFloorMove));
         }
 
-        // The reward cards on the settlement panel of a won fight: each flips its number (child 1) and shows hunhuo (child 2) or fragments (child 3) (jiuZiButtonEvent.cs:78-87).
+        // The reward cards on the settlement panel of a won fight: each flips its number (child 1) and shows hunhuo (child 2) or fragments (child 3) (jiuZiButtonEvent.cs:73-82).
         for (int i = 0; i < 3; i++) Obj("jiuzi" + i, gm.MemuGameover.transform, typeof(Animator), typeof(jiuZiButtonEvent));
-        // The card texts: the price prompt and the "not enough hunhuo" text (jiuZiButtonEvent.cs:25-27, 164).
+        // The card texts: the price prompt and the "not enough hunhuo" text (jiuZiButtonEvent.cs:23, 159).
         gm.mFyXuYaoXiaoHao = Label("mFyXuYaoXiaoHao", gm.transform, "需要消耗");
         gm.mFyHunHuo = Label("mFyHunHuo", gm.transform, "魂火");
         gm.mFyHunHuoBZ = Label("mFyHunHuoBZ", gm.transform, "魂火不足");

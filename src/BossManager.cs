@@ -65,7 +65,7 @@ public class BossManager : MonoBehaviour
 
     // The boss's hit point: contact and floor laying measure from it. It moves with the boss.
     public GameObject targetPos;
-    // The New Year word shown on a reward card (jiuZiButtonEvent.cs:52).
+    // The New Year word shown on a reward card (jiuZiButtonEvent.cs:47).
     public GameObject mNerYearFont;
 
     private float mContactTime;

@@ -14,18 +14,13 @@ public class jiuZiButtonEvent : MonoBehaviour
 
 	public void OnButtonDown()
 	{
-		Debug.Log(string.Concat(GameManger._instance.jiuZiFlopNum, "  GameManger._instance.jiuZiFlopNum"));
+		Debug.Log(GameManger._instance.jiuZiFlopNum + "  GameManger._instance.jiuZiFlopNum");
 		// After two flips, a tap on an unflipped card only opens the confirmation prompt, and the
 		// paid flip happens in OnOK. The flip block below needs jiuZiFlopNum < 2, so one tap never
 		// does both.
 		if (GameManger._instance.jiuZiFlopNum >= 2 && !isClick)
 		{
-			GameManger._instance.tipPanel.GetComponent<TipPanel>().tipText.text = string.Concat(new string[]
-			{
-				GameManger._instance.mFyXuYaoXiaoHao.text,
-				GameManger._instance.jiuZiCost.ToString(),
-				GameManger._instance.mFyHunHuo.text
-			});
+			GameManger._instance.tipPanel.GetComponent<TipPanel>().tipText.text = GameManger._instance.mFyXuYaoXiaoHao.text + GameManger._instance.jiuZiCost.ToString() + GameManger._instance.mFyHunHuo.text;
 			// The confirm button is shared between cards, so old listeners are cleared; otherwise
 			// one confirm would also flip cards tapped earlier.
 			GameManger._instance.jiuzi_tipButton.onClick.RemoveAllListeners();
