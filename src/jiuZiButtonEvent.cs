@@ -14,18 +14,13 @@ public class jiuZiButtonEvent : MonoBehaviour
 
 	public void OnButtonDown()
 	{
-		Debug.Log(string.Concat(GameManger._instance.jiuZiFlopNum, "  GameManger._instance.jiuZiFlopNum"));
+		Debug.Log(GameManger._instance.jiuZiFlopNum + "  GameManger._instance.jiuZiFlopNum");
 		// After two flips, a tap on an unflipped card only opens the confirmation prompt, and the
 		// paid flip happens in OnOK. The flip block below needs jiuZiFlopNum < 2, so one tap never
 		// does both.
 		if (GameManger._instance.jiuZiFlopNum >= 2 && !isClick)
 		{
-			GameManger._instance.tipPanel.GetComponent<TipPanel>().tipText.text = string.Concat(new string[]
-			{
-				GameManger._instance.mFyXuYaoXiaoHao.text,
-				GameManger._instance.jiuZiCost.ToString(),
-				GameManger._instance.mFyHunHuo.text
-			});
+			GameManger._instance.tipPanel.GetComponent<TipPanel>().tipText.text = GameManger._instance.mFyXuYaoXiaoHao.text + GameManger._instance.jiuZiCost.ToString() + GameManger._instance.mFyHunHuo.text;
 			// The confirm button is shared between cards, so old listeners are cleared; otherwise
 			// one confirm would also flip cards tapped earlier.
 			GameManger._instance.jiuzi_tipButton.onClick.RemoveAllListeners();
@@ -48,9 +43,9 @@ public class jiuZiButtonEvent : MonoBehaviour
 				GameSetting.hunhuonum -= GameManger._instance.jiuZiCost;
 				GetComponent<Animator>().SetTrigger("Pressed");
 				// Child 1 holds the reward number; it is hidden so the word shows in its place.
-				base.transform.GetChild(1).gameObject.SetActive(false);
+				transform.GetChild(1).gameObject.SetActive(false);
 				GameObject wordFont = UnityEngine.Object.Instantiate(BossManager._instance.mNerYearFont);
-				wordFont.transform.SetParent(base.transform);
+				wordFont.transform.SetParent(transform);
 				wordFont.transform.localPosition = Vector3.zero;
 				wordFont.transform.localScale = new Vector3(-1f, 1f, 1f);
 				wordFont.transform.GetComponent<Text>().text = GameSetting.GetNewYearFont();
@@ -60,7 +55,7 @@ public class jiuZiButtonEvent : MonoBehaviour
 				isClick = true;
 				GameManger._instance.newYearWordNum++;
                 GameObject newYearEffect = UnityEngine.Object.Instantiate(GameManger._instance.JiuZiNewYearEffect);
-				newYearEffect.transform.SetParent(base.transform);
+				newYearEffect.transform.SetParent(transform);
 				newYearEffect.transform.localPosition = Vector3.zero;
 				newYearEffect.transform.eulerAngles = Vector3.zero;
 				newYearEffect.transform.localScale = Vector3.one;
@@ -76,15 +71,15 @@ public class jiuZiButtonEvent : MonoBehaviour
 				// shows child 3.
 				int rewardType = UnityEngine.Random.Range(0, 2);
 				int reward = GameManger._instance.JiuZiFlop(rewardType);
-				base.transform.GetChild(1).GetComponent<Text>().text = reward.ToString();
+				transform.GetChild(1).GetComponent<Text>().text = reward.ToString();
 				if (rewardType == 0)
 				{
-					base.transform.GetChild(2).gameObject.SetActive(true);
+					transform.GetChild(2).gameObject.SetActive(true);
 					GameSetting.hunhuonum += reward;
 				}
 				else if (rewardType == 1)
 				{
-					base.transform.GetChild(3).gameObject.SetActive(true);
+					transform.GetChild(3).gameObject.SetActive(true);
 					GameSetting.suiPianNum += reward;
 				}
 				isClick = true;
@@ -117,9 +112,9 @@ public class jiuZiButtonEvent : MonoBehaviour
 					GameManger._instance.au_jiuzimusic.Play();
 					GameSetting.hunhuonum -= GameManger._instance.jiuZiCost;
 					GetComponent<Animator>().SetTrigger("Pressed");
-					base.transform.GetChild(1).gameObject.SetActive(false);
+					transform.GetChild(1).gameObject.SetActive(false);
 					GameObject wordFont = UnityEngine.Object.Instantiate(BossManager._instance.mNerYearFont);
-					wordFont.transform.SetParent(base.transform);
+					wordFont.transform.SetParent(transform);
 					wordFont.transform.localPosition = Vector3.zero;
 					wordFont.transform.localScale = new Vector3(-1f, 1f, 1f);
 					wordFont.transform.GetComponent<Text>().text = GameSetting.GetNewYearFont();
@@ -128,7 +123,7 @@ public class jiuZiButtonEvent : MonoBehaviour
 					isClick = true;
 					GameManger._instance.newYearWordNum++;
                     GameObject newYearEffect = UnityEngine.Object.Instantiate(GameManger._instance.JiuZiNewYearEffect);
-					newYearEffect.transform.SetParent(base.transform);
+					newYearEffect.transform.SetParent(transform);
 					newYearEffect.transform.localPosition = Vector3.zero;
 					newYearEffect.transform.eulerAngles = Vector3.zero;
 					newYearEffect.transform.localScale = Vector3.one;
@@ -141,15 +136,15 @@ public class jiuZiButtonEvent : MonoBehaviour
 					GetComponent<Animator>().SetTrigger("Pressed");
 					int rewardType = UnityEngine.Random.Range(0, 2);
 					int reward = GameManger._instance.JiuZiFlop(rewardType);
-					base.transform.GetChild(1).GetComponent<Text>().text = reward.ToString();
+					transform.GetChild(1).GetComponent<Text>().text = reward.ToString();
 					if (rewardType == 0)
 					{
-						base.transform.GetChild(2).gameObject.SetActive(true);
+						transform.GetChild(2).gameObject.SetActive(true);
 						GameSetting.hunhuonum += reward;
 					}
 					else if (rewardType == 1)
 					{
-						base.transform.GetChild(3).gameObject.SetActive(true);
+						transform.GetChild(3).gameObject.SetActive(true);
 						GameSetting.suiPianNum += reward;
 					}
 					isClick = true;
@@ -176,8 +171,8 @@ public class jiuZiButtonEvent : MonoBehaviour
 	/// </summary>
 	public void OnFrontEffectPlay()
 	{
-		base.transform.GetChild(5).GetComponent<ParticleSystem>().Play();
-		base.transform.GetChild(6).GetComponent<ParticleSystem>().Play();
+		transform.GetChild(5).GetComponent<ParticleSystem>().Play();
+		transform.GetChild(6).GetComponent<ParticleSystem>().Play();
 	}
 
 	/// <summary>
