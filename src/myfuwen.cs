@@ -193,7 +193,7 @@ public class myfuwen : MonoBehaviour
 
             // The texture size here is only a starting size. LoadImage resizes it to the PNG's own
             // size, which is 128x128.
-            Texture2D t = new Texture2D((int)(Screen.width * 0.88f), (int)(Screen.height * 0.47f));
+            Texture2D t = new Texture2D((int)(Screen.width * MyPaint.CanvasWidth), (int)(Screen.height * MyPaint.CanvasHeight));
 
             t.LoadImage(t3.EncodeToPNG());
             myfuwena.GetComponent<fuwenbtn>().des = mytestfuwen.des;
@@ -543,7 +543,7 @@ public class myfuwen : MonoBehaviour
         myfuwena.transform.localScale = new Vector3(-1, 1, 1);
         myfuwena.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
 
-        Texture2D t = new Texture2D((int)(Screen.width * 0.88f), (int)(Screen.height * 0.47f));
+        Texture2D t = new Texture2D((int)(Screen.width * MyPaint.CanvasWidth), (int)(Screen.height * MyPaint.CanvasHeight));
 
         myfuwena.GetComponent<fuwenbtn>().des = mytestfuwen.des;
         myfuwena.GetComponent<fuwenbtn>().number = mytestfuwen.number;
@@ -645,7 +645,7 @@ public class myfuwen : MonoBehaviour
                 myfuwena.transform.localScale = new Vector3(-1, 1, 1);
                 myfuwena.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
 
-                Texture2D t2 = new Texture2D((int)(Screen.width * 0.88f), (int)(Screen.height * 0.47f));
+                Texture2D t2 = new Texture2D((int)(Screen.width * MyPaint.CanvasWidth), (int)(Screen.height * MyPaint.CanvasHeight));
 
                 // This assumes the "<number>fw" key exists. A missing key gives an empty string,
                 // which JsonMapper cannot parse into bytes.
@@ -1133,36 +1133,36 @@ public class myfuwen : MonoBehaviour
             // so tier 4 survives and the color becomes yellow.
             for (int i = 0; i < triggerTimerbili.Count - 1; i++)
             {
-                Debug.Log("比例=" + ((float) triggerTimerbili[i] / triggerTimerbili[i + 1]));
-                if (!((float) triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0.8f &&
-                      (float) triggerTimerbili[i] / triggerTimerbili[i + 1] <= 1.1))
+                Debug.Log("比例=" + (triggerTimerbili[i] / triggerTimerbili[i + 1]));
+                if (!(triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0.8f &&
+                      triggerTimerbili[i] / triggerTimerbili[i + 1] <= 1.1))
                 {
                     isfuwenlevel5 = false;
                 }
 
-                if (!((float) triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0.7f &&
-                      (float) triggerTimerbili[i] / triggerTimerbili[i + 1] <= 1.3f))
+                if (!(triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0.7f &&
+                      triggerTimerbili[i] / triggerTimerbili[i + 1] <= 1.3f))
                 {
                     isfuwenlevel4 = false;
                 }
 
-                if (!((float) triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0.5f &&
-                      (float) triggerTimerbili[i] / triggerTimerbili[i + 1] <= 1.9f))
+                if (!(triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0.5f &&
+                      triggerTimerbili[i] / triggerTimerbili[i + 1] <= 1.9f))
                 {
                     isfuwenlevel3 = false;
                 }
 
                 // Tier 2 uses open bounds (0.2 and 4 themselves fail), while the tiers above use
                 // closed bounds.
-                if (!((float) triggerTimerbili[i] / triggerTimerbili[i + 1] > 0.2f &&
-                      (float) triggerTimerbili[i] / triggerTimerbili[i + 1] < 4f))
+                if (!(triggerTimerbili[i] / triggerTimerbili[i + 1] > 0.2f &&
+                      triggerTimerbili[i] / triggerTimerbili[i + 1] < 4f))
                 {
                     isfuwenlevel2 = false;
                 }
 
                 // The timers added here are nonzero. Only a negative timer could give a negative
                 // ratio and clear tier 1.
-                if (!((float) triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0))
+                if (!(triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0))
                 {
                     isfuwenlevel1 = false;
                 }
