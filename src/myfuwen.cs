@@ -138,7 +138,6 @@ public class myfuwen : MonoBehaviour
     public float baolv_level2;
     public bool baolv1;
     public bool baolv2;
-    private Texture2D t3;
 
     public void addFuwen()
     {
@@ -270,17 +269,17 @@ public class myfuwen : MonoBehaviour
     /// </summary>
     public string TriggerFuWenDes(int rand = -1)
     {
-        int a = 0;
+        int stat = 0;
         if (rand != -1)
         {
-            a = rand;
+            stat = rand;
         }
         else
         {
-            a = TriggerFuWenTimerMax();
+            stat = TriggerFuWenTimerMax();
         }
 
-        switch (a)
+        switch (stat)
         {
             case 0:
                 if (isfuwenlevel1 == true && isfuwenlevel2 == false && isfuwenlevel3 == false && isfuwenlevel4 == false &&
@@ -622,7 +621,7 @@ public class myfuwen : MonoBehaviour
         mytestfywen.Clear();
         testfuwen loadfw;
 
-        bool isvaevase = false;
+        bool needsSave = false;
         if (loadscence.loadMyFuWenList.Count > 0)
         {
             // The next id continues from the last saved rune's number plus one. This assumes the
@@ -637,7 +636,7 @@ public class myfuwen : MonoBehaviour
                 {
                     PlayerPrefs.SetString(loadfw.number + "fw", JsonMapper.ToJson(loadfw.sprite));
                     loadfw.sprite = null;
-                    isvaevase = true;
+                    needsSave = true;
                     Debug.Log("需要容错处理");
                 }
                 myfuwena = Instantiate(fuwenPrefab);
@@ -669,7 +668,7 @@ public class myfuwen : MonoBehaviour
 
             }
 
-            if (isvaevase)
+            if (needsSave)
             {
                 loadscence.mSaveUser(true);
             }
@@ -1381,7 +1380,7 @@ public class myfuwen : MonoBehaviour
             {
                 isLoad = false;
             }
-            Uimanager.selectfuwen.transform.SetParent(mytransform.gameObject.transform.parent);
+            Uimanager.selectfuwen.transform.SetParent(mytransform.parent);
             Uimanager.selectfuwen.transform.SetSiblingIndex(2);
             Uimanager.selectfuwen.GetComponent<RectTransform>().position = mytransform.position;
             Uimanager.selectfuwen.transform.localScale = new Vector3(1, 1, 1);
