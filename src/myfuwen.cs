@@ -243,9 +243,9 @@ public class myfuwen : MonoBehaviour
         {
             MyPaint._instance.destoreStarke();
             Uimanager._instance.fuwenDefeatMemu.SetActive(true);
-            // On failure, 80% of the currency spent is charged. Since subhunhuonum is negative,
-            // subtracting it adds to hunhuonum, so the net effect depends on the sign the caller
-            // used. The (int) cast truncates. For example, -55 * 0.8 = -44.
+            // On failure, 80% of the currency spent is refunded. Since subhunhuonum is negative,
+            // subtracting it adds to hunhuonum. The (int) casts truncate. For example, -55 * 0.8 =
+            // -44, so 44 comes back.
             GameSetting.hunhuonum -= (int) ((int) MyPaint.subhunhuonum * 0.8);
             hunhuoui_text.text = GameSetting.hunhuonum + "";
             Uimanager._instance.iaphunhuonum.text = GameSetting.hunhuonum + "";
@@ -1127,9 +1127,9 @@ public class myfuwen : MonoBehaviour
             
 
 
-            // Worked example: timers 1.0, 0.9, 1.2 give ratios about 1.11 and 0.75. 1.11 is above
-            // 1.1, so tier 5 drops. 0.75 is below 0.8 as well. Both ratios stay within 0.7 to 1.3,
-            // so tier 4 survives and the color becomes yellow.
+            // Worked example: timers 1.0, 0.9, 1.2, 1.2 give ratios about 1.11, 0.75 and 1. 1.11 is
+            // above 1.1, so tier 5 drops. 0.75 is below 0.8 as well. All ratios stay within 0.7 to
+            // 1.3, so tier 4 survives and, before the rules below, the color becomes yellow.
             for (int i = 0; i < triggerTimerbili.Count - 1; i++)
             {
                 Debug.Log("比例=" + (triggerTimerbili[i] / triggerTimerbili[i + 1]));
@@ -1283,7 +1283,7 @@ public class myfuwen : MonoBehaviour
         }
         else
         {
-            // When this flag is set, AddFuWen goes on to the failure path and charges part of the
+            // When this flag is set, AddFuWen goes on to the failure path and refunds part of the
             // currency spent.
             isfuwendefeat = true;
             isFuWenLevelInit();
