@@ -138,7 +138,6 @@ public class myfuwen : MonoBehaviour
     public float baolv_level2;
     public bool baolv1;
     public bool baolv2;
-    private Texture2D t3;
 
     public void addFuwen()
     {
@@ -193,7 +192,7 @@ public class myfuwen : MonoBehaviour
 
             // The texture size here is only a starting size. LoadImage resizes it to the PNG's own
             // size, which is 128x128.
-            Texture2D t = new Texture2D((int)(Screen.width * 0.88f), (int)(Screen.height * 0.47f));
+            Texture2D t = new Texture2D((int)(Screen.width * MyPaint.CanvasWidth), (int)(Screen.height * MyPaint.CanvasHeight));
 
             t.LoadImage(t3.EncodeToPNG());
             myfuwena.GetComponent<fuwenbtn>().des = mytestfuwen.des;
@@ -244,9 +243,9 @@ public class myfuwen : MonoBehaviour
         {
             MyPaint._instance.destoreStarke();
             Uimanager._instance.fuwenDefeatMemu.SetActive(true);
-            // On failure, 80% of the currency spent is charged. Since subhunhuonum is negative,
-            // subtracting it adds to hunhuonum, so the net effect depends on the sign the caller
-            // used. The (int) cast truncates. For example, -55 * 0.8 = -44.
+            // On failure, 80% of the currency spent is refunded. Since subhunhuonum is negative,
+            // subtracting it adds to hunhuonum. The (int) casts truncate. For example, -55 * 0.8 =
+            // -44, so 44 comes back.
             GameSetting.hunhuonum -= (int) ((int) MyPaint.subhunhuonum * 0.8);
             hunhuoui_text.text = GameSetting.hunhuonum + "";
             Uimanager._instance.iaphunhuonum.text = GameSetting.hunhuonum + "";
@@ -270,17 +269,17 @@ public class myfuwen : MonoBehaviour
     /// </summary>
     public string TriggerFuWenDes(int rand = -1)
     {
-        int a = 0;
+        int stat = 0;
         if (rand != -1)
         {
-            a = rand;
+            stat = rand;
         }
         else
         {
-            a = TriggerFuWenTimerMax();
+            stat = TriggerFuWenTimerMax();
         }
 
-        switch (a)
+        switch (stat)
         {
             case 0:
                 if (isfuwenlevel1 == true && isfuwenlevel2 == false && isfuwenlevel3 == false && isfuwenlevel4 == false &&
@@ -543,7 +542,7 @@ public class myfuwen : MonoBehaviour
         myfuwena.transform.localScale = new Vector3(-1, 1, 1);
         myfuwena.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
 
-        Texture2D t = new Texture2D((int)(Screen.width * 0.88f), (int)(Screen.height * 0.47f));
+        Texture2D t = new Texture2D((int)(Screen.width * MyPaint.CanvasWidth), (int)(Screen.height * MyPaint.CanvasHeight));
 
         myfuwena.GetComponent<fuwenbtn>().des = mytestfuwen.des;
         myfuwena.GetComponent<fuwenbtn>().number = mytestfuwen.number;
@@ -622,7 +621,7 @@ public class myfuwen : MonoBehaviour
         mytestfywen.Clear();
         testfuwen loadfw;
 
-        bool isvaevase = false;
+        bool needsSave = false;
         if (loadscence.loadMyFuWenList.Count > 0)
         {
             // The next id continues from the last saved rune's number plus one. This assumes the
@@ -637,7 +636,7 @@ public class myfuwen : MonoBehaviour
                 {
                     PlayerPrefs.SetString(loadfw.number + "fw", JsonMapper.ToJson(loadfw.sprite));
                     loadfw.sprite = null;
-                    isvaevase = true;
+                    needsSave = true;
                     Debug.Log("需要容错处理");
                 }
                 myfuwena = Instantiate(fuwenPrefab);
@@ -645,7 +644,7 @@ public class myfuwen : MonoBehaviour
                 myfuwena.transform.localScale = new Vector3(-1, 1, 1);
                 myfuwena.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
 
-                Texture2D t2 = new Texture2D((int)(Screen.width * 0.88f), (int)(Screen.height * 0.47f));
+                Texture2D t2 = new Texture2D((int)(Screen.width * MyPaint.CanvasWidth), (int)(Screen.height * MyPaint.CanvasHeight));
 
                 // This assumes the "<number>fw" key exists. A missing key gives an empty string,
                 // which JsonMapper cannot parse into bytes.
@@ -669,7 +668,7 @@ public class myfuwen : MonoBehaviour
 
             }
 
-            if (isvaevase)
+            if (needsSave)
             {
                 loadscence.mSaveUser(true);
             }
@@ -1128,41 +1127,41 @@ public class myfuwen : MonoBehaviour
             
 
 
-            // Worked example: timers 1.0, 0.9, 1.2 give ratios about 1.11 and 0.75. 1.11 is above
-            // 1.1, so tier 5 drops. 0.75 is below 0.8 as well. Both ratios stay within 0.7 to 1.3,
-            // so tier 4 survives and the color becomes yellow.
+            // Worked example: timers 1.0, 0.9, 1.2, 1.2 give ratios about 1.11, 0.75 and 1. 1.11 is
+            // above 1.1, so tier 5 drops. 0.75 is below 0.8 as well. All ratios stay within 0.7 to
+            // 1.3, so tier 4 survives and, before the rules below, the color becomes yellow.
             for (int i = 0; i < triggerTimerbili.Count - 1; i++)
             {
-                Debug.Log("比例=" + ((float) triggerTimerbili[i] / triggerTimerbili[i + 1]));
-                if (!((float) triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0.8f &&
-                      (float) triggerTimerbili[i] / triggerTimerbili[i + 1] <= 1.1))
+                Debug.Log("比例=" + (triggerTimerbili[i] / triggerTimerbili[i + 1]));
+                if (!(triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0.8f &&
+                      triggerTimerbili[i] / triggerTimerbili[i + 1] <= 1.1))
                 {
                     isfuwenlevel5 = false;
                 }
 
-                if (!((float) triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0.7f &&
-                      (float) triggerTimerbili[i] / triggerTimerbili[i + 1] <= 1.3f))
+                if (!(triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0.7f &&
+                      triggerTimerbili[i] / triggerTimerbili[i + 1] <= 1.3f))
                 {
                     isfuwenlevel4 = false;
                 }
 
-                if (!((float) triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0.5f &&
-                      (float) triggerTimerbili[i] / triggerTimerbili[i + 1] <= 1.9f))
+                if (!(triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0.5f &&
+                      triggerTimerbili[i] / triggerTimerbili[i + 1] <= 1.9f))
                 {
                     isfuwenlevel3 = false;
                 }
 
                 // Tier 2 uses open bounds (0.2 and 4 themselves fail), while the tiers above use
                 // closed bounds.
-                if (!((float) triggerTimerbili[i] / triggerTimerbili[i + 1] > 0.2f &&
-                      (float) triggerTimerbili[i] / triggerTimerbili[i + 1] < 4f))
+                if (!(triggerTimerbili[i] / triggerTimerbili[i + 1] > 0.2f &&
+                      triggerTimerbili[i] / triggerTimerbili[i + 1] < 4f))
                 {
                     isfuwenlevel2 = false;
                 }
 
                 // The timers added here are nonzero. Only a negative timer could give a negative
                 // ratio and clear tier 1.
-                if (!((float) triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0))
+                if (!(triggerTimerbili[i] / triggerTimerbili[i + 1] >= 0))
                 {
                     isfuwenlevel1 = false;
                 }
@@ -1284,7 +1283,7 @@ public class myfuwen : MonoBehaviour
         }
         else
         {
-            // When this flag is set, AddFuWen goes on to the failure path and charges part of the
+            // When this flag is set, AddFuWen goes on to the failure path and refunds part of the
             // currency spent.
             isfuwendefeat = true;
             isFuWenLevelInit();
@@ -1381,7 +1380,7 @@ public class myfuwen : MonoBehaviour
             {
                 isLoad = false;
             }
-            Uimanager.selectfuwen.transform.SetParent(mytransform.gameObject.transform.parent);
+            Uimanager.selectfuwen.transform.SetParent(mytransform.parent);
             Uimanager.selectfuwen.transform.SetSiblingIndex(2);
             Uimanager.selectfuwen.GetComponent<RectTransform>().position = mytransform.position;
             Uimanager.selectfuwen.transform.localScale = new Vector3(1, 1, 1);
