@@ -651,7 +651,7 @@ public class GameManger : MonoBehaviour
 		MyTime = 0f;
 		if (Uimanager.musicistrue)
 		{
-			base.transform.GetComponent<AudioSource>().Play();
+			transform.GetComponent<AudioSource>().Play();
 		}
 		// Each slider's maximum is one tier of life (num_blood). The three pairs together show up
 		// to three tiers.
@@ -2482,7 +2482,7 @@ public class GameManger : MonoBehaviour
 		{
 			for (int i = 0; i < taskManager._instacnce.comptletask.Count; i++)
 			{
-				GameObject gameObject = (GameObject)Instantiate(achievements);
+				GameObject gameObject = Instantiate(achievements);
 				gameObject.GetComponent<showachievement>().des.text = taskManager._instacnce.comptletask[i].name + taskManager._instacnce.completestr[i];
 				gameObject.transform.SetParent(achievementpanel.transform);
 				gameObject.GetComponent<RectTransform>().localPosition = new Vector3(0f, 0f, 0f);
@@ -2945,7 +2945,7 @@ public class GameManger : MonoBehaviour
 			PauseText.SetActive(false);
 			gmeTimeScale = Time.timeScale;
 			Time.timeScale = 0f;
-			if (playercontrol._instance.crosstweener != null && ((Tween)playercontrol._instance.crosstweener).IsPlaying())
+			if (playercontrol._instance.crosstweener != null && playercontrol._instance.crosstweener.IsPlaying())
 			{
 				playercontrol._instance.crosstweener.Pause();
 			}
@@ -3116,7 +3116,7 @@ public class GameManger : MonoBehaviour
 			Screen.SetResolution((int)(GameSetting.width * 0.85), (int)(GameSetting.height * 0.85), true);
 		}
 		if(@int == 2){
-			Screen.SetResolution((int)(GameSetting.width), (int)(GameSetting.height), true);
+			Screen.SetResolution(GameSetting.width, GameSetting.height, true);
 		}
 	}
 
