@@ -978,20 +978,20 @@ public class GameManger : MonoBehaviour
 						mGameOverAnimator.Play("GameOverAnim", 0);
 					}
 					Debug.Log(playercontrol._instance.cruentlevel + "关卡数");
-					int num = playercontrol._instance.cruentlevel;
+					int level = playercontrol._instance.cruentlevel;
 					if (GameSetting.isXiaRen)
 					{
-						PlayerPrefs.SetInt("xiarenchooeslevel_num", num);
+						PlayerPrefs.SetInt("xiarenchooeslevel_num", level);
 					}
 					else if (GameSetting.isZhongRen)
 					{
-						PlayerPrefs.SetInt("zhongrenchooeslevel_num", num);
+						PlayerPrefs.SetInt("zhongrenchooeslevel_num", level);
 					}
 					else if (GameSetting.isShangRen)
 					{
-						PlayerPrefs.SetInt("shangrenchooeslevel_num", num);
+						PlayerPrefs.SetInt("shangrenchooeslevel_num", level);
 					}
-					lastlevel = num;
+					lastlevel = level;
 					GameSetting.currentdienum++;
 					ObscuredPrefs.SetInt("nowscore", playercontrol.score);
 					// Integer division: a score of 123 adds 24 coins, and any score under 5 adds
@@ -2482,10 +2482,10 @@ public class GameManger : MonoBehaviour
 		{
 			for (int i = 0; i < taskManager._instacnce.comptletask.Count; i++)
 			{
-				GameObject gameObject = Instantiate(achievements);
-				gameObject.GetComponent<showachievement>().des.text = taskManager._instacnce.comptletask[i].name + taskManager._instacnce.completestr[i];
-				gameObject.transform.SetParent(achievementpanel.transform);
-				gameObject.GetComponent<RectTransform>().localPosition = new Vector3(0f, 0f, 0f);
+				GameObject popup = Instantiate(achievements);
+				popup.GetComponent<showachievement>().des.text = taskManager._instacnce.comptletask[i].name + taskManager._instacnce.completestr[i];
+				popup.transform.SetParent(achievementpanel.transform);
+				popup.GetComponent<RectTransform>().localPosition = new Vector3(0f, 0f, 0f);
 				au_chengjiu.Play();
 				yield return new WaitForSeconds(0.22f);
 			}
@@ -2515,46 +2515,46 @@ public class GameManger : MonoBehaviour
 			 delta = 0;
 		}
 		result = 0;
-		int num = 0;
+		int counted = 0;
 		// The count moves in larger steps while much is left, then by tens, then by delta. With
 		// start 0 and end = jumpTimes = 25, the label shows 10, 20, 21, 22, 23, 24, 25. The
 		// larger-step checks are separate ifs, so more than one can add in the same pass.
-		while (num < jumpTimes)
+		while (counted < jumpTimes)
 		{
-			if (jumpTimes - num >= 10000000)
+			if (jumpTimes - counted >= 10000000)
 			{
 				result += 1000000;
-				num += 1000000;
+				counted += 1000000;
 			}
-			if (jumpTimes - num >= 1000000)
+			if (jumpTimes - counted >= 1000000)
 			{
 				result += 100000;
-				num += 100000;
+				counted += 100000;
 			}
-			if (jumpTimes - num >= 100000)
+			if (jumpTimes - counted >= 100000)
 			{
 				result += 10000;
-				num += 10000;
+				counted += 10000;
 			}
-			if (jumpTimes - num >= 10000)
+			if (jumpTimes - counted >= 10000)
 			{
 				result += 1000;
-				num += 1000;
+				counted += 1000;
 			}
-			if (jumpTimes - num >= 1000)
+			if (jumpTimes - counted >= 1000)
 			{
 				result += 100;
-				num += 100;
+				counted += 100;
 			}
-			else if (jumpTimes - num >= 10)
+			else if (jumpTimes - counted >= 10)
 			{
 				result += 10;
-				num += 10;
+				counted += 10;
 			}
 			else
 			{
 				result += delta;
-				num++;
+				counted++;
 			}
 			label.text = result.ToString();
 			// Each step schedules its own short tick sound 0.05 s later.
@@ -2622,7 +2622,7 @@ public class GameManger : MonoBehaviour
 
 	/// <summary>
 	/// GameSetting.chooeslevel_num must be from 0 to 12. It indexes Skycolor before any branch, and
-	/// a value outside that range leaves gameObject null at the rotation step below. In XueLian
+	/// a value outside that range leaves levelObject null at the rotation step below. In XueLian
 	/// mode it is first replaced by xuelian_num.
 	/// </summary>
 	public void Initfloor()
@@ -2636,41 +2636,41 @@ public class GameManger : MonoBehaviour
 		GetComponent<Camera>().backgroundColor = Skycolor[GameSetting.chooeslevel_num];
 		mycloud.color = Skycolor[GameSetting.chooeslevel_num];
 		RenderSettings.fogColor = targetSkycolor;
-		GameObject gameObject = null;
+		GameObject levelObject = null;
 		if (GameSetting.chooeslevel_num == 0)
 		{
-			gameObject = Instantiate(gamelevel[0], new Vector3(0f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[0], new Vector3(0f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(true);
 			level2fog.SetActive(false);
 			level3fog.SetActive(false);
 			cameracontrol._instance.isguzhen = false;
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			RenderSettings.ambientLight = _instance.lightAmbient[0];
 		}
 		else if (GameSetting.chooeslevel_num == 1)
 		{
-			gameObject = Instantiate(gamelevel[1], new Vector3(0f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[1], new Vector3(0f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(false);
 			level2fog.SetActive(false);
 			level3fog.SetActive(false);
 			cameracontrol._instance.isguzhen = false;
 			au_yuye.Play();
 			myweather.SetActive(true);
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
 			RenderSettings.ambientLight = _instance.lightAmbient[1];
 		}
 		else if (GameSetting.chooeslevel_num == 2)
 		{
-			gameObject = Instantiate(gamelevel[2], new Vector3(0f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[2], new Vector3(0f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(false);
 			level2fog.SetActive(true);
 			level3fog.SetActive(false);
 			cameracontrol._instance.isguzhen = false;
 			mysnow.SetActive(true);
 			au_xuefeng.Play();
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			RenderSettings.ambientLight = _instance.lightAmbient[2];
 		}
@@ -2678,125 +2678,125 @@ public class GameManger : MonoBehaviour
 		{
 			// This level is placed 1.5 units to the left. Level 4 below also takes its spawn point
 			// one level deeper than the others.
-			gameObject = Instantiate(gamelevel[3], new Vector3(-1.5f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[3], new Vector3(-1.5f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(false);
 			level2fog.SetActive(false);
 			level3fog.SetActive(false);
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			RenderSettings.ambientLight = _instance.lightAmbient[3];
 		}
 		else if (GameSetting.chooeslevel_num == 4)
 		{
-			gameObject = Instantiate(gamelevel[4], new Vector3(0f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[4], new Vector3(0f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(false);
 			level2fog.SetActive(false);
 			level3fog.SetActive(false);
 			cameracontrol._instance.isguzhen = true;
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
 			RenderSettings.ambientLight = _instance.lightAmbient[4];
 		}
 		else if (GameSetting.chooeslevel_num == 5)
 		{
-			gameObject = Instantiate(gamelevel[5], new Vector3(0f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[5], new Vector3(0f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(false);
 			level2fog.SetActive(false);
 			level3fog.SetActive(false);
 			cameracontrol._instance.isguzhen = false;
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			myshuye.SetActive(true);
 			RenderSettings.ambientLight = _instance.lightAmbient[5];
 		}
 		else if (GameSetting.chooeslevel_num == 6)
 		{
-			gameObject = Instantiate(gamelevel[6], new Vector3(0f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[6], new Vector3(0f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(false);
 			level2fog.SetActive(false);
 			level3fog.SetActive(false);
 			cameracontrol._instance.isguzhen = true;
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
 			RenderSettings.ambientLight = _instance.lightAmbient[6];
 		}
 		else if (GameSetting.chooeslevel_num == 7)
 		{
-			gameObject = Instantiate(gamelevel[7], new Vector3(0f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[7], new Vector3(0f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(false);
 			level2fog.SetActive(false);
 			level3fog.SetActive(false);
 			cameracontrol._instance.isguzhen = false;
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
 			RenderSettings.ambientLight = _instance.lightAmbient[7];
 		}
 		else if (GameSetting.chooeslevel_num == 8)
 		{
-			gameObject = Instantiate(gamelevel[8], new Vector3(0f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[8], new Vector3(0f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(false);
 			level2fog.SetActive(false);
 			level3fog.SetActive(false);
 			cameracontrol._instance.isguzhen = false;
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			RenderSettings.ambientLight = _instance.lightAmbient[8];
 		}
 		else if (GameSetting.chooeslevel_num == 9)
 		{
-			gameObject = Instantiate(gamelevel[9], new Vector3(0f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[9], new Vector3(0f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(false);
 			level2fog.SetActive(false);
 			level3fog.SetActive(false);
 			cameracontrol._instance.isguzhen = false;
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			RenderSettings.ambientLight = _instance.lightAmbient[9];
 		}
 		else if (GameSetting.chooeslevel_num == 10)
 		{
-			gameObject = Instantiate(gamelevel[10], new Vector3(0f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[10], new Vector3(0f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(false);
 			level2fog.SetActive(false);
 			level3fog.SetActive(false);
 			cameracontrol._instance.isguzhen = false;
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			RenderSettings.ambientLight = _instance.lightAmbient[10];
 		}
 		else if (GameSetting.chooeslevel_num == 11)
 		{
-			gameObject = Instantiate(gamelevel[11], new Vector3(0f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[11], new Vector3(0f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(false);
 			level2fog.SetActive(false);
 			level3fog.SetActive(false);
 			cameracontrol._instance.isguzhen = false;
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			RenderSettings.ambientLight = _instance.lightAmbient[11];
 		}
 		else if (GameSetting.chooeslevel_num == 12)
 		{
-			gameObject = Instantiate(gamelevel[12], new Vector3(0f, 0f, 0f), Quaternion.identity);
+			levelObject = Instantiate(gamelevel[12], new Vector3(0f, 0f, 0f), Quaternion.identity);
 			level1fog.SetActive(false);
 			level2fog.SetActive(false);
 			level3fog.SetActive(false);
 			cameracontrol._instance.isguzhen = false;
-			playercontrol._instance.transform.position = gameObject.transform.GetChild(0).position;
+			playercontrol._instance.transform.position = levelObject.transform.GetChild(0).position;
 			_instance.blackrenzhe.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			RenderSettings.ambientLight = _instance.lightAmbient[12];
 			// Set to -1 after building the last level.
 			GameSetting.chooeslevel_num = -1;
 		}
 		// The player faces the same way as the level's first child, which is the spawn point.
-		playercontrol._instance.transform.eulerAngles = gameObject.transform.GetChild(0).transform.eulerAngles;
+		playercontrol._instance.transform.eulerAngles = levelObject.transform.GetChild(0).eulerAngles;
 		playercontrol._instance.CheakLianjinum();
 	}
 
 	public void playerHanJiao()
 	{
-		int num = UnityEngine.Random.Range(0, 3);
-		if (num == 0)
+		int shout = UnityEngine.Random.Range(0, 3);
+		if (shout == 0)
 		{
 			if (playercontrol._instance.myplayer[0].activeSelf)
 			{
@@ -2811,7 +2811,7 @@ public class GameManger : MonoBehaviour
 				au_lianji[6].Play();
 			}
 		}
-		if (num == 1)
+		if (shout == 1)
 		{
 			if (playercontrol._instance.myplayer[0].activeSelf)
 			{
@@ -2826,7 +2826,7 @@ public class GameManger : MonoBehaviour
 				au_lianji[7].Play();
 			}
 		}
-		if (num == 2)
+		if (shout == 2)
 		{
 			if (playercontrol._instance.myplayer[0].activeSelf)
 			{
@@ -3108,14 +3108,14 @@ public class GameManger : MonoBehaviour
 	{
 		// The quality level sets the resolution to 60 %, 85 % or 100 % of the stored size. With
 		// 1920×1080 at level 1 that is 1632×918.
-		int @int = PlayerPrefs.GetInt("quality",1);
-		if(@int == 0){
+		int quality = PlayerPrefs.GetInt("quality",1);
+		if(quality == 0){
 			Screen.SetResolution((int)(GameSetting.width * 0.6), (int)(GameSetting.height * 0.6), true);
 		}
-		if(@int == 1){
+		if(quality == 1){
 			Screen.SetResolution((int)(GameSetting.width * 0.85), (int)(GameSetting.height * 0.85), true);
 		}
-		if(@int == 2){
+		if(quality == 2){
 			Screen.SetResolution(GameSetting.width, GameSetting.height, true);
 		}
 	}
