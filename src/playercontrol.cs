@@ -12,7 +12,7 @@ public class playercontrol : MonoBehaviour
 {
     public float playerDamage = 1;
     List<Vector3> vector = new List<Vector3>();
-    List<GameObject> vector1 = new List<GameObject>();
+    List<GameObject> moveTargets = new List<GameObject>();
     public static playercontrol _instance;
     public float flyspeed = 15;
     public float movetime = 0.15f;                           //移动时间
@@ -650,7 +650,7 @@ public class playercontrol : MonoBehaviour
                 {
                     Time.timeScale = 1;
                     myplayer[GameManger.player_num].SetActive(true);
-                    StartCoroutine(PlayerAnimation(gameObject.transform.gameObject, "fly", true));
+                    StartCoroutine(PlayerAnimation(gameObject, "fly", true));
 
                     texiao_speedline.SetActive(false);
                     crossshow.SetActive(false);
@@ -912,12 +912,12 @@ public class playercontrol : MonoBehaviour
             StartCoroutine(PlayerAnimation(gameObject, "playerattack", false));
             StartCoroutine(PlayerAnimation(gameObject, "playerjump", false));
             time = 0;
-            // The next move target is moved from floorcreat.movelist into vector1 before test()
-            // reads vector1[0]. With nothing queued, ismove is cleared so input is accepted again.
+            // The next move target is moved from floorcreat.movelist into moveTargets before test()
+            // reads moveTargets[0]. With nothing queued, ismove is cleared so input is accepted again.
             if (floorcreat.movelist.Count > 0)
             {
 
-                vector1.Add(floorcreat.movelist[0]);
+                moveTargets.Add(floorcreat.movelist[0]);
                 floorcreat.movelist.RemoveAt(0);
                 test();
             }
@@ -1630,7 +1630,7 @@ public class playercontrol : MonoBehaviour
             testmovernum++;
             // A floor tagged yufloor ends the stage. The player flies to the next stage instead of
             // stepping to the floor.
-            if (vector1[0].CompareTag("yufloor"))
+            if (moveTargets[0].CompareTag("yufloor"))
             {
                 if (GameManger._instance.isTimeMode)
                 {
@@ -1772,43 +1772,43 @@ public class playercontrol : MonoBehaviour
                     BossManager._instance.playerTW.Kill();
                 }
                 movetime = 0.15f;
-                tweener = transform.DOMove(vector1[0].transform.position, movetime);
-                Vector3 a = transform.transform.eulerAngles;
+                tweener = transform.DOMove(moveTargets[0].transform.position, movetime);
+                Vector3 angles = transform.eulerAngles;
 
                 if (!GameManger._instance.isBossScence)
                 {
                     // On a guzhen platform turned 180° around y, the floor's z tilt is mirrored.
                     // Without that the player would lean the wrong way.
-                    if (vector1[0].transform.parent.transform.eulerAngles.y == 180 && vector1[0].transform.parent.CompareTag("guzhen"))
+                    if (moveTargets[0].transform.parent.transform.eulerAngles.y == 180 && moveTargets[0].transform.parent.CompareTag("guzhen"))
                     {
-                        a = new Vector3(vector1[0].transform.localEulerAngles.x, vector1[0].transform.localEulerAngles.y, -vector1[0].transform.localEulerAngles.z);
+                        angles = new Vector3(moveTargets[0].transform.localEulerAngles.x, moveTargets[0].transform.localEulerAngles.y, -moveTargets[0].transform.localEulerAngles.z);
                     }
                     else
                     {
-                        a = floorcreat.floorlist[0].transform.localEulerAngles;
+                        angles = floorcreat.floorlist[0].transform.localEulerAngles;
                     }
                 }
                 else
                 {
-                    a = floorcreat.floorlist[0].transform.localEulerAngles;
+                    angles = floorcreat.floorlist[0].transform.localEulerAngles;
                 }
 
 
-                transform.eulerAngles = a;
+                transform.eulerAngles = angles;
                 // For the isHenNianBoss fight, the player is parented to the target floor and
                 // snapped to it, so the player rides the floor. The tween started above is only
                 // used in other cases.
                 if (GameManger._instance.isBossScence && BossManager._instance.isHenNianBoss)
                 {
-                    transform.SetParent(vector1[0].transform);
+                    transform.SetParent(moveTargets[0].transform);
                     transform.localPosition = Vector3.zero;
 
 
                 }
 
-                // The target is removed before Cheakenmy runs, which keeps vector1 and the floor
+                // The target is removed before Cheakenmy runs, which keeps moveTargets and the floor
                 // lists advancing one per move.
-                vector1.RemoveAt(0);
+                moveTargets.RemoveAt(0);
                 if (floorcreat.enmylist.Count > 0)
                 {
                     Cheakenmy(floorcreat.enmylist[0]);
@@ -1944,13 +1944,13 @@ public class playercontrol : MonoBehaviour
                 }
                 // The player lands with a 0.2 s tween to the target floor at height 0, and the
                 // floor is consumed like a normal move.
-                if (vector1.Count > 0)
+                if (moveTargets.Count > 0)
                 {
                     tweener.Kill();
                     StartCoroutine(PlayerAnimation(transform.gameObject, "fly", false));
-                    Vector3 _pos = new Vector3(vector1[0].transform.position.x, 0, vector1[0].transform.position.z);
+                    Vector3 _pos = new Vector3(moveTargets[0].transform.position.x, 0, moveTargets[0].transform.position.z);
                     flytweener = transform.DOMove(_pos, 0.2f);
-                    vector1.RemoveAt(0);
+                    moveTargets.RemoveAt(0);
                     floorcreat.floorlist.RemoveAt(0);
 
                     if (floorcreat.enmylist.Count > 0)
