@@ -279,7 +279,7 @@ public class floorcreat1 : MonoBehaviour {
         float a = 0;
         
         // Lateral offset of this piece from the track centre line: 0 is the centre lane, positive
-        // is right of centre and negative is left. The branches at 403, 507 and 541 choose which
+        // is right of centre and negative is left. The three branches on a below choose which
         // moves are allowed from that lane.
         if (transform.parent.position.x >= 0)
         {
@@ -414,7 +414,7 @@ public class floorcreat1 : MonoBehaviour {
         }
 
         // isFangJian also stays centred. Half of the pieces are straight jumps, and those are
-        // placed 2×length ahead (line 414).
+        // placed 2×length ahead.
         if (isFangJian)
         {
             a = 0;
@@ -628,7 +628,7 @@ public class floorcreat1 : MonoBehaviour {
         GameObject _destroyObj = null;
         float num_test = 0;
         // Guzhen prefabs are not turned by 120 or 240 degrees. 120 maps to 0 and 240 maps to 180,
-        // and the 180 case is what InstantiateEnmy mirrors at 783.
+        // and the 180 case is what InstantiateEnmy mirrors.
         if (floor.CompareTag("guzhen"))
         {
             if (roation_y == 120)
@@ -640,8 +640,8 @@ public class floorcreat1 : MonoBehaviour {
                 roation_y = 180;
             }
         }
-        // isFangJian pieces get a random roll of ±35 degrees about z on their first child (line
-        // 641), but only before the next theme switch.
+        // isFangJian pieces get a random roll of ±35 degrees about z on their first child,
+        // but only before the next theme switch.
         if (isFangJian && num_floor<num_creatfloor2chushi)
         {
             num_test = Random.Range(-35f, 35f);
@@ -868,7 +868,7 @@ public class floorcreat1 : MonoBehaviour {
         GameObject enmy1 = Instantiate(enmy, a, Quaternion.Euler(b));
             enmylist.Add(enmy1);
 
-        // current_num_creat is copied into num_creat at each theme switch (line 603).
+        // current_num_creat is copied into num_creat at each theme switch (in Instantiatefloor).
         current_num_creat = current_num_creat + 1;
     }
 
