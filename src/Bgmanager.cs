@@ -20,8 +20,7 @@ public class Bgmanager : MonoBehaviour
     void Update()
     {
         // Moon at (5,3,0), player at (0,0,0); player moves to (2,1,0), moon goes to (7,4,0).
-        Vector3 a = destance_yueliang + player.transform.position;
-        yueliang.transform.position = new Vector3(a.x, a.y, a.z);
+        yueliang.transform.position = destance_yueliang + player.transform.position;
        
       
 
