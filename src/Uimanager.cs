@@ -1223,8 +1223,8 @@ public class Uimanager : MonoBehaviour
     public void OnMakefuwenButtondown()
     {
         StartCoroutine(GameSetting.UserStatus("打开制作符文面板"));
-        myfuwen._instance.hunhuoui_text.text = string.Concat(GameSetting.hunhuonum);
-        _instance.iaphunhuonum.text = string.Concat(GameSetting.hunhuonum);
+        myfuwen._instance.hunhuoui_text.text = GameSetting.hunhuonum.ToString();
+        _instance.iaphunhuonum.text = GameSetting.hunhuonum.ToString();
         loadscence.myuser.userhunhuonum = GameSetting.hunhuonum;
         au_anniu.Play();
         playerbuttonimage.color = unselectColor;
@@ -1285,8 +1285,8 @@ public class Uimanager : MonoBehaviour
     /// </summary>
     public void loadgame()
     {
-        nowscore.text = string.Concat(PlayerPrefs.GetInt("nowscore"));
-        maxscore.text = string.Concat((int)GameSetting.maxscore);
+        nowscore.text = PlayerPrefs.GetInt("nowscore").ToString();
+        maxscore.text = ((int)GameSetting.maxscore).ToString();
         textcompletetask.text = taskManager._instacnce.numtotalcompletetask.ToString();
         textcompleteshowtasknum.text = taskManager._instacnce.numtotalcompletetask.ToString();//成就页面成就数量
 
@@ -1975,48 +1975,48 @@ public class Uimanager : MonoBehaviour
         if (value<5000)
         {
             myslider.maxValue = 5000;
-            hunjingleveltext.text = string.Concat(1);
+            hunjingleveltext.text = "1";
             cruuenthunjinnum = 0;
         }
         if (value >=5000)
         {
             myslider.maxValue = 15000;
-            hunjingleveltext.text = string.Concat(2);
+            hunjingleveltext.text = "2";
             ishunjing01 = true;
             cruuenthunjinnum = 5000;
         }
         if (value >= 20000)
         {
             myslider.maxValue = 30000;
-            hunjingleveltext.text = string.Concat(3);
+            hunjingleveltext.text = "3";
             ishunjing02 = true;
             cruuenthunjinnum = 20000;
         }
         if (value >= 50000)
         {
             myslider.maxValue = 50000;
-            hunjingleveltext.text = string.Concat(4);
+            hunjingleveltext.text = "4";
             ishunjing03 = true;
             cruuenthunjinnum = 50000;
         }
         if (value >= 100000)
         {
             myslider.maxValue = 100000;
-            hunjingleveltext.text = string.Concat(5);
+            hunjingleveltext.text = "5";
             ishunjing04 = true;
             cruuenthunjinnum = 100000;
         }
         if (value >= 200000)
         {
             myslider.maxValue = 200000;
-            hunjingleveltext.text = string.Concat(6);
+            hunjingleveltext.text = "6";
             ishunjing05 = true;
             cruuenthunjinnum = 200000;
         }
         if (value >= 400000)
         {
             myslider.maxValue = 400000;
-            hunjingleveltext.text = string.Concat(7);
+            hunjingleveltext.text = "7";
             ishunjing06 = true;
             cruuenthunjinnum = 400000;
         }
@@ -2025,21 +2025,21 @@ public class Uimanager : MonoBehaviour
         if (value >= 800000)
         {
             myslider.maxValue = 1200000;
-            hunjingleveltext.text = string.Concat(8);
+            hunjingleveltext.text = "8";
             ishunjing07 = true;
             cruuenthunjinnum = 800000;
         }
         if (value >= 2000000)
         {
             myslider.maxValue = 2000000;
-            hunjingleveltext.text = string.Concat(9);
+            hunjingleveltext.text = "9";
             ishunjing08 = true;
             cruuenthunjinnum = 2000000;
         }
         if (value >= 4000000)
         {
             myslider.maxValue = 4000000;
-            hunjingleveltext.text = string.Concat(10);
+            hunjingleveltext.text = "10";
             ishunjing09 = true;
             cruuenthunjinnum = 4000000;
         }
@@ -2054,69 +2054,69 @@ public class Uimanager : MonoBehaviour
         if (value == 0)
         {
             myslider.maxValue = 5000;
-            hunjingleveltext.text = string.Concat(1);
+            hunjingleveltext.text = "1";
             cruuenthunjinnum = 0;
         }
         if (value == 1)
         {
             myslider.maxValue = 15000;
-            hunjingleveltext.text = string.Concat(2);
+            hunjingleveltext.text = "2";
             ishunjing01 = true;
             cruuenthunjinnum = 5000;
         }
         if (value == 2)
         {
             myslider.maxValue = 30000;
-            hunjingleveltext.text = string.Concat(3);
+            hunjingleveltext.text = "3";
             ishunjing02 = true;
             cruuenthunjinnum = 20000;
         }
         if (value == 3)
         {
             myslider.maxValue = 50000;
-            hunjingleveltext.text = string.Concat(4);
+            hunjingleveltext.text = "4";
             ishunjing03 = true;
             cruuenthunjinnum = 50000;
         }
         if (value == 4)
         {
             myslider.maxValue = 100000;
-            hunjingleveltext.text = string.Concat(5);
+            hunjingleveltext.text = "5";
             ishunjing04 = true;
             cruuenthunjinnum = 100000;
         }
         if (value == 5)
         {
             myslider.maxValue = 200000;
-            hunjingleveltext.text = string.Concat(6);
+            hunjingleveltext.text = "6";
             ishunjing05 = true;
             cruuenthunjinnum = 200000;
         }
         if (value == 6)
         {
             myslider.maxValue = 400000;
-            hunjingleveltext.text = string.Concat(7);
+            hunjingleveltext.text = "7";
             ishunjing06 = true;
             cruuenthunjinnum = 400000;
         }
         if (value == 7)
         {
             myslider.maxValue = 1200000;
-            hunjingleveltext.text = string.Concat(8);
+            hunjingleveltext.text = "8";
             ishunjing07 = true;
             cruuenthunjinnum = 800000;
         }
         if (value == 8)
         {
             myslider.maxValue = 2000000;
-            hunjingleveltext.text = string.Concat(9);
+            hunjingleveltext.text = "9";
             ishunjing08 = true;
             cruuenthunjinnum = 2000000;
         }
         if (value == 9)
         {
             myslider.maxValue = 4000000;
-            hunjingleveltext.text = string.Concat(10);
+            hunjingleveltext.text = "10";
             ishunjing09 = true;
             cruuenthunjinnum = 4000000;
         }
@@ -2196,7 +2196,7 @@ public class Uimanager : MonoBehaviour
            
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 5000;
             hunjinglevel = 1;
-            hunjingleveltext.text = string.Concat(2);
+            hunjingleveltext.text = "2";
             ishunjing01 = true;
             // The new level is saved so that the next Start takes the mSetHunJingMax2 path with
             // the right range.
@@ -2210,7 +2210,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 20000, 2f);
             
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 20000;
-            hunjingleveltext.text = string.Concat(3);
+            hunjingleveltext.text = "3";
             ishunjing02 = true;
             hunjinglevel = 2;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2225,7 +2225,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 50000, 2f);
            
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 50000;
-            hunjingleveltext.text = string.Concat(4);
+            hunjingleveltext.text = "4";
             ishunjing03 = true;
             hunjinglevel = 3;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2238,7 +2238,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 100000, 2f);
             
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 100000;
-            hunjingleveltext.text = string.Concat(5);
+            hunjingleveltext.text = "5";
             ishunjing04 = true;
             hunjinglevel = 4;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2251,7 +2251,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 200000, 2f);
             
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 200000;
-            hunjingleveltext.text = string.Concat(6);
+            hunjingleveltext.text = "6";
             ishunjing05 = true;
             hunjinglevel = 5;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2264,7 +2264,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 400000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 400000;
-            hunjingleveltext.text = string.Concat(7);
+            hunjingleveltext.text = "7";
             ishunjing06 = true;
             hunjinglevel = 6;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2277,7 +2277,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 800000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 800000;
-            hunjingleveltext.text = string.Concat(8);
+            hunjingleveltext.text = "8";
             ishunjing07 = true;
             hunjinglevel = 7;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2290,7 +2290,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 2000000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 2000000;
-            hunjingleveltext.text = string.Concat(9);
+            hunjingleveltext.text = "9";
             ishunjing08 = true;
             hunjinglevel = 8;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2303,7 +2303,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 4000000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 4000000;
-            hunjingleveltext.text = string.Concat(10);
+            hunjingleveltext.text = "10";
             ishunjing09 = true;
             hunjinglevel = 9;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2709,7 +2709,7 @@ public class Uimanager : MonoBehaviour
                     {
                         // The rank shown is the row position plus 1, so the order depends on the
                         // list order that the server returns.
-                        paihangmemuXueLian.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = string.Concat(i + 1);
+                        paihangmemuXueLian.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = (i + 1).ToString();
                         paihangmemuXueLian.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = users[i].userName;
                         paihangmemuXueLian.transform.GetChild(i).GetChild(2).GetComponent<Text>().text = users[i].score;
                         paihangmemuXueLian.transform.GetChild(i).GetChild(3).GetComponent<Text>().text = users[i].occupation;
@@ -2820,7 +2820,7 @@ public class Uimanager : MonoBehaviour
                     //给这些对象赋值
                     for (int i = 0; i < paihangmemu.transform.childCount && i < users.Count; i++)
                     {
-                        paihangmemu.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = string.Concat(i + 1);
+                        paihangmemu.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = (i + 1).ToString();
                         paihangmemu.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = users[i].userName;
                         paihangmemu.transform.GetChild(i).GetChild(2).GetComponent<Text>().text = users[i].score;
                         paihangmemu.transform.GetChild(i).GetChild(3).GetComponent<Text>().text = users[i].occupation;
@@ -2929,7 +2929,7 @@ public class Uimanager : MonoBehaviour
                     //给这些对象赋值
                     for (int i = 0; i < paihangmemu.transform.childCount && i < users.Count; i++)
                     {
-                        paihangmemu.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = string.Concat(i + 1);
+                        paihangmemu.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = (i + 1).ToString();
                         paihangmemu.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = users[i].userName;
                         paihangmemu.transform.GetChild(i).GetChild(2).GetComponent<Text>().text = users[i].score;
                         paihangmemu.transform.GetChild(i).GetChild(3).GetComponent<Text>().text = users[i].occupation;
@@ -4422,9 +4422,9 @@ public class Uimanager : MonoBehaviour
 
             
             myfuwen._instance.hunhuobuzuMemu.SetActive(false);
-            myfuwen._instance.hunhuoui_text.text = string.Concat(GameSetting.hunhuonum);
-            iaphunhuonum.text = string.Concat(GameSetting.hunhuonum);
-            MyWeaponGM._instance.weaponuiManager.hunHuoNum.text = string.Concat(GameSetting.hunhuonum);
+            myfuwen._instance.hunhuoui_text.text = GameSetting.hunhuonum.ToString();
+            iaphunhuonum.text = GameSetting.hunhuonum.ToString();
+            MyWeaponGM._instance.weaponuiManager.hunHuoNum.text = GameSetting.hunhuonum.ToString();
             loadscence.mSaveUser(false);
         }
     }
