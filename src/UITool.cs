@@ -76,12 +76,12 @@ public class UITool
 
     public static void AddTogLisener(Toggle tog, Action<GameObject, bool> onTogClickCallBack)
     {
-        tog.onValueChanged.AddListener((bool isChanged) =>
+        tog.onValueChanged.AddListener((bool isOn) =>
         {
             if (onTogClickCallBack != null)
             {
                 // The toggle's new isOn value is passed as the bool, for both on and off changes.
-                onTogClickCallBack(tog.gameObject, isChanged);
+                onTogClickCallBack(tog.gameObject, isOn);
             }
         });
     }
@@ -105,11 +105,11 @@ public class UITool
     public static void AddSrtListener(ScrollRect srt, Action<GameObject, Vector2> onValueChangedCallBack)
     {
         // The scroll position is passed as the ScrollRect's normalized Vector2.
-        srt.onValueChanged.AddListener((Vector2 vector2) =>
+        srt.onValueChanged.AddListener((Vector2 normalizedPosition) =>
         {
             if (onValueChangedCallBack != null)
             {
-                onValueChangedCallBack(srt.gameObject, vector2);
+                onValueChangedCallBack(srt.gameObject, normalizedPosition);
             }
         });
     }

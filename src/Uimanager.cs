@@ -2624,7 +2624,7 @@ public class Uimanager : MonoBehaviour
     {
         rankTitleXueLian_Text.text = rankName;
         #region 请求
-        WWWForm wWWForm = new WWWForm();
+        WWWForm form = new WWWForm();
         Dictionary<string, string> postdata = new Dictionary<string, string> {
            { "userName", userName },
             { "score", score.ToString() },
@@ -2639,10 +2639,10 @@ public class Uimanager : MonoBehaviour
         };
         foreach (KeyValuePair<string, string> post in postdata)
         {
-            wWWForm.AddField(post.Key, post.Value);
+            form.AddField(post.Key, post.Value);
         }
         string url = "http://rank.example:82/renxin/index.php/ajaxgateway/index/user_c/getRankList";
-        WWW www = new WWW(url, wWWForm);
+        WWW www = new WWW(url, form);
         #endregion
         yield return www;
         if (www.error != null)
@@ -2667,13 +2667,13 @@ public class Uimanager : MonoBehaviour
                     CloseCreatUserMenuXueLian();//隐藏填写界面
                     user tempUser = new user();
                     List<user> users = JsonMapper.ToObject<List<user>>(jsonData["result"]["rankListChange"]["rankList"].ToJson());
-                    int num = users.Count;
-                    int num2 = paihangmemuXueLian.transform.childCount;
+                    int userCount = users.Count;
+                    int rowCount = paihangmemuXueLian.transform.childCount;
                     // Rows are only ever added, up to the number of returned entries. Existing
                     // rows are reused; the fill loop stops at the end of the list.
                     if (users.Count > paihangmemuXueLian.transform.childCount)
                     {
-                        for (int i = 0; i < num - num2; i++)
+                        for (int i = 0; i < userCount - rowCount; i++)
                         {
                             GameObject temp1 = Instantiate(paihangpre, paihangmemuXueLian.transform);
                             temp1.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
@@ -2740,7 +2740,7 @@ public class Uimanager : MonoBehaviour
     public IEnumerator ScoreUpdate()
     {
         #region 请求
-        WWWForm wWWForm = new WWWForm();
+        WWWForm form = new WWWForm();
         Dictionary<string, string> postdata = new Dictionary<string, string> {
            { "userName", userName },
             { "score", GameSetting.maxscore.ToString() },
@@ -2755,10 +2755,10 @@ public class Uimanager : MonoBehaviour
         };
         foreach (KeyValuePair<string, string> post in postdata)
         {
-            wWWForm.AddField(post.Key, post.Value);
+            form.AddField(post.Key, post.Value);
         }
         string url = "http://rank.example:82/renxin/index.php/ajaxgateway/index/user_c/getRankList";
-        WWW www = new WWW(url, wWWForm);
+        WWW www = new WWW(url, form);
         #endregion
         yield return www;
         if (www.error != null)
@@ -2782,11 +2782,11 @@ public class Uimanager : MonoBehaviour
                     user tempUser = new user();
                     List<user> users = JsonMapper.ToObject<List<user>>(jsonData["result"]["rankListChange"]["rankList"].ToJson());
                     Debug.Log(users.Count + "paihang " + paihangmemu.transform.childCount + "paihangmemu.transform.childCount");
-                    int num = users.Count;
-                    int num2 = paihangmemu.transform.childCount;
+                    int userCount = users.Count;
+                    int rowCount = paihangmemu.transform.childCount;
                     if (users.Count > paihangmemu.transform.childCount)
                     {
-                        for (int i = 0; i < num-num2; i++)
+                        for (int i = 0; i < userCount-rowCount; i++)
                         {
                             GameObject temp1 = Instantiate(paihangpre, paihangmemu.transform);
                             temp1.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
@@ -2850,7 +2850,7 @@ public class Uimanager : MonoBehaviour
     {
 
         #region 请求
-        WWWForm wWWForm = new WWWForm();
+        WWWForm form = new WWWForm();
         Dictionary<string, string> postdata = new Dictionary<string, string> {
            { "userName", userName },
             { "score", GameSetting.timeModMaxScore+"" },
@@ -2865,10 +2865,10 @@ public class Uimanager : MonoBehaviour
         };
         foreach (KeyValuePair<string, string> post in postdata)
         {
-            wWWForm.AddField(post.Key, post.Value);
+            form.AddField(post.Key, post.Value);
         }
         string url = "http://rank.example:82/renxin/index.php/ajaxgateway/index/user_c/getRankList";
-        WWW www = new WWW(url, wWWForm);
+        WWW www = new WWW(url, form);
         #endregion
         yield return www;
         if (www.error != null)
@@ -2891,11 +2891,11 @@ public class Uimanager : MonoBehaviour
                     user tempUser = new user();
                     List<user> users = JsonMapper.ToObject<List<user>>(jsonData["result"]["rankListChange"]["rankList"].ToJson());
                     Debug.Log(users.Count + "paihang " + paihangmemu.transform.childCount + "paihangmemu.transform.childCount");
-                    int num = users.Count;
-                    int num2 = paihangmemu.transform.childCount;
+                    int userCount = users.Count;
+                    int rowCount = paihangmemu.transform.childCount;
                     if (users.Count > paihangmemu.transform.childCount)
                     {
-                        for (int i = 0; i < num - num2; i++)
+                        for (int i = 0; i < userCount - rowCount; i++)
                         {
                             GameObject temp1 = Instantiate(paihangpre, paihangmemu.transform);
                             temp1.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
@@ -4168,32 +4168,32 @@ public class Uimanager : MonoBehaviour
                     subStr[1] = subStr[subStr.Length - 1];
                 }
 
-                string myToggle = "";
+                string translatedName = "";
                 for (int j = 0; j < text_SkinNrmal.Length; j++)
                 {
-                    myToggle = GetSkinLanguage(subStr[0], text_SkinNrmal[j]);
-                    if (myToggle != "")
+                    translatedName = GetSkinLanguage(subStr[0], text_SkinNrmal[j]);
+                    if (translatedName != "")
                     {
                         break;
                     }
                 }
-                if (myToggle == "")
+                if (translatedName == "")
                 {
                     for (int j = 0; j < text_SkinSkill.Length; j++)
                     {
-                        myToggle = GetSkinLanguage(subStr[0], text_SkinSkill[j]);
-                        if (myToggle != "")
+                        translatedName = GetSkinLanguage(subStr[0], text_SkinSkill[j]);
+                        if (translatedName != "")
                         {
                             break;
                         }
                     }
                 }
                 // Untranslatable names are kept as they are, so the entry is never lost.
-                if (myToggle == "")
+                if (translatedName == "")
                 {
-                    myToggle = subStr[0];
+                    translatedName = subStr[0];
                 }
-                myStrArrary[i] = myToggle + "x" + subStr[1];
+                myStrArrary[i] = translatedName + "x" + subStr[1];
             }
         }
         Debug.Log(" " + mLanguageSource.GetTermData(text_SkinNrmal[2].GetComponent<Localize>().mTerm).Languages[PlayerPrefs.GetInt("language")]);
