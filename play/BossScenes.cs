@@ -14,7 +14,7 @@ public static partial class Scenes
         Animator.RegisterEvent("bossattack", 0.5f, "BossAttack");
         // A flipped card plays its front effect (jiuZiButtonEvent.cs:49, 177).
         Animator.RegisterEvent("Pressed", 0.3f, "OnFrontEffectPlay");
-        // Uimanager loads the boss of bossModeIndex 0-4 by build index 4-8 (Uimanager.cs:3148-3172).
+        // Uimanager loads the boss of bossModeIndex 0-4 by build index 4-8 (Uimanager.cs:3139-3163).
         for (int i = 0; i < BossNames.Length; i++)
         {
             int index = 4 + i;

@@ -78,7 +78,7 @@ public static partial class Scenes
         var cam = Obj("Main Camera", null, typeof(Camera), typeof(AudioSource), typeof(Uimanager), typeof(ClearNativeScore));
         cam.tag = "MainCamera";
         Uimanager ui = cam.GetComponent<Uimanager>();
-        // The menu's entry transition plays on the camera; its event loads the saved settings (Uimanager.cs:616, 1286).
+        // The menu's entry transition plays on the camera; its event loads the saved settings (Uimanager.cs:616, 1277).
         ui.qiehuanchangjin = cam;
         cam.AddComponent<Animator>();
         Obj("GameSetting", null, typeof(GameSetting));
@@ -94,7 +94,7 @@ public static partial class Scenes
         mf.player0fuwenMemu = RuneSlots(mf, 0, out mf.playerfuwenNum);
         mf.player1fuwenMemu = RuneSlots(mf, 1, out mf.player1fuwenNum);
         mf.player2fuwenMemu = RuneSlots(mf, 2, out mf.player2fuwenNum);
-        // The rune panels open when the code opens them: the forge's result, the failed drawing, dismantling, the full bag, hunhuo short (myfuwen.cs:221, 688; MyPaint.cs:104, 111; Uimanager.cs:1506).
+        // The rune panels open when the code opens them: the forge's result, the failed drawing, dismantling, the full bag, hunhuo short (myfuwen.cs:221, 688; MyPaint.cs:104, 111; Uimanager.cs:1497).
         mf.fuwenshowmemu = Closed("fuwenshowmemu", mf.transform);
         mf.destoryFuWenMemu = Closed("destoryFuWenMemu", mf.transform);
         mf.manfuwenMemu = Closed("manfuwenMemu", mf.transform);
@@ -124,7 +124,7 @@ public static partial class Scenes
         // The menu's screenshot share button carries ShareDemo (Uimanager.cs:516, ShareDemo.cs:9).
         ui.gamememu = Obj("gamememu", cam.transform, typeof(Animator)).GetComponent<Animator>();
         Obj("share (1)", ui.gamememu.transform, typeof(ShareDemo));
-        // The language source holds the terms the skin stat Texts name, in the seven languages GetSkinLanguage reads (Uimanager.cs:4204).
+        // The language source holds the terms the skin stat Texts name, in the seven languages GetSkinLanguage reads (Uimanager.cs:4194).
         ui.mLanguageSource = Obj("I2Languages", null, typeof(I2.Loc.LanguageSource)).GetComponent<I2.Loc.LanguageSource>();
         ui.mLanguageSource.mLanguages.AddRange(new[] { "Chinese (Simplified)", "English", "Japanese", "Korean", "German", "French", "Chinese (Traditional)" });
         Transform stats = Closed("SkinStats", cam.transform).transform;
@@ -142,7 +142,7 @@ public static partial class Scenes
             SkinStat(ui, stats, "Skin/DaoKuangSkill", "刀狂技能", "Daokuang Skill", "刀狂スキル", "도광 스킬", "Daokuang-Fertigkeit", "Compétence Daokuang", "刀狂技能"), // taskManager.cs:23
             SkinStat(ui, stats, "Skin/XueJiSkill", "雪姬技能", "Xueji Skill", "雪姫スキル", "설희 스킬", "Xueji-Fertigkeit", "Compétence Xueji", "雪姬技能"), // taskManager.cs:23
         };
-        // The boss tip, help, about, name entry and bind pages open when the code opens them (Uimanager.cs:3089, 3205, 1484, 2497, 3943).
+        // The boss tip, help, about, name entry and bind pages open when the code opens them (Uimanager.cs:3080, 3196, 1475, 2491, 3934).
         ui.bossTip = Closed("bossTip", cam.transform);
         ui.helpMenu = Closed("helpMenu", cam.transform);
         ui.AboutMemu = Closed("AboutMemu", cam.transform);
@@ -159,10 +159,10 @@ public static partial class Scenes
         // The quality names fill the dropdown's three options (Uimanager.cs:594).
         ui.qualityDrop = Obj("qualityDrop", cam.transform).AddComponent<UnityEngine.UI.Dropdown>();
         for (int i = 0; i < 3; i++) ui.qualityDrop.options.Add(new UnityEngine.UI.Dropdown.OptionData());
-        // The settings' toggles and dropdowns call their switches when changed (Uimanager.cs:1787-1896).
+        // The settings' toggles and dropdowns call their switches when changed (Uimanager.cs:1778-1887).
         ui.qualityDrop.onValueChanged.AddListener(i => ui.ChangeQuality());
         // The language dropdown, as I2 Localization's sits in the settings: one option a language of the source, showing the
-        // saved one; a choice sets the current language and its saved index (GameManger.cs:569, Uimanager.cs:4238), then the skin stats follow (Uimanager.cs:4130).
+        // saved one; a choice sets the current language and its saved index (GameManger.cs:569, Uimanager.cs:4229), then the skin stats follow (Uimanager.cs:4121).
         var languageDrop = Obj("languageDrop", cam.transform).AddComponent<UnityEngine.UI.Dropdown>();
         foreach (string language in ui.mLanguageSource.mLanguages) languageDrop.options.Add(new UnityEngine.UI.Dropdown.OptionData(language));
         languageDrop.value = PlayerPrefs.GetInt("language");
@@ -183,7 +183,7 @@ public static partial class Scenes
         // The tip's text when fragments are short (GameSetting.cs:1099).
         ui.meiYouZuGouPiFuSuiPian_text = Closed("meiYouZuGouPiFuSuiPian_text", cam.transform).AddComponent<UnityEngine.UI.Text>();
         ui.meiYouZuGouPiFuSuiPian_text.text = "皮肤碎片不足";
-        // The boss tip's texts: a hunted boss offers the fast refresh, which says when hunhuo is short (Uimanager.cs:3088, 3131).
+        // The boss tip's texts: a hunted boss offers the fast refresh, which says when hunhuo is short (Uimanager.cs:3079, 3122).
         ui.mKuaiSUShuaBoss = Closed("mKuaiSUShuaBoss", cam.transform).AddComponent<UnityEngine.UI.Text>();
         ui.mKuaiSUShuaBoss.text = "快速刷新BOSS";
         ui.mFyHunHuoBuZu = Closed("mFyHunHuoBuZu", cam.transform).AddComponent<UnityEngine.UI.Text>();

@@ -794,8 +794,7 @@ public class Uimanager : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         if (GameSetting.bairenistrue == true)
         {
-            string temp = playerjianjie[0].text;
-            setPlayerjianjie(playertitleshuzu[0].text, temp, playertianfu[0].text);
+            setPlayerjianjie(playertitleshuzu[0].text, playerjianjie[0].text, playertianfu[0].text);
             bairenmemu.SetActive(true);
             bairenfuwen.SetActive(true);
             daokuangmemu.SetActive(false);
@@ -807,8 +806,7 @@ public class Uimanager : MonoBehaviour
         Debug.Log(GameSetting.daokuangistrue + "   GameSetting.daokuangistrue");
         if (GameSetting.daokuangistrue == true)
         {
-            string temp = playerjianjie[1].text;
-            setPlayerjianjie(playertitleshuzu[1].text, temp, playertianfu[1].text);
+            setPlayerjianjie(playertitleshuzu[1].text, playerjianjie[1].text, playertianfu[1].text);
             bairenmemu.SetActive(false);
             bairenfuwen.SetActive(false);
             daokuangmemu.SetActive(true);
@@ -819,8 +817,7 @@ public class Uimanager : MonoBehaviour
         }
         if (GameSetting.xuejiistrue == true)
         {
-            string temp = playerjianjie[2].text;
-            setPlayerjianjie(playertitleshuzu[2].text, temp, playertianfu[2].text);
+            setPlayerjianjie(playertitleshuzu[2].text, playerjianjie[2].text, playertianfu[2].text);
             bairenmemu.SetActive(false);
             bairenfuwen.SetActive(false);
             daokuangmemu.SetActive(false);
@@ -869,8 +866,7 @@ public class Uimanager : MonoBehaviour
 
         if (GameSetting.bairenistrue == true)
         {
-            string temp = playerjianjie[0].text;
-            setPlayerjianjie(playertitleshuzu[0].text, temp, playertianfu[0].text);
+            setPlayerjianjie(playertitleshuzu[0].text, playerjianjie[0].text, playertianfu[0].text);
             bairenmemu.SetActive(true);
             bairenfuwen.SetActive(true);
             daokuangmemu.SetActive(false);
@@ -904,8 +900,7 @@ public class Uimanager : MonoBehaviour
                 daokuangjiesuo.SetActive(true);
                 xuejijiesuo.SetActive(false);
             }
-            string temp = playerjianjie[1].text;
-            setPlayerjianjie(playertitleshuzu[1].text, temp, playertianfu[1].text);
+            setPlayerjianjie(playertitleshuzu[1].text, playerjianjie[1].text, playertianfu[1].text);
             bairenmemu.SetActive(false);
             bairenfuwen.SetActive(false);
             daokuangmemu.SetActive(true);
@@ -938,8 +933,7 @@ public class Uimanager : MonoBehaviour
                 xuejijiesuo.SetActive(true);
                 daokuangjiesuo.SetActive(false);
             }
-            string temp = playerjianjie[2].text;
-            setPlayerjianjie(playertitleshuzu[2].text, temp, playertianfu[2].text);
+            setPlayerjianjie(playertitleshuzu[2].text, playerjianjie[2].text, playertianfu[2].text);
             bairenmemu.SetActive(false);
             bairenfuwen.SetActive(false);
             daokuangmemu.SetActive(false);
@@ -1124,8 +1118,7 @@ public class Uimanager : MonoBehaviour
         if (GameSetting.bairenistrue == true)
         {
             
-            string temp = playerjianjie[0].text;
-            setPlayerjianjie(playertitleshuzu[0].text, temp, playertianfu[0].text);
+            setPlayerjianjie(playertitleshuzu[0].text, playerjianjie[0].text, playertianfu[0].text);
             bairenmemu.SetActive(true);
             bairenfuwen.SetActive(true);
             daokuangmemu.SetActive(false);
@@ -1156,8 +1149,7 @@ public class Uimanager : MonoBehaviour
                 daokuangjiesuo.SetActive(true);
                 xuejijiesuo.SetActive(false);
             }
-            string temp = playerjianjie[1].text;
-            setPlayerjianjie(playertitleshuzu[1].text, temp, playertianfu[1].text);
+            setPlayerjianjie(playertitleshuzu[1].text, playerjianjie[1].text, playertianfu[1].text);
             bairenmemu.SetActive(false);
             bairenfuwen.SetActive(false);
             daokuangmemu.SetActive(true);
@@ -1189,8 +1181,7 @@ public class Uimanager : MonoBehaviour
                 xuejijiesuo.SetActive(true);
                 daokuangjiesuo.SetActive(false);
             }
-            string temp = playerjianjie[2].text;
-            setPlayerjianjie(playertitleshuzu[2].text, temp, playertianfu[2].text);
+            setPlayerjianjie(playertitleshuzu[2].text, playerjianjie[2].text, playertianfu[2].text);
             bairenmemu.SetActive(false);
             bairenfuwen.SetActive(false);
             daokuangmemu.SetActive(false);
@@ -2665,7 +2656,6 @@ public class Uimanager : MonoBehaviour
                     // is never stored.
                     PlayerPrefs.SetString("username", userName);
                     CloseCreatUserMenuXueLian();//隐藏填写界面
-                    user tempUser = new user();
                     List<user> users = JsonMapper.ToObject<List<user>>(jsonData["result"]["rankListChange"]["rankList"].ToJson());
                     int userCount = users.Count;
                     int rowCount = paihangmemuXueLian.transform.childCount;
@@ -2779,7 +2769,6 @@ public class Uimanager : MonoBehaviour
                 {
                     PlayerPrefs.SetString("username", userName);
                     CloseCreatUserMenu();//隐藏填写界面
-                    user tempUser = new user();
                     List<user> users = JsonMapper.ToObject<List<user>>(jsonData["result"]["rankListChange"]["rankList"].ToJson());
                     Debug.Log(users.Count + "paihang " + paihangmemu.transform.childCount + "paihangmemu.transform.childCount");
                     int userCount = users.Count;
@@ -2888,7 +2877,6 @@ public class Uimanager : MonoBehaviour
                 {
                     PlayerPrefs.SetString("username", userName);
                     CloseCreatUserMenu();//隐藏填写界面
-                    user tempUser = new user();
                     List<user> users = JsonMapper.ToObject<List<user>>(jsonData["result"]["rankListChange"]["rankList"].ToJson());
                     Debug.Log(users.Count + "paihang " + paihangmemu.transform.childCount + "paihangmemu.transform.childCount");
                     int userCount = users.Count;

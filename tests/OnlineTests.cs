@@ -40,13 +40,13 @@ public class OnlineTests
             Assert.Equal("2", ui.mypaihangnum.text);
             Settle("send Uimanager JudgeUserAndOpenRankXueLian 雨夜");
             Assert.Equal("2", ui.mypaihangnumXueLian.text);
-            // A board shorter than the rows already shown still shows the player's place (Uimanager.cs:2705).
+            // A board shorter than the rows already shown still shows the player's place (Uimanager.cs:2698).
             Settle("send Uimanager JudgeUserAndOpenRankXueLian 雪峰");
             Assert.Equal("雪峰排行", ui.rankTitleXueLian_Text.text);
             Assert.Equal("1", ui.mypaihangnumXueLian.text);
             Assert.Equal("乙 0", Row(ui.paihangmemuXueLian, 0));
             Assert.Equal(1, ui.paihangmemuXueLian.transform.childCount);
-            // Rows at the height of a scroll view placed below zero are shown (rankscroll.cs:53).
+            // Rows at the height of a scroll view placed below zero are shown (rankscroll.cs:54).
             rankscroll._instance.scroRect.transform.position = new Vector3(0, -10, 0);
             ui.paihangmemuXueLian.transform.position = new Vector3(0, -10, 0);
             Play.Do("send rankscroll Start", "wait 0.5");
