@@ -28,8 +28,8 @@ public class UiRoleMove : MonoBehaviour
 			Invoke("onChangeRole", 0.1f);
 		}
 		// The panel starts at zero scale, then grows linearly to full size over 0.25 s.
-		base.GetComponent<RectTransform>().localScale = new Vector3(0f, 0f, 0f);
-		base.GetComponent<RectTransform>().DOScale(1f, 0.25f).SetEase(Ease.Linear);
+		GetComponent<RectTransform>().localScale = new Vector3(0f, 0f, 0f);
+		GetComponent<RectTransform>().DOScale(1f, 0.25f).SetEase(Ease.Linear);
 		MyWeaponGM._instance.weaponuiManager.propertyMenu.SetActive(true);
 		MyWeaponGM._instance.weaponuiManager.propertyMenu.GetComponent<UiMenu>().enabled = true;
 	}
