@@ -794,8 +794,7 @@ public class Uimanager : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         if (GameSetting.bairenistrue == true)
         {
-            string temp = playerjianjie[0].text;
-            setPlayerjianjie(playertitleshuzu[0].text, temp, playertianfu[0].text);
+            setPlayerjianjie(playertitleshuzu[0].text, playerjianjie[0].text, playertianfu[0].text);
             bairenmemu.SetActive(true);
             bairenfuwen.SetActive(true);
             daokuangmemu.SetActive(false);
@@ -807,8 +806,7 @@ public class Uimanager : MonoBehaviour
         Debug.Log(GameSetting.daokuangistrue + "   GameSetting.daokuangistrue");
         if (GameSetting.daokuangistrue == true)
         {
-            string temp = playerjianjie[1].text;
-            setPlayerjianjie(playertitleshuzu[1].text, temp, playertianfu[1].text);
+            setPlayerjianjie(playertitleshuzu[1].text, playerjianjie[1].text, playertianfu[1].text);
             bairenmemu.SetActive(false);
             bairenfuwen.SetActive(false);
             daokuangmemu.SetActive(true);
@@ -819,8 +817,7 @@ public class Uimanager : MonoBehaviour
         }
         if (GameSetting.xuejiistrue == true)
         {
-            string temp = playerjianjie[2].text;
-            setPlayerjianjie(playertitleshuzu[2].text, temp, playertianfu[2].text);
+            setPlayerjianjie(playertitleshuzu[2].text, playerjianjie[2].text, playertianfu[2].text);
             bairenmemu.SetActive(false);
             bairenfuwen.SetActive(false);
             daokuangmemu.SetActive(false);
@@ -869,8 +866,7 @@ public class Uimanager : MonoBehaviour
 
         if (GameSetting.bairenistrue == true)
         {
-            string temp = playerjianjie[0].text;
-            setPlayerjianjie(playertitleshuzu[0].text, temp, playertianfu[0].text);
+            setPlayerjianjie(playertitleshuzu[0].text, playerjianjie[0].text, playertianfu[0].text);
             bairenmemu.SetActive(true);
             bairenfuwen.SetActive(true);
             daokuangmemu.SetActive(false);
@@ -904,8 +900,7 @@ public class Uimanager : MonoBehaviour
                 daokuangjiesuo.SetActive(true);
                 xuejijiesuo.SetActive(false);
             }
-            string temp = playerjianjie[1].text;
-            setPlayerjianjie(playertitleshuzu[1].text, temp, playertianfu[1].text);
+            setPlayerjianjie(playertitleshuzu[1].text, playerjianjie[1].text, playertianfu[1].text);
             bairenmemu.SetActive(false);
             bairenfuwen.SetActive(false);
             daokuangmemu.SetActive(true);
@@ -938,8 +933,7 @@ public class Uimanager : MonoBehaviour
                 xuejijiesuo.SetActive(true);
                 daokuangjiesuo.SetActive(false);
             }
-            string temp = playerjianjie[2].text;
-            setPlayerjianjie(playertitleshuzu[2].text, temp, playertianfu[2].text);
+            setPlayerjianjie(playertitleshuzu[2].text, playerjianjie[2].text, playertianfu[2].text);
             bairenmemu.SetActive(false);
             bairenfuwen.SetActive(false);
             daokuangmemu.SetActive(false);
@@ -1124,8 +1118,7 @@ public class Uimanager : MonoBehaviour
         if (GameSetting.bairenistrue == true)
         {
             
-            string temp = playerjianjie[0].text;
-            setPlayerjianjie(playertitleshuzu[0].text, temp, playertianfu[0].text);
+            setPlayerjianjie(playertitleshuzu[0].text, playerjianjie[0].text, playertianfu[0].text);
             bairenmemu.SetActive(true);
             bairenfuwen.SetActive(true);
             daokuangmemu.SetActive(false);
@@ -1156,8 +1149,7 @@ public class Uimanager : MonoBehaviour
                 daokuangjiesuo.SetActive(true);
                 xuejijiesuo.SetActive(false);
             }
-            string temp = playerjianjie[1].text;
-            setPlayerjianjie(playertitleshuzu[1].text, temp, playertianfu[1].text);
+            setPlayerjianjie(playertitleshuzu[1].text, playerjianjie[1].text, playertianfu[1].text);
             bairenmemu.SetActive(false);
             bairenfuwen.SetActive(false);
             daokuangmemu.SetActive(true);
@@ -1189,8 +1181,7 @@ public class Uimanager : MonoBehaviour
                 xuejijiesuo.SetActive(true);
                 daokuangjiesuo.SetActive(false);
             }
-            string temp = playerjianjie[2].text;
-            setPlayerjianjie(playertitleshuzu[2].text, temp, playertianfu[2].text);
+            setPlayerjianjie(playertitleshuzu[2].text, playerjianjie[2].text, playertianfu[2].text);
             bairenmemu.SetActive(false);
             bairenfuwen.SetActive(false);
             daokuangmemu.SetActive(false);
@@ -1223,8 +1214,8 @@ public class Uimanager : MonoBehaviour
     public void OnMakefuwenButtondown()
     {
         StartCoroutine(GameSetting.UserStatus("打开制作符文面板"));
-        myfuwen._instance.hunhuoui_text.text = string.Concat(GameSetting.hunhuonum);
-        _instance.iaphunhuonum.text = string.Concat(GameSetting.hunhuonum);
+        myfuwen._instance.hunhuoui_text.text = GameSetting.hunhuonum.ToString();
+        _instance.iaphunhuonum.text = GameSetting.hunhuonum.ToString();
         loadscence.myuser.userhunhuonum = GameSetting.hunhuonum;
         au_anniu.Play();
         playerbuttonimage.color = unselectColor;
@@ -1285,8 +1276,8 @@ public class Uimanager : MonoBehaviour
     /// </summary>
     public void loadgame()
     {
-        nowscore.text = string.Concat(PlayerPrefs.GetInt("nowscore"));
-        maxscore.text = string.Concat((int)GameSetting.maxscore);
+        nowscore.text = PlayerPrefs.GetInt("nowscore").ToString();
+        maxscore.text = ((int)GameSetting.maxscore).ToString();
         textcompletetask.text = taskManager._instacnce.numtotalcompletetask.ToString();
         textcompleteshowtasknum.text = taskManager._instacnce.numtotalcompletetask.ToString();//成就页面成就数量
 
@@ -1975,48 +1966,48 @@ public class Uimanager : MonoBehaviour
         if (value<5000)
         {
             myslider.maxValue = 5000;
-            hunjingleveltext.text = string.Concat(1);
+            hunjingleveltext.text = "1";
             cruuenthunjinnum = 0;
         }
         if (value >=5000)
         {
             myslider.maxValue = 15000;
-            hunjingleveltext.text = string.Concat(2);
+            hunjingleveltext.text = "2";
             ishunjing01 = true;
             cruuenthunjinnum = 5000;
         }
         if (value >= 20000)
         {
             myslider.maxValue = 30000;
-            hunjingleveltext.text = string.Concat(3);
+            hunjingleveltext.text = "3";
             ishunjing02 = true;
             cruuenthunjinnum = 20000;
         }
         if (value >= 50000)
         {
             myslider.maxValue = 50000;
-            hunjingleveltext.text = string.Concat(4);
+            hunjingleveltext.text = "4";
             ishunjing03 = true;
             cruuenthunjinnum = 50000;
         }
         if (value >= 100000)
         {
             myslider.maxValue = 100000;
-            hunjingleveltext.text = string.Concat(5);
+            hunjingleveltext.text = "5";
             ishunjing04 = true;
             cruuenthunjinnum = 100000;
         }
         if (value >= 200000)
         {
             myslider.maxValue = 200000;
-            hunjingleveltext.text = string.Concat(6);
+            hunjingleveltext.text = "6";
             ishunjing05 = true;
             cruuenthunjinnum = 200000;
         }
         if (value >= 400000)
         {
             myslider.maxValue = 400000;
-            hunjingleveltext.text = string.Concat(7);
+            hunjingleveltext.text = "7";
             ishunjing06 = true;
             cruuenthunjinnum = 400000;
         }
@@ -2025,21 +2016,21 @@ public class Uimanager : MonoBehaviour
         if (value >= 800000)
         {
             myslider.maxValue = 1200000;
-            hunjingleveltext.text = string.Concat(8);
+            hunjingleveltext.text = "8";
             ishunjing07 = true;
             cruuenthunjinnum = 800000;
         }
         if (value >= 2000000)
         {
             myslider.maxValue = 2000000;
-            hunjingleveltext.text = string.Concat(9);
+            hunjingleveltext.text = "9";
             ishunjing08 = true;
             cruuenthunjinnum = 2000000;
         }
         if (value >= 4000000)
         {
             myslider.maxValue = 4000000;
-            hunjingleveltext.text = string.Concat(10);
+            hunjingleveltext.text = "10";
             ishunjing09 = true;
             cruuenthunjinnum = 4000000;
         }
@@ -2054,69 +2045,69 @@ public class Uimanager : MonoBehaviour
         if (value == 0)
         {
             myslider.maxValue = 5000;
-            hunjingleveltext.text = string.Concat(1);
+            hunjingleveltext.text = "1";
             cruuenthunjinnum = 0;
         }
         if (value == 1)
         {
             myslider.maxValue = 15000;
-            hunjingleveltext.text = string.Concat(2);
+            hunjingleveltext.text = "2";
             ishunjing01 = true;
             cruuenthunjinnum = 5000;
         }
         if (value == 2)
         {
             myslider.maxValue = 30000;
-            hunjingleveltext.text = string.Concat(3);
+            hunjingleveltext.text = "3";
             ishunjing02 = true;
             cruuenthunjinnum = 20000;
         }
         if (value == 3)
         {
             myslider.maxValue = 50000;
-            hunjingleveltext.text = string.Concat(4);
+            hunjingleveltext.text = "4";
             ishunjing03 = true;
             cruuenthunjinnum = 50000;
         }
         if (value == 4)
         {
             myslider.maxValue = 100000;
-            hunjingleveltext.text = string.Concat(5);
+            hunjingleveltext.text = "5";
             ishunjing04 = true;
             cruuenthunjinnum = 100000;
         }
         if (value == 5)
         {
             myslider.maxValue = 200000;
-            hunjingleveltext.text = string.Concat(6);
+            hunjingleveltext.text = "6";
             ishunjing05 = true;
             cruuenthunjinnum = 200000;
         }
         if (value == 6)
         {
             myslider.maxValue = 400000;
-            hunjingleveltext.text = string.Concat(7);
+            hunjingleveltext.text = "7";
             ishunjing06 = true;
             cruuenthunjinnum = 400000;
         }
         if (value == 7)
         {
             myslider.maxValue = 1200000;
-            hunjingleveltext.text = string.Concat(8);
+            hunjingleveltext.text = "8";
             ishunjing07 = true;
             cruuenthunjinnum = 800000;
         }
         if (value == 8)
         {
             myslider.maxValue = 2000000;
-            hunjingleveltext.text = string.Concat(9);
+            hunjingleveltext.text = "9";
             ishunjing08 = true;
             cruuenthunjinnum = 2000000;
         }
         if (value == 9)
         {
             myslider.maxValue = 4000000;
-            hunjingleveltext.text = string.Concat(10);
+            hunjingleveltext.text = "10";
             ishunjing09 = true;
             cruuenthunjinnum = 4000000;
         }
@@ -2196,7 +2187,7 @@ public class Uimanager : MonoBehaviour
            
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 5000;
             hunjinglevel = 1;
-            hunjingleveltext.text = string.Concat(2);
+            hunjingleveltext.text = "2";
             ishunjing01 = true;
             // The new level is saved so that the next Start takes the mSetHunJingMax2 path with
             // the right range.
@@ -2210,7 +2201,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 20000, 2f);
             
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 20000;
-            hunjingleveltext.text = string.Concat(3);
+            hunjingleveltext.text = "3";
             ishunjing02 = true;
             hunjinglevel = 2;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2225,7 +2216,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 50000, 2f);
            
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 50000;
-            hunjingleveltext.text = string.Concat(4);
+            hunjingleveltext.text = "4";
             ishunjing03 = true;
             hunjinglevel = 3;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2238,7 +2229,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 100000, 2f);
             
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 100000;
-            hunjingleveltext.text = string.Concat(5);
+            hunjingleveltext.text = "5";
             ishunjing04 = true;
             hunjinglevel = 4;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2251,7 +2242,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 200000, 2f);
             
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 200000;
-            hunjingleveltext.text = string.Concat(6);
+            hunjingleveltext.text = "6";
             ishunjing05 = true;
             hunjinglevel = 5;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2264,7 +2255,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 400000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 400000;
-            hunjingleveltext.text = string.Concat(7);
+            hunjingleveltext.text = "7";
             ishunjing06 = true;
             hunjinglevel = 6;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2277,7 +2268,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 800000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 800000;
-            hunjingleveltext.text = string.Concat(8);
+            hunjingleveltext.text = "8";
             ishunjing07 = true;
             hunjinglevel = 7;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2290,7 +2281,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 2000000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 2000000;
-            hunjingleveltext.text = string.Concat(9);
+            hunjingleveltext.text = "9";
             ishunjing08 = true;
             hunjinglevel = 8;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2303,7 +2294,7 @@ public class Uimanager : MonoBehaviour
             hunjingtw = DOTween.To(() => hunjingSlider.value, x => hunjingSlider.value = x, (int)loadscence.myuser.userleijiScore - 4000000, 2f);
 
             GameSetting.lastleijifenshu = (int)loadscence.myuser.userleijiScore - 4000000;
-            hunjingleveltext.text = string.Concat(10);
+            hunjingleveltext.text = "10";
             ishunjing09 = true;
             hunjinglevel = 9;
             PlayerPrefs.SetInt("hunjinlevel", hunjinglevel);
@@ -2624,7 +2615,7 @@ public class Uimanager : MonoBehaviour
     {
         rankTitleXueLian_Text.text = rankName;
         #region 请求
-        WWWForm wWWForm = new WWWForm();
+        WWWForm form = new WWWForm();
         Dictionary<string, string> postdata = new Dictionary<string, string> {
            { "userName", userName },
             { "score", score.ToString() },
@@ -2639,10 +2630,10 @@ public class Uimanager : MonoBehaviour
         };
         foreach (KeyValuePair<string, string> post in postdata)
         {
-            wWWForm.AddField(post.Key, post.Value);
+            form.AddField(post.Key, post.Value);
         }
         string url = "http://rank.example:82/renxin/index.php/ajaxgateway/index/user_c/getRankList";
-        WWW www = new WWW(url, wWWForm);
+        WWW www = new WWW(url, form);
         #endregion
         yield return www;
         if (www.error != null)
@@ -2665,15 +2656,14 @@ public class Uimanager : MonoBehaviour
                     // is never stored.
                     PlayerPrefs.SetString("username", userName);
                     CloseCreatUserMenuXueLian();//隐藏填写界面
-                    user tempUser = new user();
                     List<user> users = JsonMapper.ToObject<List<user>>(jsonData["result"]["rankListChange"]["rankList"].ToJson());
-                    int num = users.Count;
-                    int num2 = paihangmemuXueLian.transform.childCount;
+                    int userCount = users.Count;
+                    int rowCount = paihangmemuXueLian.transform.childCount;
                     // Rows are only ever added, up to the number of returned entries. Existing
                     // rows are reused; the fill loop stops at the end of the list.
                     if (users.Count > paihangmemuXueLian.transform.childCount)
                     {
-                        for (int i = 0; i < num - num2; i++)
+                        for (int i = 0; i < userCount - rowCount; i++)
                         {
                             GameObject temp1 = Instantiate(paihangpre, paihangmemuXueLian.transform);
                             temp1.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
@@ -2709,7 +2699,7 @@ public class Uimanager : MonoBehaviour
                     {
                         // The rank shown is the row position plus 1, so the order depends on the
                         // list order that the server returns.
-                        paihangmemuXueLian.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = string.Concat(i + 1);
+                        paihangmemuXueLian.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = (i + 1).ToString();
                         paihangmemuXueLian.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = users[i].userName;
                         paihangmemuXueLian.transform.GetChild(i).GetChild(2).GetComponent<Text>().text = users[i].score;
                         paihangmemuXueLian.transform.GetChild(i).GetChild(3).GetComponent<Text>().text = users[i].occupation;
@@ -2740,7 +2730,7 @@ public class Uimanager : MonoBehaviour
     public IEnumerator ScoreUpdate()
     {
         #region 请求
-        WWWForm wWWForm = new WWWForm();
+        WWWForm form = new WWWForm();
         Dictionary<string, string> postdata = new Dictionary<string, string> {
            { "userName", userName },
             { "score", GameSetting.maxscore.ToString() },
@@ -2755,10 +2745,10 @@ public class Uimanager : MonoBehaviour
         };
         foreach (KeyValuePair<string, string> post in postdata)
         {
-            wWWForm.AddField(post.Key, post.Value);
+            form.AddField(post.Key, post.Value);
         }
         string url = "http://rank.example:82/renxin/index.php/ajaxgateway/index/user_c/getRankList";
-        WWW www = new WWW(url, wWWForm);
+        WWW www = new WWW(url, form);
         #endregion
         yield return www;
         if (www.error != null)
@@ -2779,14 +2769,13 @@ public class Uimanager : MonoBehaviour
                 {
                     PlayerPrefs.SetString("username", userName);
                     CloseCreatUserMenu();//隐藏填写界面
-                    user tempUser = new user();
                     List<user> users = JsonMapper.ToObject<List<user>>(jsonData["result"]["rankListChange"]["rankList"].ToJson());
                     Debug.Log(users.Count + "paihang " + paihangmemu.transform.childCount + "paihangmemu.transform.childCount");
-                    int num = users.Count;
-                    int num2 = paihangmemu.transform.childCount;
+                    int userCount = users.Count;
+                    int rowCount = paihangmemu.transform.childCount;
                     if (users.Count > paihangmemu.transform.childCount)
                     {
-                        for (int i = 0; i < num-num2; i++)
+                        for (int i = 0; i < userCount-rowCount; i++)
                         {
                             GameObject temp1 = Instantiate(paihangpre, paihangmemu.transform);
                             temp1.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
@@ -2820,7 +2809,7 @@ public class Uimanager : MonoBehaviour
                     //给这些对象赋值
                     for (int i = 0; i < paihangmemu.transform.childCount && i < users.Count; i++)
                     {
-                        paihangmemu.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = string.Concat(i + 1);
+                        paihangmemu.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = (i + 1).ToString();
                         paihangmemu.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = users[i].userName;
                         paihangmemu.transform.GetChild(i).GetChild(2).GetComponent<Text>().text = users[i].score;
                         paihangmemu.transform.GetChild(i).GetChild(3).GetComponent<Text>().text = users[i].occupation;
@@ -2850,7 +2839,7 @@ public class Uimanager : MonoBehaviour
     {
 
         #region 请求
-        WWWForm wWWForm = new WWWForm();
+        WWWForm form = new WWWForm();
         Dictionary<string, string> postdata = new Dictionary<string, string> {
            { "userName", userName },
             { "score", GameSetting.timeModMaxScore+"" },
@@ -2865,10 +2854,10 @@ public class Uimanager : MonoBehaviour
         };
         foreach (KeyValuePair<string, string> post in postdata)
         {
-            wWWForm.AddField(post.Key, post.Value);
+            form.AddField(post.Key, post.Value);
         }
         string url = "http://rank.example:82/renxin/index.php/ajaxgateway/index/user_c/getRankList";
-        WWW www = new WWW(url, wWWForm);
+        WWW www = new WWW(url, form);
         #endregion
         yield return www;
         if (www.error != null)
@@ -2888,14 +2877,13 @@ public class Uimanager : MonoBehaviour
                 {
                     PlayerPrefs.SetString("username", userName);
                     CloseCreatUserMenu();//隐藏填写界面
-                    user tempUser = new user();
                     List<user> users = JsonMapper.ToObject<List<user>>(jsonData["result"]["rankListChange"]["rankList"].ToJson());
                     Debug.Log(users.Count + "paihang " + paihangmemu.transform.childCount + "paihangmemu.transform.childCount");
-                    int num = users.Count;
-                    int num2 = paihangmemu.transform.childCount;
+                    int userCount = users.Count;
+                    int rowCount = paihangmemu.transform.childCount;
                     if (users.Count > paihangmemu.transform.childCount)
                     {
-                        for (int i = 0; i < num - num2; i++)
+                        for (int i = 0; i < userCount - rowCount; i++)
                         {
                             GameObject temp1 = Instantiate(paihangpre, paihangmemu.transform);
                             temp1.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
@@ -2929,7 +2917,7 @@ public class Uimanager : MonoBehaviour
                     //给这些对象赋值
                     for (int i = 0; i < paihangmemu.transform.childCount && i < users.Count; i++)
                     {
-                        paihangmemu.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = string.Concat(i + 1);
+                        paihangmemu.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = (i + 1).ToString();
                         paihangmemu.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = users[i].userName;
                         paihangmemu.transform.GetChild(i).GetChild(2).GetComponent<Text>().text = users[i].score;
                         paihangmemu.transform.GetChild(i).GetChild(3).GetComponent<Text>().text = users[i].occupation;
@@ -4168,32 +4156,32 @@ public class Uimanager : MonoBehaviour
                     subStr[1] = subStr[subStr.Length - 1];
                 }
 
-                string myToggle = "";
+                string translatedName = "";
                 for (int j = 0; j < text_SkinNrmal.Length; j++)
                 {
-                    myToggle = GetSkinLanguage(subStr[0], text_SkinNrmal[j]);
-                    if (myToggle != "")
+                    translatedName = GetSkinLanguage(subStr[0], text_SkinNrmal[j]);
+                    if (translatedName != "")
                     {
                         break;
                     }
                 }
-                if (myToggle == "")
+                if (translatedName == "")
                 {
                     for (int j = 0; j < text_SkinSkill.Length; j++)
                     {
-                        myToggle = GetSkinLanguage(subStr[0], text_SkinSkill[j]);
-                        if (myToggle != "")
+                        translatedName = GetSkinLanguage(subStr[0], text_SkinSkill[j]);
+                        if (translatedName != "")
                         {
                             break;
                         }
                     }
                 }
                 // Untranslatable names are kept as they are, so the entry is never lost.
-                if (myToggle == "")
+                if (translatedName == "")
                 {
-                    myToggle = subStr[0];
+                    translatedName = subStr[0];
                 }
-                myStrArrary[i] = myToggle + "x" + subStr[1];
+                myStrArrary[i] = translatedName + "x" + subStr[1];
             }
         }
         Debug.Log(" " + mLanguageSource.GetTermData(text_SkinNrmal[2].GetComponent<Localize>().mTerm).Languages[PlayerPrefs.GetInt("language")]);
@@ -4422,9 +4410,9 @@ public class Uimanager : MonoBehaviour
 
             
             myfuwen._instance.hunhuobuzuMemu.SetActive(false);
-            myfuwen._instance.hunhuoui_text.text = string.Concat(GameSetting.hunhuonum);
-            iaphunhuonum.text = string.Concat(GameSetting.hunhuonum);
-            MyWeaponGM._instance.weaponuiManager.hunHuoNum.text = string.Concat(GameSetting.hunhuonum);
+            myfuwen._instance.hunhuoui_text.text = GameSetting.hunhuonum.ToString();
+            iaphunhuonum.text = GameSetting.hunhuonum.ToString();
+            MyWeaponGM._instance.weaponuiManager.hunHuoNum.text = GameSetting.hunhuonum.ToString();
             loadscence.mSaveUser(false);
         }
     }
